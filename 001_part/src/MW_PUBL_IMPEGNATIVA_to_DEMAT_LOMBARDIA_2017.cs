@@ -1,0 +1,428 @@
+using System;
+using System.Xml;
+using System.Xml.Xsl;
+using System.Xml.Schema;
+using System.Xml.XPath;
+using System.Xml.Xsl.Runtime;
+using System.Collections.Generic;
+using System.CodeDom.Compiler;
+
+[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "4.0.0.0")]
+public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
+{
+    
+    private static System.Type[] ebTypes;
+    
+    private static XPathNavigator SyncToNavigator(XPathNavigator navigatorThis, XPathNavigator navigatorTo)
+    {
+        if (((navigatorThis != null) 
+                    && navigatorThis.MoveTo(navigatorTo)))
+        {
+            return navigatorThis;
+        }
+        return navigatorTo.Clone();
+    }
+    
+    private static void Execute(XmlQueryRuntime runtime)
+    {
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.Root(runtime);
+    }
+    
+    private static void Root(XmlQueryRuntime runtime)
+    {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartRoot();
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.bd(runtime, runtime.ExternalContext.DefaultDataSource);
+        output.WriteEndRoot();
+    }
+    
+    private static void b(XmlQueryRuntime runtime, XPathNavigator bb)
+    {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("soap-env", "Envelope", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteNamespaceDeclarationUnchecked("SOAP-ENC", "http://schemas.xmlsoap.org/soap/encoding/");
+        output.WriteNamespaceDeclarationUnchecked("xsd", "http://www.w3.org/1999/XMLSchema");
+        output.WriteNamespaceDeclarationUnchecked("xsi", "http://www.w3.org/1999/XMLSchema-instance");
+        output.WriteNamespaceDeclarationUnchecked("msxsl", "urn:schemas-microsoft-com:xslt");
+        output.WriteNamespaceDeclarationUnchecked("tool", "http://tools.example/xslt-tools");
+        output.WriteNamespaceDeclarationUnchecked("my", "my:my");
+        output.WriteStartAttributeUnchecked("soap-env", "encodingStyle", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteStringUnchecked("http://schemas.xmlsoap.org/soap/encoding/");
+        output.WriteEndAttributeUnchecked();
+        output.StartElementContentUnchecked();
+        output.WriteStartElementUnchecked("soap-env", "Header", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteStartElement("a", "AppContext", "http://www.crs.lombardia.it/schemas/mw/2004-01/appcontext/");
+        ElementContentIterator level1 = default(ElementContentIterator);
+        ElementContentIterator level2 = default(ElementContentIterator);
+        ElementContentIterator level3 = default(ElementContentIterator);
+        ElementContentIterator level4 = default(ElementContentIterator);
+        string miraFlag = "N";
+        level1.Create(bb, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
+        while (System.String.Equals(miraFlag, "N") && level1.MoveNext())
+        {
+            level2.Create(level1.Current, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
+            while (System.String.Equals(miraFlag, "N") && level2.MoveNext())
+            {
+                level3.Create(level2.Current, runtime.GetAtomizedName(6), runtime.GetAtomizedName(1));
+                while (System.String.Equals(miraFlag, "N") && level3.MoveNext())
+                {
+                    level4.Create(level3.Current, runtime.GetAtomizedName(7), runtime.GetAtomizedName(1));
+                    while (level4.MoveNext())
+                    {
+                        if (System.String.Equals(level4.Current.Value, "Mira MMG"))
+                        {
+                            miraFlag = "S";
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+        if (System.String.Equals(runtime.TextRtfConstruction(miraFlag, "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl").Value, "N"))
+        {
+            output.WriteStartElementLocalName("Request");
+            output.StartElementContentUnchecked();
+            output.WriteStringUnchecked("\n\t\t\t\tpinFEA=[\"\"]\n\t\t\t\tclientProd = [\"MILLEWIN\"]\n\t\t\t\tclientVer =[\"13.39" +
+                    ".028\"]\n\t\t\t\t\t\t\t");
+            output.WriteEndElement();
+        }
+        else
+        {
+            output.WriteStartElementLocalName("Request");
+            output.StartElementContentUnchecked();
+            output.WriteStringUnchecked("\n\t\t\t\tpinFEA=[\"\"]\n\t\t\t\tclientProd = [\"MIRAPICO\"]\n\t\t\t\tclientVer =[\"5.2.8" +
+                    "\"] \n\t\t\t\t\t\t\t");
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+        output.WriteEndElementUnchecked("soap-env", "Header", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteStartElementUnchecked("soap-env", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteStartElement("m", "GSSC.registraPrescrizioniPrescrittoreDC", "http://www.crs.lombardia.it/schemas/DCSanita/GSSC/2017-01/registraPrescrizioniPresc" +
+                "rittoreDC/");
+        output.WriteStartAttributeUnchecked("dataSetVersion");
+        output.WriteStringUnchecked("1.0");
+        output.WriteEndAttributeUnchecked();
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.ag(runtime, bb);
+        output.WriteEndElement();
+        output.WriteEndElementUnchecked("soap-env", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteEndElement();
+    }
+    
+    private static void c(XmlQueryRuntime runtime, XPathNavigator bb)
+    {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("soap-env", "Envelope", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteNamespaceDeclarationUnchecked("SOAP-ENC", "http://schemas.xmlsoap.org/soap/encoding/");
+        output.WriteNamespaceDeclarationUnchecked("xsd", "http://www.w3.org/1999/XMLSchema");
+        output.WriteNamespaceDeclarationUnchecked("xsi", "http://www.w3.org/1999/XMLSchema-instance");
+        output.WriteNamespaceDeclarationUnchecked("msxsl", "urn:schemas-microsoft-com:xslt");
+        output.WriteNamespaceDeclarationUnchecked("tool", "http://tools.example/xslt-tools");
+        output.WriteNamespaceDeclarationUnchecked("my", "my:my");
+        output.WriteStartAttributeUnchecked("soap-env", "encodingStyle", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteStringUnchecked("http://schemas.xmlsoap.org/soap/encoding/");
+        output.WriteEndAttributeUnchecked();
+        output.StartElementContentUnchecked();
+        output.WriteStartElementUnchecked("soap-env", "Header", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteStartElement("a", "AppContext", "http://www.crs.lombardia.it/schemas/mw/2004-01/appcontext/");
+        output.WriteStartElementLocalName("Request");
+        output.StartElementContentUnchecked();
+        output.WriteStringUnchecked("\n            pinFEA=[\"\"]\n            clientProd = [\"MILLEWIN\"]\n            clientVer =[\"13.39" +
+                ".028\"]\n          ");
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteEndElementUnchecked("soap-env", "Header", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteStartElementUnchecked("soap-env", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteStartElement("m", "GSSC.registraPrescrizioniBianche", "http://www.crs.lombardia.it/schemas/DCSanita/GSSC/2021-01/registraPrescrizioniBianche" +
+                "/");
+        output.WriteStartAttributeUnchecked("dataSetVersion");
+        output.WriteStringUnchecked("1.0");
+        output.WriteEndAttributeUnchecked();
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.y(runtime, bb);
+        output.WriteEndElement();
+        output.WriteEndElementUnchecked("soap-env", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
+        output.WriteEndElement();
+    }
+    
+    private static void e(XmlQueryRuntime runtime, IList<XPathItem> pText, IList<XPathNavigator> pOld, IList<XPathNavigator> pNew)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if (XsltConvert.ToBoolean(pText))
+        {
+            string oldValue = (pOld.Count == 0) ? "" : pOld[0].Value;
+            output.WriteString(XsltFunctions.SubstringBefore((XsltConvert.ToString(pText) + oldValue), oldValue));
+            if (XsltFunctions.Contains(XsltConvert.ToString(pText), oldValue))
+            {
+                output.WriteString((pNew.Count == 0) ? "" : pNew[0].Value);
+                XmlQueryRuntime runtime0 = runtime;
+                XmlQueryItemSequence seq = null;
+                seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltConvert.ToString(pText), oldValue), 0, runtime));
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.e(runtime0, seq, pOld, pNew);
+            }
+        }
+    }
+    
+    private static void f(XmlQueryRuntime runtime, IList<XPathNavigator> data_mw)
+    {
+        XmlQueryOutput output = runtime.Output;
+        string dataValue = (data_mw.Count == 0) ? "" : data_mw[0].Value;
+        if ((dataValue.Length > 0))
+        {
+            output.WriteString(((XsltFunctions.Substring(dataValue, 1, 4) + XsltFunctions.Substring(dataValue, 6, 2)) 
+                            + XsltFunctions.Substring(dataValue, 9, 2)));
+        }
+    }
+    
+    private static void g(XmlQueryRuntime runtime, IList<XPathItem> sString, string sFrom, string sTo)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if (XsltFunctions.Contains(XsltConvert.ToString(sString), sFrom))
+        {
+            output.WriteString(XsltFunctions.SubstringBefore(XsltConvert.ToString(sString), sFrom));
+            output.WriteString(sTo);
+            XmlQueryRuntime runtime0 = runtime;
+            XmlQueryItemSequence seq = null;
+            seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltConvert.ToString(sString), sFrom), 0, runtime));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.g(runtime0, seq, sFrom, sTo);
+        }
+        else
+        {
+            output.WriteString(XsltConvert.ToString(sString));
+        }
+    }
+    
+    private static void h(XmlQueryRuntime runtime, string @string, IList<XPathItem> replace, IList<XPathItem> with)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if (XsltFunctions.Contains(@string, XsltConvert.ToString(replace)))
+        {
+            output.WriteString(XsltFunctions.SubstringBefore(@string, XsltConvert.ToString(replace)));
+            output.WriteString(XsltConvert.ToString(with));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.h(runtime, XsltFunctions.SubstringAfter(@string, XsltConvert.ToString(replace)), replace, with);
+        }
+        else
+        {
+            output.WriteString(@string);
+        }
+    }
+    
+    private static void i(XmlQueryRuntime runtime, string @string)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if (XsltFunctions.Contains(@string, "\r\n"))
+        {
+            output.WriteString(XsltFunctions.SubstringBefore(@string, "\r\n"));
+            output.WriteStartElementLocalName("br");
+            output.WriteEndElement();
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.i(runtime, XsltFunctions.SubstringAfter(@string, "\r\n"));
+        }
+        else
+        {
+            output.WriteString(@string);
+        }
+    }
+    
+    private static void j(XmlQueryRuntime runtime, string @string)
+    {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStringUnchecked(XsltFunctions.Translate(@string, "abcdefghijklmnopqrstuvwxyz", "ABCDEFGHIJKLMNOPQRSTUVWXYZ"));
+    }
+    
+    private static void k(XmlQueryRuntime runtime, string @string)
+    {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStringUnchecked(XsltFunctions.Translate(@string, "ABCDEFGHIJKLMNOPQRSTUVWXYZ", "abcdefghijklmnopqrstuvwxyz"));
+    }
+    
+    private static void l(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if (XsltFunctions.StartsWith(@string.Value, substring_to_remove.Value))
+        {
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.l(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+        }
+        else
+        {
+            output.WriteString(@string.Value);
+        }
+    }
+    
+    private static void m(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove, XPathNavigator final_length)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if ((XsltFunctions.StartsWith(@string.Value, substring_to_remove.Value) 
+                    && (XsltConvert.ToDouble(final_length.Value) < XsltConvert.ToDouble(@string.Value.Length))))
+        {
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.m(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+        }
+        else
+        {
+            output.WriteString(@string.Value);
+        }
+    }
+    
+    private static void n(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if (System.String.Equals(substring_to_remove.Value, XsltFunctions.Substring(@string.Value, ((XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length)) + 1))))
+        {
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.n(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringBefore(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+        }
+        else
+        {
+            output.WriteString(@string.Value);
+        }
+    }
+    
+    private static void o(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove, XPathNavigator final_length)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if ((System.String.Equals(substring_to_remove.Value, XsltFunctions.Substring(@string.Value, ((XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length)) + 1))) 
+                    && (XsltConvert.ToDouble(final_length.Value) < XsltConvert.ToDouble(@string.Value.Length))))
+        {
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.o(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringBefore(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+        }
+        else
+        {
+            output.WriteString(@string.Value);
+        }
+    }
+    
+    private static void p(XmlQueryRuntime runtime, string @string, IList<XPathItem> final_length, IList<XPathItem> pad_char)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if ((XsltConvert.ToString(pad_char).Length != 1))
+        {
+            output.WriteString(@string);
+        }
+        else
+        {
+            XsltLibrary lib = runtime.XsltFunctions;
+            double double0 = 2;
+            XmlQueryItemSequence seq = null;
+            seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(@string.Length), 1, runtime));
+            if (lib.RelationalOperator(double0, seq, final_length))
+            {
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.p(runtime, (XsltConvert.ToString(pad_char) + @string), final_length, pad_char);
+            }
+            else
+            {
+                output.WriteString(@string);
+            }
+        }
+    }
+    
+    private static void q(XmlQueryRuntime runtime, string @string, IList<XPathItem> final_length, IList<XPathItem> pad_char)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if ((XsltConvert.ToString(pad_char).Length != 1))
+        {
+            output.WriteString(@string);
+        }
+        else
+        {
+            XsltLibrary lib = runtime.XsltFunctions;
+            double double0 = 2;
+            XmlQueryItemSequence seq = null;
+            seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(@string.Length), 1, runtime));
+            if (lib.RelationalOperator(double0, seq, final_length))
+            {
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.q(runtime, (@string + XsltConvert.ToString(pad_char)), final_length, pad_char);
+            }
+            else
+            {
+                output.WriteString(@string);
+            }
+        }
+    }
+    
+    private static void r(XmlQueryRuntime runtime, string input_string)
+    {
+        XmlQueryOutput output = runtime.Output;
+        XmlQueryOutput tmp_output = output;
+        runtime.StartRtfConstruction("file:///c:/build/Sources/_mw_/tools.add.template.xsl", out tmp_output);
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.j(runtime, XsltFunctions.Substring(input_string, 1, 1));
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.k(runtime, XsltFunctions.Substring(input_string, 2));
+        XPathNavigator tmp_RTF = runtime.EndRtfConstruction(out tmp_output);
+        if ((XsltFunctions.SubstringAfter(tmp_RTF.Value, " ").Length != 0))
+        {
+            output.WriteStringUnchecked(XsltFunctions.SubstringBefore(tmp_RTF.Value, " "));
+            output.WriteStringUnchecked(" ");
+            XmlQueryOutput tmp_output0 = output;
+            runtime.StartRtfConstruction("file:///c:/build/Sources/_mw_/tools.add.template.xsl", out output);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.r(runtime, XsltFunctions.SubstringAfter(tmp_RTF.Value, " "));
+            tmp_output0.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
+        }
+        else
+        {
+            output.WriteStringUnchecked(tmp_RTF.Value);
+        }
+    }
+    
+    private static void s(XmlQueryRuntime runtime, string @string)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if ((@string.Length != 0))
+        {
+            XPathNavigator tmp_RTF = runtime.TextRtfConstruction("0123456789ABCDEF", "file:///c:/build/Sources/_mw_/tools.add.template.xsl");
+            double charCode = (XsltConvert.ToDouble(XsltFunctions.SubstringBefore(runtime.TextRtfConstruction(" !\"#$%&\'()*+," +
+                    "-./0123456789:;<=>?@ABCDEFGHIJKLMNOPQRSTUVWXYZ[\\]^_`abcdefghijklmnopqrstuvwxyz{|}~", "file:///c:/build/Sources/_mw_/tools.add.template.xsl").Value, XsltFunctions.Substring(@string, 1, 1)).Length) + 32);
+            output.WriteString((XsltFunctions.Substring(tmp_RTF.Value, (Math.Floor((charCode / 16)) + 1), 1) + XsltFunctions.Substring(tmp_RTF.Value, ((charCode % 16) + 1), 1)));
+            if ((@string.Length > 1))
+            {
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.s(runtime, XsltFunctions.Substring(@string, 2));
+            }
+        }
+    }
+    
+    private static void t(XmlQueryRuntime runtime, XPathNavigator @string)
+    {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStringUnchecked(XsltFunctions.Translate(@string.Value, XsltFunctions.Translate(@string.Value, "0123456789", ""), ""));
+    }
+    
+    private static void u(XmlQueryRuntime runtime, XPathNavigator @string, string not_digits_allowed)
+    {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStringUnchecked(XsltFunctions.Translate(@string.Value, XsltFunctions.Translate(@string.Value, ("0123456789" + not_digits_allowed), ""), ""));
+    }
+    
+    private static void v(XmlQueryRuntime runtime, string @string)
+    {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteString(((System.String.Equals(XsltFunctions.NormalizeSpace(@string), "") == false) 
+                        ? ((System.String.Equals(XsltFunctions.NormalizeSpace(XsltFunctions.Translate(@string, "0123456789", "          ")), "") == false) 
+                            ? "false"
+                            : "true")
+                        : "false"));
+    }
+    
+    private static void w(XmlQueryRuntime runtime, string @string)
+    {
+        XmlQueryOutput output = runtime.Output;
+        if ((XsltFunctions.SubstringAfter(@string, " ").Length != 0))
+        {
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.w(runtime, XsltFunctions.SubstringAfter(@string, " "));
+        }
+        else
+        {
+            if ((XsltFunctions.SubstringAfter(@string, ",").Length != 0))
+            {
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.w(runtime, XsltFunctions.SubstringAfter(@string, ","));
+            }
+            else
+            {
+                output.WriteString(@string);
+            }
+        }
+    }
+    
+    private static void x(XmlQueryRuntime runtime, XPathNavigator @string)
+    {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStringUnchecked(((System.String.Equals(XsltFunctions.NormalizeSpace(@string.Value), "") == false) 
+                        ? ((System.String.Equals(XsltFunctions.NormalizeSpace(XsltFunctions.Translate(XsltFunctions.Substring(@string.Value, 1, 1), "0123456789", "          ")), "") == false) 
+                            ? "false"
+                            : "true")
+                        : "false"));
+    }
+}
