@@ -5,7 +5,6 @@ using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "4.0.0.0")]
 public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
     private static void ab(XmlQueryRuntime runtime, XPathNavigator d0root, XPathNavigator id_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione) {
         const string baseUri = "file:///c:/Users/developer/source/repos/MilleCommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl";

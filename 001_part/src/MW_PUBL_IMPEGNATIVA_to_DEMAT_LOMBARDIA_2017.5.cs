@@ -50,7 +50,7 @@ private static void af(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xm
 	// Each field restarts from the document root of the context node instead of reusing an earlier
 	// position. This keeps the five lookups independent, so reordering or removing one element
 	// does not change what the others find.
-	navigator = XmlQueryRuntime.SyncToNavigator(navigator, context);
+	navigator = SyncToNavigator(navigator, context);
 	navigator.MoveToRoot();
 	iterator.Create(navigator, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
 	bool tdlFound = false;
@@ -62,7 +62,7 @@ private static void af(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xm
 		while (!tdlFound && iterator1.MoveNext()) {
 			iterator2.Create(iterator1.Current, runtime.GetAtomizedName(43), runtime.GetAtomizedName(1));
 			while (!tdlFound && iterator2.MoveNext()) {
-				navigator1 = XmlQueryRuntime.SyncToNavigator(navigator1, iterator2.Current);
+				navigator1 = SyncToNavigator(navigator1, iterator2.Current);
 				// A candidate element counts only if it carries the identifier attribute and its
 				// value equals io_id_prescrizione_farmaco exactly. The comparison is ordinal and
 				// case-sensitive, with no trimming, so " 12" does not match "12".
@@ -100,7 +100,7 @@ private static void af(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xm
 	output.WriteNamespaceDeclarationUnchecked("my", "my:my");
 	output.StartElementContentUnchecked();
 	System.Xml.Xsl.Runtime.XmlQueryOutput output2 = output;
-	navigator2 = XmlQueryRuntime.SyncToNavigator(navigator2, context);
+	navigator2 = SyncToNavigator(navigator2, context);
 	navigator2.MoveToRoot();
 	iterator4.Create(navigator2, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
 	// Starting from the empty string means a missing drug, or a drug without this child, still
@@ -112,7 +112,7 @@ private static void af(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xm
 		while (!posologiaFound && iterator5.MoveNext()) {
 			iterator6.Create(iterator5.Current, runtime.GetAtomizedName(43), runtime.GetAtomizedName(1));
 			while (!posologiaFound && iterator6.MoveNext()) {
-				navigator3 = XmlQueryRuntime.SyncToNavigator(navigator3, iterator6.Current);
+				navigator3 = SyncToNavigator(navigator3, iterator6.Current);
 				if (navigator3.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(navigator3.Value, io_id_prescrizione_farmaco.Value)) {
 					iterator7.Create(iterator6.Current, runtime.GetAtomizedName(54), runtime.GetAtomizedName(1));
 					// Only the first child of this kind under the matching element is taken. If
@@ -173,7 +173,7 @@ private static void af(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xm
 	output.WriteNamespaceDeclarationUnchecked("my", "my:my");
 	output.StartElementContentUnchecked();
 	System.Xml.Xsl.Runtime.XmlQueryOutput output3 = output;
-	navigator4 = XmlQueryRuntime.SyncToNavigator(navigator4, context);
+	navigator4 = SyncToNavigator(navigator4, context);
 	navigator4.MoveToRoot();
 	iterator8.Create(navigator4, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
 	// As with the dosage, the default empty string guarantees the element is present even when
@@ -185,7 +185,7 @@ private static void af(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xm
 		while (!validitaFound && iterator9.MoveNext()) {
 			iterator10.Create(iterator9.Current, runtime.GetAtomizedName(43), runtime.GetAtomizedName(1));
 			while (!validitaFound && iterator10.MoveNext()) {
-				navigator5 = XmlQueryRuntime.SyncToNavigator(navigator5, iterator10.Current);
+				navigator5 = SyncToNavigator(navigator5, iterator10.Current);
 				if (navigator5.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(navigator5.Value, io_id_prescrizione_farmaco.Value)) {
 					iterator11.Create(iterator10.Current, runtime.GetAtomizedName(56), runtime.GetAtomizedName(1));
 					if (iterator11.MoveNext()) {
@@ -209,7 +209,7 @@ private static void af(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xm
 	output.WriteNamespaceDeclarationUnchecked("my", "my:my");
 	output.StartElementContentUnchecked();
 	System.Xml.Xsl.Runtime.XmlQueryOutput output4 = output;
-	navigator6 = XmlQueryRuntime.SyncToNavigator(navigator6, context);
+	navigator6 = SyncToNavigator(navigator6, context);
 	navigator6.MoveToRoot();
 	// Repeats are looked up along a different and deeper element path than the other fields, but
 	// they are matched on the same identifier attribute. A drug may therefore have a dosage and
@@ -228,7 +228,7 @@ private static void af(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xm
 				while (!ripetibilitaFound && iterator15.MoveNext()) {
 					iterator16.Create(iterator15.Current, runtime.GetAtomizedName(51), runtime.GetAtomizedName(1));
 					while (!ripetibilitaFound && iterator16.MoveNext()) {
-						navigator7 = XmlQueryRuntime.SyncToNavigator(navigator7, iterator16.Current);
+						navigator7 = SyncToNavigator(navigator7, iterator16.Current);
 						if (navigator7.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(navigator7.Value, io_id_prescrizione_farmaco.Value)) {
 							iterator17.Create(iterator16.Current, runtime.GetAtomizedName(57), runtime.GetAtomizedName(1));
 							if (iterator17.MoveNext()) {

@@ -8,9 +8,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     private static void al(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator id_prescrizione, XPathNavigator tipo_di_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator concessa, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipo_modulo, XPathNavigator flagRicElettronica, XPathNavigator tipo_medico_firmatario_impegnativa, XPathNavigator medico_titolare_cf, XPathNavigator medico_firmatario_cf, XPathNavigator tipo_visita, XPathNavigator urgenza_codice, String numero_tessera, String codice_identificativo_istituzione, XPathNavigator data_nascita_assistito, XPathNavigator codice_regione_asl_assistito, XPathNavigator codice_asl_assistito, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator oscurata, XPathNavigator isEsenzionePerPatologia, XPathNavigator flagEsenzionePatologia, XPathNavigator codiceEsenzioneConICD9, XPathNavigator codiceEsenzione)
     {
       XmlQueryOutput output = runtime.Output;
-      // The privacy block is written only when option 98 equals "True" exactly. Otherwise nothing
+      // The privacy block is written only when option 98 equals "true" exactly. Otherwise nothing
       // is emitted here and control passes straight to am.
-      if (HasLetterOption(runtime, current, 98, "True"))
+      if (HasLetterOption(runtime, current, 98, "true"))
       {
         output.WriteStartElementLocalName("oscuramento");
         // Namespace declarations must be written before the element's content starts. Once content

@@ -13,6 +13,159 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     
     private static System.Type[] ebTypes;
     
+    // The names table: index N is runtime.GetAtomizedName(N). Index 1 is the namespace "" of every input name;
+    // "" entries are indexes that no code of this class reads.
+    private static byte[] staticData = WithAtomicTypes(XmlQueryStaticDataWriter.Write(new string[] {
+        "tipo_ricetta",                    // 0
+        "",                                // 1
+        "",                                // 2
+        "",                                // 3
+        "MW_PUBL_IMPEGNATIVA",             // 4
+        "testata",                         // 5
+        "software",                        // 6
+        "nome",                            // 7
+        "nota_prescrizione",               // 8
+        "quesito_diagnostico",             // 9
+        "prescrizioni",                    // 10
+        "prescrizione",                    // 11
+        "quesito",                         // 12
+        "tipo_ricetta_siss",               // 13
+        "codice_fiscale",                  // 14
+        "opzioni",                         // 15
+        "cognome",                         // 16
+        "assistiti",                       // 17
+        "assistito",                       // 18
+        "recapiti",                        // 19
+        "nascita",                         // 20
+        "data",                            // 21
+        "",                                // 22
+        "",                                // 23
+        "",                                // 24
+        "indirizzi",                       // 25
+        "indirizzo",                       // 26
+        "via_piazza",                      // 27
+        "id",                              // 28
+        "numero_civico",                   // 29
+        "codice_comune_istat",             // 30
+        "cap",                             // 31
+        "sigla_provincia",                 // 32
+        "medici",                          // 33
+        "medico",                          // 34
+        "telefono",                        // 35
+        "cellulare",                       // 36
+        "specializzazione",                // 37
+        "numero_iscrizione_albo",          // 38
+        "pai",                             // 39
+        "contatore_pai",                   // 40
+        "numero_protocollo",               // 41
+        "farmaci",                         // 42
+        "farmaco",                         // 43
+        "codice_aic",                      // 44
+        "descrizione",                     // 45
+        "modo_stampa",                     // 46
+        "codice_equivalenza",              // 47
+        "nome_equivalenza",                // 48
+        "nome_equivalenza_breve",          // 49
+        "righe",                           // 50
+        "riga",                            // 51
+        "quantita",                        // 52
+        "nota_stampa",                     // 53
+        "posologia",                       // 54
+        "tdl",                             // 55
+        "validita",                        // 56
+        "numero_ripetizioni",              // 57
+        "codice_icd9",                     // 58
+        "accertamenti",                    // 59
+        "accertamento",                    // 60
+        "per_patologia",                   // 61
+        "asl",                             // 62
+        "regione",                         // 63
+        "sasn",                            // 64
+        "esenzione",                       // 65
+        "codice_istituzione",              // 66
+        "numero_tessera",                  // 67
+        "priorita",                        // 68
+        "tipo_visita",                     // 69
+        "progressivo_autocertificazione",  // 70
+        "codice_fiscale_titolare",         // 71
+        "tipo_medico",                     // 72
+        "ricetta_elettronica",             // 73
+        "tipo_modulo",                     // 74
+        "concessa",                        // 75
+        "tipo_di_prescrizione",            // 76
+        "",                                // 77
+        "",                                // 78
+        "",                                // 79
+        "",                                // 80
+        "",                                // 81
+        "",                                // 82
+        "",                                // 83
+        "",                                // 84
+        "",                                // 85
+        "",                                // 86
+        "",                                // 87
+        "",                                // 88
+        "",                                // 89
+        "data_compilazione",               // 90
+        "suggerita",                       // 91
+        "ospedaliera",                     // 92
+        "urgente",                         // 93
+        "assenza_esenzione",               // 94
+        "codice",                          // 95
+        "esenzione_reddito",               // 96
+        "oscuramento",                     // 97
+        "oscurata",                        // 98
+        "causale_10",                      // 99
+        "causale_20",                      // 100
+        "causale_30",                      // 101
+        "causale_40",                      // 102
+        "causale_50",                      // 103
+        "",                                // 104
+        "",                                // 105
+        "codifica",                        // 106
+        "riferimento",                     // 107
+        "valore",                          // 108
+        "ambulatoriale",                   // 109
+        "numero_sedute",                   // 110
+        "pacchetti",                       // 111
+        "pacchetto",                       // 112
+        "prestazioni",                     // 113
+        "prestazione",                     // 114
+        "nota_mef",                        // 115
+        "descrizione_nota_mef",            // 116
+        "nota",                            // 117
+        "tipo_quantita",                   // 118
+        "quantita_confezione",             // 119
+        "tipo_accesso",                    // 120
+        "accesso",                         // 121
+        "condizione_erogabilita",          // 122
+        "appropriatezza_prescrittiva",     // 123
+        "patologia",                       // 124
+        "",                                // 125
+        "comune"                           // 126
+    }));
+    
+    /// <summary>
+    /// XmlQueryStaticDataWriter writes no types table, but e and g make atomic values of type 0
+    /// (XmlILStorageConverter.StringToAtomicValue(…, 0, runtime)) and p and q of type 1
+    /// (DoubleToAtomicValue(…, 1, runtime)). This puts the two types in the place of the writer's
+    /// empty types count, which comes before the last three counts (collations, globals,
+    /// early-bound types). Each type is serialized as item type, XmlTypeCode, strict.
+    /// </summary>
+    private static byte[] WithAtomicTypes(byte[] data)
+    {
+        byte[] types = new byte[] {
+            2, 0, 0, 0,    // 2 types
+            0, 12, 1,      // 0: xs:string
+            0, 16, 1,      // 1: xs:double
+        };
+        byte[] result = new byte[data.Length - 4 + types.Length];
+        Array.Copy(data, result, data.Length - 16);
+        Array.Copy(types, 0, result, data.Length - 16, types.Length);
+        Array.Copy(data, data.Length - 12, result, data.Length - 16 + types.Length, 12);
+        return result;
+    }
+    
     private static XPathNavigator SyncToNavigator(XPathNavigator navigatorThis, XPathNavigator navigatorTo)
     {
         if (((navigatorThis != null) 
