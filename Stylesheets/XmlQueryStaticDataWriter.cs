@@ -1,15 +1,17 @@
 using System.IO;
 using System.Text;
+using System.Xml.Schema;
 
 /// <summary>
 /// Writes the serialized static data that XslCompiledTransform.Load(Type) reads from a compiled
 /// stylesheet's private staticData field: format version 0, the output settings (XML, UTF-8, no
-/// indentation requested), no whitespace rules, the names table, and no prefix mappings, filters,
-/// types, collations, global names or early-bound types.
+/// indentation requested), no whitespace rules, the names table, no prefix mappings or filters, the
+/// types table (strict atomic item types, whose indexes the class hands to XmlILStorageConverter's
+/// ...ToAtomicValue calls), and no collations, global names or early-bound types.
 /// </summary>
 internal static class XmlQueryStaticDataWriter
 {
-    internal static byte[] Write(string[] names)
+    internal static byte[] Write(string[] names, params XmlTypeCode[] atomicTypes)
     {
         MemoryStream stream = new MemoryStream();
         BinaryWriter writer = new BinaryWriter(stream, Encoding.UTF8);
@@ -41,7 +43,13 @@ internal static class XmlQueryStaticDataWriter
         }
         writer.Write(0);                  // prefix mapping lists
         writer.Write(0);                  // filters
-        writer.Write(0);                  // types
+        writer.Write(atomicTypes.Length); // types
+        foreach (XmlTypeCode typeCode in atomicTypes)
+        {
+            writer.Write((byte)0);        // an item type
+            writer.Write((byte)typeCode);
+            writer.Write(true);           // strict
+        }
         writer.Write(0);                  // collations
         writer.Write(0);                  // global names
         writer.Write(0);                  // early-bound types

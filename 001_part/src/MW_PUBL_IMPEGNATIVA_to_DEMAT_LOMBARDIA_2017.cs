@@ -15,7 +15,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     
     // The names table: index N is runtime.GetAtomizedName(N). Index 1 is the namespace "" of every input name;
     // "" entries are indexes that no code of this class reads.
-    private static byte[] staticData = WithAtomicTypes(XmlQueryStaticDataWriter.Write(new string[] {
+    private static byte[] staticData = XmlQueryStaticDataWriter.Write(new string[] {
         "tipo_ricetta",                    // 0
         "",                                // 1
         "",                                // 2
@@ -143,28 +143,11 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         "patologia",                       // 124
         "",                                // 125
         "comune"                           // 126
-    }));
-    
-    /// <summary>
-    /// XmlQueryStaticDataWriter writes no types table, but e and g make atomic values of type 0
-    /// (XmlILStorageConverter.StringToAtomicValue(…, 0, runtime)) and p and q of type 1
-    /// (DoubleToAtomicValue(…, 1, runtime)). This puts the two types in the place of the writer's
-    /// empty types count, which comes before the last three counts (collations, globals,
-    /// early-bound types). Each type is serialized as item type, XmlTypeCode, strict.
-    /// </summary>
-    private static byte[] WithAtomicTypes(byte[] data)
-    {
-        byte[] types = new byte[] {
-            2, 0, 0, 0,    // 2 types
-            0, 12, 1,      // 0: xs:string
-            0, 16, 1,      // 1: xs:double
-        };
-        byte[] result = new byte[data.Length - 4 + types.Length];
-        Array.Copy(data, result, data.Length - 16);
-        Array.Copy(types, 0, result, data.Length - 16, types.Length);
-        Array.Copy(data, data.Length - 12, result, data.Length - 16 + types.Length, 12);
-        return result;
-    }
+    },
+    // The types table: e and g make atomic values of type 0 (StringToAtomicValue(…, 0, runtime)),
+    // p and q of type 1 (DoubleToAtomicValue(…, 1, runtime)).
+    XmlTypeCode.String,                    // 0
+    XmlTypeCode.Double);                   // 1
     
     private static XPathNavigator SyncToNavigator(XPathNavigator navigatorThis, XPathNavigator navigatorTo)
     {
