@@ -92,7 +92,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         "ricetta_elettronica",             // 73
         "tipo_modulo",                     // 74
         "concessa",                        // 75
-        "tipo_di_prescrizione",            // 76
+        "tipologia_prescrizione",          // 76
         "",                                // 77
         "",                                // 78
         "",                                // 79
