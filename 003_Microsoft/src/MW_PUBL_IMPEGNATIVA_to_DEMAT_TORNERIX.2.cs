@@ -366,4 +366,209 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
             codice_esenzione, 
             codesystem_esenzione);
     }
+    
+    /// <summary>
+    /// Entries of a medical-aids prescription (reached through y): one supply request per service
+    /// row, coded against the catalogue y hands on.
+    /// </summary>
+    private static void af(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, XPathNavigator assistito_asl, XPathNavigator assistito_provincia, XPathNavigator codice_regione_di_convenzione, XPathNavigator codice_asl_di_convenzione, XPathNavigator nome_regione, XPathNavigator id_univoco_del_documento, XPathNavigator id_univoco_delle_revisioni, XPathNavigator descrizione_generatore_identificativo_impegnativa, XPathNavigator catalogo_accertamenti_nome, XPathNavigator catalogo_accertamenti_versione, XPathNavigator codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator OID_HL7_IT_codice_fiscale, XPathNavigator OID_HL7_IT_codice_regionale_mmg, XPathNavigator OID_HL7_IT_codeSystem_esenzioni_regionali, XPathNavigator OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, XPathNavigator codeSystemVersion_catalogo_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_riabilitative, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator OID_HL7_IT_codeSystem_note_AIFA, XPathNavigator tipologia_della_prescrizione_codice, XPathNavigator tipologia_della_prescrizione_descrizione, XPathNavigator tipologia_della_ricetta_codice, XPathNavigator tipologia_della_ricetta_descrizione, XPathNavigator tipologia_della_ricetta_amb_dom, XPathNavigator urgenza_della_prestazione_codice, XPathNavigator urgenza_della_prestazione_descrizione, XPathNavigator urgenza_della_prestazione_translation_codice, XPathNavigator urgenza_della_prestazione_translation_descrizione, XPathNavigator confidentiality_code, XPathNavigator data_compilazione, XPathNavigator ora_compilazione, XPathNavigator offset_rispetto_ora_di_greenwich, XPathNavigator medico_codice_regionale_mmg, XPathNavigator medico_codice_fiscale, XPathNavigator referring_doctor_contratto, XPathNavigator code_specializzazione, XPathNavigator code_specializzazione_displayname, XPathNavigator titolare_codice_fiscale, XPathNavigator tipo_impegnativa, XPathNavigator sintesi, XPathNavigator motivo, XPathNavigator DescrizioneDiagnosi, XPathNavigator CodDiagnosi, XPathNavigator tipo_di_prescrizione, XPathNavigator assistito_regione, XPathNavigator barcode, XPathNavigator riquadro_numero_esenzione, XPathNavigator codice_mw_esenzione, XPathNavigator descrizione_mw_esenzione, XPathNavigator otto_per_regione, XPathNavigator codice_regionale_esenzione, XPathNavigator codice_nazionale_esenzione, XPathNavigator codice_esenzione, XPathNavigator codesystem_esenzione) {
+        XmlQueryOutput output = runtime.Output;
+        WriteCatalogueEntries(runtime, current, "supply", "SPLY", codeSystemVersion_catalogo_locale_prestazioni, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, urgenza_della_prestazione_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_translation_descrizione, DescrizioneDiagnosi, CodDiagnosi);
+    }
+    
+    /// <summary>
+    /// Entries of an admission prescription (reached through z): one act request per service row,
+    /// with the classCode z hands on, coded against z's catalogue.
+    /// </summary>
+    private static void ag(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator classCode, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, XPathNavigator assistito_asl, XPathNavigator assistito_provincia, XPathNavigator codice_regione_di_convenzione, XPathNavigator codice_asl_di_convenzione, XPathNavigator nome_regione, XPathNavigator id_univoco_del_documento, XPathNavigator id_univoco_delle_revisioni, XPathNavigator descrizione_generatore_identificativo_impegnativa, XPathNavigator catalogo_accertamenti_nome, XPathNavigator catalogo_accertamenti_versione, XPathNavigator codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator OID_HL7_IT_codice_fiscale, XPathNavigator OID_HL7_IT_codice_regionale_mmg, XPathNavigator OID_HL7_IT_codeSystem_esenzioni_regionali, XPathNavigator OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, XPathNavigator codeSystemVersion_catalogo_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_riabilitative, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator OID_HL7_IT_codeSystem_note_AIFA, XPathNavigator tipologia_della_prescrizione_codice, XPathNavigator tipologia_della_prescrizione_descrizione, XPathNavigator tipologia_della_ricetta_codice, XPathNavigator tipologia_della_ricetta_descrizione, XPathNavigator tipologia_della_ricetta_amb_dom, XPathNavigator urgenza_della_prestazione_codice, XPathNavigator urgenza_della_prestazione_descrizione, XPathNavigator urgenza_della_prestazione_translation_codice, XPathNavigator urgenza_della_prestazione_translation_descrizione, XPathNavigator confidentiality_code, XPathNavigator data_compilazione, XPathNavigator ora_compilazione, XPathNavigator offset_rispetto_ora_di_greenwich, XPathNavigator medico_codice_regionale_mmg, XPathNavigator medico_codice_fiscale, XPathNavigator referring_doctor_contratto, XPathNavigator code_specializzazione, XPathNavigator code_specializzazione_displayname, XPathNavigator titolare_codice_fiscale, XPathNavigator tipo_impegnativa, XPathNavigator sintesi, XPathNavigator motivo, XPathNavigator DescrizioneDiagnosi, XPathNavigator CodDiagnosi, XPathNavigator tipo_di_prescrizione, XPathNavigator assistito_regione, XPathNavigator barcode, XPathNavigator riquadro_numero_esenzione, XPathNavigator codice_mw_esenzione, XPathNavigator descrizione_mw_esenzione, XPathNavigator otto_per_regione, XPathNavigator codice_regionale_esenzione, XPathNavigator codice_nazionale_esenzione, XPathNavigator codice_esenzione, XPathNavigator codesystem_esenzione) {
+        XmlQueryOutput output = runtime.Output;
+        WriteCatalogueEntries(runtime, current, "act", classCode.Value, codeSystemVersion_catalogo_locale_prestazioni, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, urgenza_della_prestazione_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_translation_descrizione, DescrizioneDiagnosi, CodDiagnosi);
+    }
+    
+    /// <summary>
+    /// Entries of a transport prescription (reached through aa): as ag, with aa's classCode and
+    /// catalogue.
+    /// </summary>
+    private static void ah(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator classCode, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, XPathNavigator assistito_asl, XPathNavigator assistito_provincia, XPathNavigator codice_regione_di_convenzione, XPathNavigator codice_asl_di_convenzione, XPathNavigator nome_regione, XPathNavigator id_univoco_del_documento, XPathNavigator id_univoco_delle_revisioni, XPathNavigator descrizione_generatore_identificativo_impegnativa, XPathNavigator catalogo_accertamenti_nome, XPathNavigator catalogo_accertamenti_versione, XPathNavigator codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator OID_HL7_IT_codice_fiscale, XPathNavigator OID_HL7_IT_codice_regionale_mmg, XPathNavigator OID_HL7_IT_codeSystem_esenzioni_regionali, XPathNavigator OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, XPathNavigator codeSystemVersion_catalogo_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_riabilitative, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator OID_HL7_IT_codeSystem_note_AIFA, XPathNavigator tipologia_della_prescrizione_codice, XPathNavigator tipologia_della_prescrizione_descrizione, XPathNavigator tipologia_della_ricetta_codice, XPathNavigator tipologia_della_ricetta_descrizione, XPathNavigator tipologia_della_ricetta_amb_dom, XPathNavigator urgenza_della_prestazione_codice, XPathNavigator urgenza_della_prestazione_descrizione, XPathNavigator urgenza_della_prestazione_translation_codice, XPathNavigator urgenza_della_prestazione_translation_descrizione, XPathNavigator confidentiality_code, XPathNavigator data_compilazione, XPathNavigator ora_compilazione, XPathNavigator offset_rispetto_ora_di_greenwich, XPathNavigator medico_codice_regionale_mmg, XPathNavigator medico_codice_fiscale, XPathNavigator referring_doctor_contratto, XPathNavigator code_specializzazione, XPathNavigator code_specializzazione_displayname, XPathNavigator titolare_codice_fiscale, XPathNavigator tipo_impegnativa, XPathNavigator sintesi, XPathNavigator motivo, XPathNavigator DescrizioneDiagnosi, XPathNavigator CodDiagnosi, XPathNavigator tipo_di_prescrizione, XPathNavigator assistito_regione, XPathNavigator barcode, XPathNavigator riquadro_numero_esenzione, XPathNavigator codice_mw_esenzione, XPathNavigator descrizione_mw_esenzione, XPathNavigator otto_per_regione, XPathNavigator codice_regionale_esenzione, XPathNavigator codice_nazionale_esenzione, XPathNavigator codice_esenzione, XPathNavigator codesystem_esenzione) {
+        XmlQueryOutput output = runtime.Output;
+        WriteCatalogueEntries(runtime, current, "act", classCode.Value, codeSystemVersion_catalogo_locale_prestazioni, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, urgenza_della_prestazione_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_translation_descrizione, DescrizioneDiagnosi, CodDiagnosi);
+    }
+    
+    /// <summary>
+    /// The entries af, ag and ah write, in the pattern of ai: for each service row under current
+    /// (prestazioni/prestazione), an entry holding the given element as a request, its code in
+    /// the catalogue handed on with a reference to the narrative item prest_N, the urgency, the
+    /// quantity (supply only; the row's quantita under prescrizioni by id) and the diagnosis.
+    /// </summary>
+    private static void WriteCatalogueEntries(XmlQueryRuntime runtime, XPathNavigator current, string element, string classCode, XPathNavigator codeSystemVersion, XPathNavigator codeSystem, XPathNavigator urgenza_della_prestazione_codice, XPathNavigator urgenza_della_prestazione_descrizione, XPathNavigator urgenza_della_prestazione_translation_codice, XPathNavigator urgenza_della_prestazione_translation_descrizione, XPathNavigator DescrizioneDiagnosi, XPathNavigator CodDiagnosi) {
+        XmlQueryOutput output = runtime.Output;
+        XPathNavigator idNavigator = null;
+        XPathNavigator grandParent = null;
+        XPathNavigator rigaNavigator = null;
+        int position = 0;
+        ElementContentIterator outerIterator = default(ElementContentIterator);
+        outerIterator.Create(current, runtime.GetAtomizedName(18), runtime.GetAtomizedName(1));
+        while (outerIterator.MoveNext()) {
+            ElementContentIterator itemIterator = default(ElementContentIterator);
+            itemIterator.Create(outerIterator.Current, runtime.GetAtomizedName(19), runtime.GetAtomizedName(1));
+            while (itemIterator.MoveNext()) {
+                position++;
+                string code = "";
+                ElementContentIterator metaIterator = default(ElementContentIterator);
+                metaIterator.Create(itemIterator.Current, runtime.GetAtomizedName(80), runtime.GetAtomizedName(1));
+                while (metaIterator.MoveNext()) {
+                    ElementContentIterator codeIterator = default(ElementContentIterator);
+                    codeIterator.Create(metaIterator.Current, runtime.GetAtomizedName(81), runtime.GetAtomizedName(1));
+                    if (codeIterator.MoveNext()) {
+                        code = codeIterator.Current.Value;
+                        break;
+                    }
+                }
+                ElementContentIterator descriptionIterator = default(ElementContentIterator);
+                descriptionIterator.Create(itemIterator.Current, runtime.GetAtomizedName(73), runtime.GetAtomizedName(1));
+                string description = !descriptionIterator.MoveNext() ? "" : descriptionIterator.Current.Value;
+                idNavigator = SyncToNavigator(idNavigator, itemIterator.Current);
+                string id = idNavigator.MoveToAttribute(runtime.GetAtomizedName(78), runtime.GetAtomizedName(1)) ? idNavigator.Value : "";
+                string quantity = "";
+                grandParent = SyncToNavigator(grandParent, itemIterator.Current);
+                if (grandParent.MoveToParent() && grandParent.MoveToParent()) {
+                    bool found = false;
+                    ElementContentIterator iter7 = default(ElementContentIterator);
+                    iter7.Create(grandParent, runtime.GetAtomizedName(7), runtime.GetAtomizedName(1));
+                    while (!found && iter7.MoveNext()) {
+                        ElementContentIterator iter8 = default(ElementContentIterator);
+                        iter8.Create(iter7.Current, runtime.GetAtomizedName(8), runtime.GetAtomizedName(1));
+                        while (!found && iter8.MoveNext()) {
+                            ElementContentIterator iter76 = default(ElementContentIterator);
+                            iter76.Create(iter8.Current, runtime.GetAtomizedName(76), runtime.GetAtomizedName(1));
+                            while (!found && iter76.MoveNext()) {
+                                ElementContentIterator iter77 = default(ElementContentIterator);
+                                iter77.Create(iter76.Current, runtime.GetAtomizedName(77), runtime.GetAtomizedName(1));
+                                while (!found && iter77.MoveNext()) {
+                                    rigaNavigator = SyncToNavigator(rigaNavigator, iter77.Current);
+                                    if (rigaNavigator.MoveToAttribute(runtime.GetAtomizedName(78), runtime.GetAtomizedName(1)) && string.Equals(rigaNavigator.Value, id)) {
+                                        ElementContentIterator iter79 = default(ElementContentIterator);
+                                        iter79.Create(iter77.Current, runtime.GetAtomizedName(79), runtime.GetAtomizedName(1));
+                                        if (iter79.MoveNext()) {
+                                            quantity = iter79.Current.Value;
+                                            found = true;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                output.WriteStartElement("p", "entry", "urn:hl7-org:v3epre");
+                output.WriteNamespaceDeclarationUnchecked("", "urn:hl7-org:v3");
+                output.WriteNamespaceDeclarationUnchecked("xsi", "http://www.w3.org/2001/XMLSchema-instance");
+                output.WriteStartElement("p", element, "urn:hl7-org:v3epre");
+                output.WriteStartAttributeUnchecked("classCode");
+                output.WriteStringUnchecked(classCode);
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("moodCode");
+                output.WriteStringUnchecked("RQO");
+                output.WriteEndAttributeUnchecked();
+                output.StartElementContentUnchecked();
+                output.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+                output.WriteStartAttributeUnchecked("code");
+                output.WriteStringUnchecked(code);
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("codeSystem");
+                output.WriteStringUnchecked(codeSystem.Value);
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("codeSystemVersion");
+                output.WriteStringUnchecked(codeSystemVersion.Value);
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("displayName");
+                output.WriteStringUnchecked(description);
+                output.WriteEndAttributeUnchecked();
+                output.StartElementContentUnchecked();
+                output.WriteStartElementUnchecked("p", "originalText", "urn:hl7-org:v3epre");
+                output.StartElementContentUnchecked();
+                output.WriteStartElementUnchecked("p", "reference", "urn:hl7-org:v3epre");
+                output.WriteStartAttributeUnchecked("value");
+                output.WriteStringUnchecked(string.Concat("prest_", XsltConvert.ToString(XsltConvert.ToDouble(position))));
+                output.WriteEndAttributeUnchecked();
+                output.StartElementContentUnchecked();
+                output.WriteEndElementUnchecked("p", "reference", "urn:hl7-org:v3epre");
+                output.WriteEndElementUnchecked("p", "originalText", "urn:hl7-org:v3epre");
+                output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+                if (urgenza_della_prestazione_codice.Value != "") {
+                    output.WriteStartElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("code");
+                    output.WriteStringUnchecked(urgenza_della_prestazione_codice.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("codeSystem");
+                    output.WriteStringUnchecked("2.16.840.1.113883.5.7");
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("codeSystemName");
+                    output.WriteStringUnchecked("Act Priority");
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("displayName");
+                    output.WriteStringUnchecked(urgenza_della_prestazione_descrizione.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteStartElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("codeSystemName");
+                    output.WriteStringUnchecked("Priorita\'\' Ricetta");
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("code");
+                    output.WriteStringUnchecked(urgenza_della_prestazione_translation_codice.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("codeSystem");
+                    output.WriteStringUnchecked("2.16.840.1.113883.2.9.5.2.3");
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("displayName");
+                    output.WriteStringUnchecked(urgenza_della_prestazione_translation_descrizione.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteEndElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
+                    output.WriteEndElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
+                }
+                if (string.Equals(element, "supply")) {
+                    output.WriteStartElementUnchecked("p", "quantity", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("value");
+                    output.WriteStringUnchecked(quantity);
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteEndElementUnchecked("p", "quantity", "urn:hl7-org:v3epre");
+                }
+                if (DescrizioneDiagnosi.Value != "") {
+                    output.WriteStartElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("typeCode");
+                    output.WriteStringUnchecked("RSON");
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteStartElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("classCode");
+                    output.WriteStringUnchecked("OBS");
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("moodCode");
+                    output.WriteStringUnchecked("EVN");
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("codeSystem");
+                    output.WriteStringUnchecked("2.16.840.1.113883.6.103");
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("codeSystemName");
+                    output.WriteStringUnchecked("ICD-9CM");
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("code");
+                    output.WriteStringUnchecked(CodDiagnosi.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("displayName");
+                    output.WriteStringUnchecked(DescrizioneDiagnosi.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+                    output.WriteEndElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+                    output.WriteEndElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
+                }
+                output.WriteEndElement();
+                output.WriteEndElement();
+            }
+        }
+    }
 }

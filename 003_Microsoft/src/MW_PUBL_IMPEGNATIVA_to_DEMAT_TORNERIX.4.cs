@@ -111,7 +111,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				// The navigators are reused across rows via SyncToNavigator, which repositions
 				// them rather than allocating new ones. MoveTo calls on them therefore must not be
 				// relied on between rows.
-				idAttributeNav = XmlQueryRuntime.SyncToNavigator(idAttributeNav, row);
+				idAttributeNav = SyncToNavigator(idAttributeNav, row);
 				XPathNavigator idNav = runtime.TextRtfConstruction(!idAttributeNav.MoveToAttribute(runtime.GetAtomizedName(78), runtime.GetAtomizedName(1)) ? "" : idAttributeNav.Value, baseUri);
 
 				// Looks two levels up from the row for an item whose id attribute equals this
@@ -119,10 +119,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				// grandparent, no match or an empty id on both sides, the value stays "". An empty
 				// row id matches only items whose id attribute is present and also empty.
 				string linkedValue = "";
-				valueParentNav = XmlQueryRuntime.SyncToNavigator(valueParentNav, row);
+				valueParentNav = SyncToNavigator(valueParentNav, row);
 				if (valueParentNav.MoveToParent())
 				{
-					valueGrandParentNav = XmlQueryRuntime.SyncToNavigator(valueGrandParentNav, valueParentNav);
+					valueGrandParentNav = SyncToNavigator(valueGrandParentNav, valueParentNav);
 					if (valueGrandParentNav.MoveToParent())
 					{
 						// The found flag stops every nesting level, so the first match in document
@@ -144,7 +144,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 									iter77.Create(iter76.Current, runtime.GetAtomizedName(77), runtime.GetAtomizedName(1));
 									while (!found && iter77.MoveNext())
 									{
-										valueItemNav = XmlQueryRuntime.SyncToNavigator(valueItemNav, iter77.Current);
+										valueItemNav = SyncToNavigator(valueItemNav, iter77.Current);
 										if (valueItemNav.MoveToAttribute(runtime.GetAtomizedName(78), runtime.GetAtomizedName(1)) && string.Equals(valueItemNav.Value, idNav.Value))
 										{
 											ElementContentIterator iter79 = default(ElementContentIterator);
@@ -167,10 +167,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				// apart from the value because a count above zero decides whether the value
 				// replaces the computed quantity.
 				string linkedCount = "";
-				countParentNav = XmlQueryRuntime.SyncToNavigator(countParentNav, row);
+				countParentNav = SyncToNavigator(countParentNav, row);
 				if (countParentNav.MoveToParent())
 				{
-					countGrandParentNav = XmlQueryRuntime.SyncToNavigator(countGrandParentNav, countParentNav);
+					countGrandParentNav = SyncToNavigator(countGrandParentNav, countParentNav);
 					if (countGrandParentNav.MoveToParent())
 					{
 						bool found = false;
@@ -190,7 +190,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 									iter77.Create(iter76.Current, runtime.GetAtomizedName(77), runtime.GetAtomizedName(1));
 									while (!found && iter77.MoveNext())
 									{
-										countItemNav = XmlQueryRuntime.SyncToNavigator(countItemNav, iter77.Current);
+										countItemNav = SyncToNavigator(countItemNav, iter77.Current);
 										if (countItemNav.MoveToAttribute(runtime.GetAtomizedName(78), runtime.GetAtomizedName(1)) && string.Equals(countItemNav.Value, idNav.Value))
 										{
 											ElementContentIterator iter84 = default(ElementContentIterator);
@@ -367,10 +367,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 						if (!packaged)
 						{
 							quantity = "";
-							singleParentNav = XmlQueryRuntime.SyncToNavigator(singleParentNav, row);
+							singleParentNav = SyncToNavigator(singleParentNav, row);
 							if (singleParentNav.MoveToParent())
 							{
-								singleGrandParentNav = XmlQueryRuntime.SyncToNavigator(singleGrandParentNav, singleParentNav);
+								singleGrandParentNav = SyncToNavigator(singleGrandParentNav, singleParentNav);
 								if (singleGrandParentNav.MoveToParent())
 								{
 									bool found = false;
@@ -390,7 +390,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 												iter77.Create(iter76.Current, runtime.GetAtomizedName(77), runtime.GetAtomizedName(1));
 												while (!found && iter77.MoveNext())
 												{
-													singleItemNav = XmlQueryRuntime.SyncToNavigator(singleItemNav, iter77.Current);
+													singleItemNav = SyncToNavigator(singleItemNav, iter77.Current);
 													if (singleItemNav.MoveToAttribute(runtime.GetAtomizedName(78), runtime.GetAtomizedName(1)) && string.Equals(singleItemNav.Value, idNav.Value))
 													{
 														ElementContentIterator iter79 = default(ElementContentIterator);
@@ -411,10 +411,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 						else
 						{
 							quantity = "";
-							packageParentNav = XmlQueryRuntime.SyncToNavigator(packageParentNav, row);
+							packageParentNav = SyncToNavigator(packageParentNav, row);
 							if (packageParentNav.MoveToParent())
 							{
-								packageGrandParentNav = XmlQueryRuntime.SyncToNavigator(packageGrandParentNav, packageParentNav);
+								packageGrandParentNav = SyncToNavigator(packageGrandParentNav, packageParentNav);
 								if (packageGrandParentNav.MoveToParent())
 								{
 									bool found = false;
@@ -434,7 +434,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 												iter90.Create(iter89.Current, runtime.GetAtomizedName(90), runtime.GetAtomizedName(1));
 												while (!found && iter90.MoveNext())
 												{
-													packageItemNav = XmlQueryRuntime.SyncToNavigator(packageItemNav, iter90.Current);
+													packageItemNav = SyncToNavigator(packageItemNav, iter90.Current);
 													if (packageItemNav.MoveToAttribute(runtime.GetAtomizedName(78), runtime.GetAtomizedName(1)) && string.Equals(packageItemNav.Value, idNav.Value))
 													{
 														ElementContentIterator iter79 = default(ElementContentIterator);
@@ -456,17 +456,17 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				}
 				XPathNavigator quantityNav = runtime.TextRtfConstruction(quantity, baseUri);
 
-				priorityAttributeNav = XmlQueryRuntime.SyncToNavigator(priorityAttributeNav, row);
+				priorityAttributeNav = SyncToNavigator(priorityAttributeNav, row);
 				XPathNavigator priorityNav = runtime.TextRtfConstruction(!priorityAttributeNav.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1)) ? "" : priorityAttributeNav.Value, baseUri);
 
 				// Matches the row's priority attribute against the priority attribute of items two
 				// levels up and takes the first description found. A row without the attribute
 				// yields "", which can still match an item whose attribute is empty.
 				string priorityDescription = "";
-				priorityParentNav = XmlQueryRuntime.SyncToNavigator(priorityParentNav, row);
+				priorityParentNav = SyncToNavigator(priorityParentNav, row);
 				if (priorityParentNav.MoveToParent())
 				{
-					priorityGrandParentNav = XmlQueryRuntime.SyncToNavigator(priorityGrandParentNav, priorityParentNav);
+					priorityGrandParentNav = SyncToNavigator(priorityGrandParentNav, priorityParentNav);
 					if (priorityGrandParentNav.MoveToParent())
 					{
 						bool found = false;
@@ -478,7 +478,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 							iter26.Create(iter25.Current, runtime.GetAtomizedName(26), runtime.GetAtomizedName(1));
 							while (!found && iter26.MoveNext())
 							{
-								priorityItemNav = XmlQueryRuntime.SyncToNavigator(priorityItemNav, iter26.Current);
+								priorityItemNav = SyncToNavigator(priorityItemNav, iter26.Current);
 								if (priorityItemNav.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1)) && string.Equals(priorityItemNav.Value, priorityNav.Value))
 								{
 									ElementContentIterator iter27 = default(ElementContentIterator);
@@ -611,9 +611,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				// Access "1" maps to first access and "0" to the other access type. Any other
 				// value, including absent, gives "", so later output must cope with an empty text.
 				XPathNavigator accessTypeNav = runtime.TextRtfConstruction(!string.Equals(accessNav.Value, "1") ? (!string.Equals(accessNav.Value, "0") ? "" : "Altra tipologia di Accesso") : "Primo Accesso", baseUri);
-				// Both branches yield "799.9", so the diagnosis passed on does not depend on the
-				// priority description.
-				XPathNavigator diagnosisNav = runtime.TextRtfConstruction((priorityDescriptionNav.Value.Length <= 0) ? "799.9" : "799.9", baseUri);
+				// The linked problem's ICD-9 code, or "799.9" when the row links to none (as ai does).
+				XPathNavigator diagnosisNav = runtime.TextRtfConstruction((priorityDescriptionNav.Value.Length <= 0) ? "799.9" : priorityDescriptionNav.Value, baseUri);
 
 				ElementContentIterator extraCodeCheckIter = default(ElementContentIterator);
 				extraCodeCheckIter.Create(row, runtime.GetAtomizedName(22), runtime.GetAtomizedName(1));
@@ -648,5 +647,50 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				output.WriteEndElement();
 			}
 		}
+	}
+
+	/// <summary>
+	/// The rest of al's observation, after repeatNumber: the diagnosis (as ai writes it, when there
+	/// is a description), then the access-type encounter through WriteAccessTypeRelationship, with
+	/// the specialist catalogue that al codes the row against. Leaves the writer at the
+	/// observation's content level.
+	/// </summary>
+	private static void am(XmlQueryRuntime runtime, XPathNavigator DescrizioneTipoAccesso, XPathNavigator CodTipoAccesso, XPathNavigator codice_icd9_cm, XPathNavigator codice_icd9_cm_problema_mw, XPathNavigator io_id_problema, XPathNavigator prescrizioni_quantita, XPathNavigator numero_sedute, XPathNavigator quantita_riga, XPathNavigator io_id_prescrizione_accertamento, XPathNavigator codice_aggiuntivo, XPathNavigator descrizione_prestazione, XPathNavigator codice_locale_prestazione, XPathNavigator codice_nomenclatore, XPathNavigator id_item_prescrizione_2, XPathNavigator n_prescrizione_2, XPathNavigator codesystem_esenzione, XPathNavigator codice_esenzione, XPathNavigator codice_nazionale_esenzione, XPathNavigator codice_regionale_esenzione, XPathNavigator otto_per_regione, XPathNavigator descrizione_mw_esenzione, XPathNavigator codice_mw_esenzione, XPathNavigator riquadro_numero_esenzione, XPathNavigator barcode, XPathNavigator assistito_regione, XPathNavigator tipo_di_prescrizione, XPathNavigator CodDiagnosi, XPathNavigator DescrizioneDiagnosi, XPathNavigator motivo, XPathNavigator sintesi, XPathNavigator tipo_impegnativa, XPathNavigator titolare_codice_fiscale, XPathNavigator code_specializzazione_displayname, XPathNavigator code_specializzazione, XPathNavigator referring_doctor_contratto, XPathNavigator medico_codice_fiscale, XPathNavigator medico_codice_regionale_mmg, XPathNavigator offset_rispetto_ora_di_greenwich, XPathNavigator ora_compilazione, XPathNavigator data_compilazione, XPathNavigator confidentiality_code, XPathNavigator urgenza_della_prestazione_translation_descrizione, XPathNavigator urgenza_della_prestazione_translation_codice, XPathNavigator urgenza_della_prestazione_descrizione, XPathNavigator urgenza_della_prestazione_codice, XPathNavigator tipologia_della_ricetta_amb_dom, XPathNavigator tipologia_della_ricetta_descrizione, XPathNavigator tipologia_della_ricetta_codice, XPathNavigator tipologia_della_prescrizione_descrizione, XPathNavigator tipologia_della_prescrizione_codice, XPathNavigator OID_HL7_IT_codeSystem_note_AIFA, XPathNavigator identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_riabilitative, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, XPathNavigator codeSystemVersion_catalogo_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_esenzioni_regionali, XPathNavigator OID_HL7_IT_codice_regionale_mmg, XPathNavigator OID_HL7_IT_codice_fiscale, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator catalogo_accertamenti_versione, XPathNavigator catalogo_accertamenti_nome, XPathNavigator descrizione_generatore_identificativo_impegnativa, XPathNavigator id_univoco_delle_revisioni, XPathNavigator id_univoco_del_documento, XPathNavigator nome_regione, XPathNavigator codice_asl_di_convenzione, XPathNavigator codice_regione_di_convenzione, XPathNavigator assistito_provincia, XPathNavigator assistito_asl)
+	{
+		XmlQueryOutput output = runtime.Output;
+		if (DescrizioneDiagnosi.Value != "")
+		{
+			output.WriteStartElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
+			output.WriteStartAttributeUnchecked("typeCode");
+			output.WriteStringUnchecked("RSON");
+			output.WriteEndAttributeUnchecked();
+			output.StartElementContentUnchecked();
+			output.WriteStartElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+			output.WriteStartAttributeUnchecked("classCode");
+			output.WriteStringUnchecked("OBS");
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("moodCode");
+			output.WriteStringUnchecked("EVN");
+			output.WriteEndAttributeUnchecked();
+			output.StartElementContentUnchecked();
+			output.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+			output.WriteStartAttributeUnchecked("codeSystem");
+			output.WriteStringUnchecked("2.16.840.1.113883.6.103");
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("codeSystemName");
+			output.WriteStringUnchecked("ICD-9CM");
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("code");
+			output.WriteStringUnchecked(CodDiagnosi.Value);
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("displayName");
+			output.WriteStringUnchecked(DescrizioneDiagnosi.Value);
+			output.WriteEndAttributeUnchecked();
+			output.StartElementContentUnchecked();
+			output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+			output.WriteEndElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+			output.WriteEndElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
+		}
+		WriteAccessTypeRelationship(runtime, DescrizioneTipoAccesso, CodTipoAccesso, codice_icd9_cm, codice_icd9_cm_problema_mw, io_id_problema, prescrizioni_quantita, io_id_prescrizione_accertamento, codice_locale_prestazione, id_item_prescrizione_2, n_prescrizione_2, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche);
 	}
 }

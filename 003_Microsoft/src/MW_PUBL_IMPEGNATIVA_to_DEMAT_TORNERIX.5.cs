@@ -269,9 +269,6 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
           if (cod_nota.Value.Length > 0) {
             output.WriteStartElement("p", "code", "urn:hl7-org:v3epre");
             output.WriteStartAttributeUnchecked("codeSystem");
-            output.WriteStringUnchecked("");
-            output.WriteEndAttributeUnchecked();
-            output.WriteStartAttributeUnchecked("codeSystem");
             output.WriteStringUnchecked("2.16.840.1.113883.2.9.6.1.5");
             output.WriteEndAttributeUnchecked();
             output.WriteStartAttributeUnchecked("codeSystemName");
@@ -336,7 +333,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
           output.WriteEndElement();
           output.WriteEndElementUnchecked("p", "manufacturedProduct", "urn:hl7-org:v3epre");
           output.WriteEndElementUnchecked("p", "consumable", "urn:hl7-org:v3epre");
-          if ((cod_nota.Value.Length == 13967056) && (!string.Equals(DescrizioneDiagnosi.Value, ""))) {
+          if (!string.Equals(DescrizioneDiagnosi.Value, "")) {
             output.WriteStartElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
             output.WriteStartAttributeUnchecked("typeCode");
             output.WriteStringUnchecked("RSON");
@@ -401,7 +398,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
           output.WriteEndElement();
           output.WriteEndElementUnchecked("p", "supply", "urn:hl7-org:v3epre");
           output.WriteEndElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
-          XPathNavigator codice_diagnosi = runtime.TextRtfConstruction((esenzione_rtf.Value.Length <= 0) ? "799.9" : "799.9", @"file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
+          XPathNavigator codice_diagnosi = runtime.TextRtfConstruction((esenzione_rtf.Value.Length <= 0) ? "799.9" : esenzione_rtf.Value, @"file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
           runtime.StartRtfConstruction(@"file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl", out output);
           if (nota_cuf_finale.Value.Length > 0) {
             string notaConZeri = string.Concat("000", nota_cuf_finale.Value);
@@ -424,4 +421,76 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
       }
     }
 
+    /// <summary>
+    /// Writes the drug description: the text of each description node of the item, in order. Its
+    /// result becomes the code's displayName.
+    /// </summary>
+    private static void i(XmlQueryRuntime runtime, System.Collections.Generic.IList<XPathNavigator> descrizioni) {
+      XmlQueryOutput output = runtime.Output;
+      for (int k = 0; k < descrizioni.Count; k++) {
+        output.WriteString(descrizioni[k].Value);
+      }
+    }
+
+    /// <summary>
+    /// Prepares the CUF (AIFA) note before c and the 3-digit padding: the note with its
+    /// surrounding whitespace dropped and inner runs of whitespace collapsed.
+    /// </summary>
+    private static void d(XmlQueryRuntime runtime, XPathNavigator nota_cuf) {
+      XmlQueryOutput output = runtime.Output;
+      output.WriteString(XsltFunctions.NormalizeSpace(nota_cuf.Value));
+    }
+
+    /// <summary>
+    /// Replaces every occurrence of sFrom in the string value of sString with sTo.
+    /// </summary>
+    private static void c(XmlQueryRuntime runtime, System.Collections.Generic.IList<XPathItem> sString, string sFrom, string sTo) {
+      XmlQueryOutput output = runtime.Output;
+      if (XsltFunctions.Contains(XsltConvert.ToString(sString), sFrom)) {
+        output.WriteString(XsltFunctions.SubstringBefore(XsltConvert.ToString(sString), sFrom));
+        output.WriteString(sTo);
+        XmlQueryItemSequence seq = null;
+        seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltConvert.ToString(sString), sFrom), 0, runtime));
+        c(runtime, seq, sFrom, sTo);
+      } else {
+        output.WriteString(XsltConvert.ToString(sString));
+      }
+    }
+
+    /// <summary>
+    /// The rest of the drug's substanceAdministration, after the supply: the AIFA note of the drug
+    /// (drugs 1 and 2 only, as a 3-digit code in the AIFA-note code system), when there is one.
+    /// </summary>
+    private static void at(XmlQueryRuntime runtime, XPathNavigator codice_diagnosi, XPathNavigator esenzione_rtf, XPathNavigator rif_esenzione, XPathNavigator nota_cuf_codice, XPathNavigator nota_cuf_finale, XPathNavigator nota_cuf_elaborata, XPathNavigator nota_cuf, double numero_nota, XPathNavigator quantita_rtf, XPathNavigator id_prestazione, XPathNavigator toappend_q, XPathNavigator tipo_farmaco, XPathNavigator marchio, XPathNavigator codice_atc, XPathNavigator nota, XPathNavigator nota_desc, XPathNavigator nota_desc_rtf, XPathNavigator cod_nota, XPathNavigator uid_nota, XPathNavigator nota_incr, XPathNavigator codesystem_esenzione, XPathNavigator codice_esenzione, XPathNavigator codice_nazionale_esenzione, XPathNavigator codice_regionale_esenzione, XPathNavigator otto_per_regione, XPathNavigator descrizione_mw_esenzione, XPathNavigator codice_mw_esenzione, XPathNavigator riquadro_numero_esenzione, XPathNavigator barcode, XPathNavigator assistito_regione, XPathNavigator tipo_di_prescrizione, XPathNavigator CodDiagnosi, XPathNavigator DescrizioneDiagnosi, XPathNavigator motivo, XPathNavigator sintesi, XPathNavigator tipo_impegnativa, XPathNavigator titolare_codice_fiscale, XPathNavigator code_specializzazione_displayname, XPathNavigator code_specializzazione, XPathNavigator referring_doctor_contratto, XPathNavigator medico_codice_fiscale, XPathNavigator medico_codice_regionale_mmg, XPathNavigator offset_rispetto_ora_di_greenwich, XPathNavigator ora_compilazione, XPathNavigator data_compilazione, XPathNavigator confidentiality_code, XPathNavigator urgenza_della_prestazione_translation_descrizione, XPathNavigator urgenza_della_prestazione_translation_codice, XPathNavigator urgenza_della_prestazione_descrizione, XPathNavigator urgenza_della_prestazione_codice, XPathNavigator tipologia_della_ricetta_amb_dom, XPathNavigator tipologia_della_ricetta_descrizione, XPathNavigator tipologia_della_ricetta_codice, XPathNavigator tipologia_della_prescrizione_descrizione, XPathNavigator tipologia_della_prescrizione_codice, XPathNavigator OID_HL7_IT_codeSystem_note_AIFA, XPathNavigator identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_riabilitative, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, XPathNavigator codeSystemVersion_catalogo_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_esenzioni_regionali, XPathNavigator OID_HL7_IT_codice_regionale_mmg, XPathNavigator OID_HL7_IT_codice_fiscale, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator catalogo_accertamenti_versione, XPathNavigator catalogo_accertamenti_nome, XPathNavigator descrizione_generatore_identificativo_impegnativa, XPathNavigator id_univoco_delle_revisioni, XPathNavigator id_univoco_del_documento, XPathNavigator nome_regione, XPathNavigator codice_asl_di_convenzione, XPathNavigator codice_regione_di_convenzione, XPathNavigator assistito_provincia, XPathNavigator assistito_asl, XPathNavigator nota_cuf_1, XPathNavigator nota_cuf_2) {
+      XmlQueryOutput output = runtime.Output;
+      if (nota_cuf_codice.Value.Length > 0) {
+        output.WriteStartElement("p", "entryRelationship", "urn:hl7-org:v3epre");
+        output.WriteStartAttributeUnchecked("typeCode");
+        output.WriteStringUnchecked("SPRT");
+        output.WriteEndAttributeUnchecked();
+        output.StartElementContentUnchecked();
+        output.WriteStartElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+        output.WriteStartAttributeUnchecked("classCode");
+        output.WriteStringUnchecked("OBS");
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("moodCode");
+        output.WriteStringUnchecked("EVN");
+        output.WriteEndAttributeUnchecked();
+        output.StartElementContentUnchecked();
+        output.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+        output.WriteStartAttributeUnchecked("codeSystem");
+        output.WriteStringUnchecked(OID_HL7_IT_codeSystem_note_AIFA.Value);
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("codeSystemName");
+        output.WriteStringUnchecked("Note AIFA");
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("code");
+        output.WriteStringUnchecked(nota_cuf_codice.Value);
+        output.WriteEndAttributeUnchecked();
+        output.StartElementContentUnchecked();
+        output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+        output.WriteEndElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+        output.WriteEndElement();
+      }
+    }
 }

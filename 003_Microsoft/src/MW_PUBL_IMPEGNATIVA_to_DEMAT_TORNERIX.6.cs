@@ -105,5 +105,65 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX
         bb(runtime, codice_regione_di_convenzione, codice_asl_di_convenzione, nome_regione, id_univoco_del_documento, id_univoco_delle_revisioni, descrizione_generatore_identificativo_impegnativa, catalogo_accertamenti_nome, catalogo_accertamenti_versione, codice_LOINC_relativo_alla_prescrizione_farmaceutica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, OID_HL7_IT_codice_fiscale, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_codeSystem_note_AIFA, tipologia_della_prescrizione_codice, tipologia_della_prescrizione_descrizione, tipologia_della_ricetta_codice, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_amb_dom, urgenza_della_prestazione_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_translation_descrizione, confidentiality_code, data_compilazione, ora_compilazione, offset_rispetto_ora_di_greenwich, medico_codice_regionale_mmg, medico_codice_fiscale, referring_doctor_contratto, code_specializzazione, code_specializzazione_displayname, titolare_codice_fiscale, tipo_impegnativa, sintesi, motivo, DescrizioneDiagnosi, CodDiagnosi, tipo_di_prescrizione);
     }
 
+
+    /// <summary>
+    /// Still inside the document's p:code, after ba's qualifier: one more qualifier, in ba's form,
+    /// for each tipologia value that is set (prescription type, prescription form, and
+    /// ambulatory/home visit). An empty code writes nothing.
+    /// </summary>
+    private static void bb(XmlQueryRuntime runtime, XPathNavigator codice_regione_di_convenzione, XPathNavigator codice_asl_di_convenzione, XPathNavigator nome_regione, XPathNavigator id_univoco_del_documento, XPathNavigator id_univoco_delle_revisioni, XPathNavigator descrizione_generatore_identificativo_impegnativa, XPathNavigator catalogo_accertamenti_nome, XPathNavigator catalogo_accertamenti_versione, XPathNavigator codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, XPathNavigator codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, XPathNavigator codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, XPathNavigator codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, XPathNavigator codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, XPathNavigator codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, XPathNavigator codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, XPathNavigator OID_HL7_IT_codice_fiscale, XPathNavigator OID_HL7_IT_codice_regionale_mmg, XPathNavigator OID_HL7_IT_codeSystem_esenzioni_regionali, XPathNavigator OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, XPathNavigator codeSystemVersion_catalogo_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_riabilitative, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, XPathNavigator OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, XPathNavigator OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, XPathNavigator OID_HL7_IT_codeSystem_note_AIFA, XPathNavigator tipologia_della_prescrizione_codice, XPathNavigator tipologia_della_prescrizione_descrizione, XPathNavigator tipologia_della_ricetta_codice, XPathNavigator tipologia_della_ricetta_descrizione, XPathNavigator tipologia_della_ricetta_amb_dom, XPathNavigator urgenza_della_prestazione_codice, XPathNavigator urgenza_della_prestazione_descrizione, XPathNavigator urgenza_della_prestazione_translation_codice, XPathNavigator urgenza_della_prestazione_translation_descrizione, XPathNavigator confidentiality_code, XPathNavigator data_compilazione, XPathNavigator ora_compilazione, XPathNavigator offset_rispetto_ora_di_greenwich, XPathNavigator medico_codice_regionale_mmg, XPathNavigator medico_codice_fiscale, XPathNavigator referring_doctor_contratto, XPathNavigator code_specializzazione, XPathNavigator code_specializzazione_displayname, XPathNavigator titolare_codice_fiscale, XPathNavigator tipo_impegnativa, XPathNavigator sintesi, XPathNavigator motivo, XPathNavigator DescrizioneDiagnosi, XPathNavigator CodDiagnosi, XPathNavigator tipo_di_prescrizione) {
+        XmlQueryOutput output = runtime.Output;
+        string[] nameCodes = { "TP", "TR", "AD" };
+        string[] nameDisplays = { "Tipologia prescrizione", "Tipologia ricetta", "Ambulatoriale/domiciliare" };
+        string[] valueCodes = { tipologia_della_prescrizione_codice.Value, tipologia_della_ricetta_codice.Value, tipologia_della_ricetta_amb_dom.Value };
+        string[] valueDisplays = { tipologia_della_prescrizione_descrizione.Value, tipologia_della_ricetta_descrizione.Value, tipologia_della_ricetta_amb_dom.Value };
+        for (int k = 0; k < nameCodes.Length; k++) {
+            if (valueCodes[k].Length <= 0) {
+                continue;
+            }
+            output.WriteStartElement("p", "qualifier", "urn:hl7-org:v3epre");
+            output.WriteNamespaceDeclarationUnchecked("", "urn:hl7-org:v3");
+            output.WriteNamespaceDeclarationUnchecked("xsi", "http://www.w3.org/2001/XMLSchema-instance");
+            output.StartElementContentUnchecked();
+            output.WriteStartElementUnchecked("p", "name", "urn:hl7-org:v3epre");
+            output.WriteStartAttributeUnchecked("codeSystem");
+            output.WriteStringUnchecked("2.16.840.1.113883.2.9.5.2.1");
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("codeSystemName");
+            output.WriteStringUnchecked("Classificazione Prescrizione");
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("codeSystemVersion");
+            output.WriteStringUnchecked("1.0");
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("code");
+            output.WriteStringUnchecked(nameCodes[k]);
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("displayName");
+            output.WriteStringUnchecked(nameDisplays[k]);
+            output.WriteEndAttributeUnchecked();
+            output.StartElementContentUnchecked();
+            output.WriteEndElementUnchecked("p", "name", "urn:hl7-org:v3epre");
+            output.WriteStartElementUnchecked("p", "value", "urn:hl7-org:v3epre");
+            output.WriteStartAttributeUnchecked("codeSystem");
+            output.WriteStringUnchecked("2.16.840.1.113883.2.9.5.2.1");
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("codeSystemName");
+            output.WriteStringUnchecked("Classificazione Prescrizione");
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("codeSystemVersion");
+            output.WriteStringUnchecked("1.0");
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("code");
+            output.WriteStringUnchecked(valueCodes[k]);
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("displayName");
+            output.WriteStringUnchecked(valueDisplays[k]);
+            output.WriteEndAttributeUnchecked();
+            output.StartElementContentUnchecked();
+            output.WriteEndElementUnchecked("p", "value", "urn:hl7-org:v3epre");
+            output.WriteEndElement();
+        }
+    }
+
 #pragma warning restore 1591
 }

@@ -1,4 +1,3 @@
-namespace XsltImplementation_eea5cf79 {
     using System;
     using System.Xml.XPath;
     using System.Xml.Xsl;
@@ -82,14 +81,14 @@ namespace XsltImplementation_eea5cf79 {
                     XPathNavigator codeValue = runtime.TextRtfConstruction(code, "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
                     // If the item has no such attribute, the id is the empty string. The repeat
                     // lookup below then matches only rule contexts whose attribute is also empty.
-                    idNavigator = XmlQueryRuntime.SyncToNavigator(idNavigator, itemIterator.Current);
+                    idNavigator = SyncToNavigator(idNavigator, itemIterator.Current);
                     XPathNavigator idValue = runtime.TextRtfConstruction(idNavigator.MoveToAttribute(runtime.GetAtomizedName(78), runtime.GetAtomizedName(1)) ? idNavigator.Value : "", "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
-                    repeatParent = XmlQueryRuntime.SyncToNavigator(repeatParent, itemIterator.Current);
+                    repeatParent = SyncToNavigator(repeatParent, itemIterator.Current);
                     string repeatText = "";
                     // The lookup needs both a parent and a grandparent. Otherwise repeatText stays
                     // empty and repeatNumber is written with value="".
                     if (repeatParent.MoveToParent()) {
-                        repeatGrandParent = XmlQueryRuntime.SyncToNavigator(repeatGrandParent, repeatParent);
+                        repeatGrandParent = SyncToNavigator(repeatGrandParent, repeatParent);
                         if (repeatGrandParent.MoveToParent()) {
                             bool repeatFound = false;
                             ruleSetIterator.Create(repeatGrandParent, runtime.GetAtomizedName(7), runtime.GetAtomizedName(1));
@@ -104,7 +103,7 @@ namespace XsltImplementation_eea5cf79 {
                                     while (!repeatFound && ruleIterator.MoveNext()) {
                                         ruleContextIterator.Create(ruleIterator.Current, runtime.GetAtomizedName(77), runtime.GetAtomizedName(1));
                                         while (!repeatFound && ruleContextIterator.MoveNext()) {
-                                            ruleContextNavigator = XmlQueryRuntime.SyncToNavigator(ruleContextNavigator, ruleContextIterator.Current);
+                                            ruleContextNavigator = SyncToNavigator(ruleContextNavigator, ruleContextIterator.Current);
                                             if (ruleContextNavigator.MoveToAttribute(runtime.GetAtomizedName(78), runtime.GetAtomizedName(1))) {
                                                 // This is an ordinal, case-sensitive string
                                                 // comparison, with no trimming or number conversion.
@@ -127,12 +126,12 @@ namespace XsltImplementation_eea5cf79 {
                     // The class attribute lookup follows the same pattern as the id. A missing
                     // attribute gives the empty string, and the empty string can match rules that
                     // carry an empty attribute.
-                    classNavigator = XmlQueryRuntime.SyncToNavigator(classNavigator, itemIterator.Current);
+                    classNavigator = SyncToNavigator(classNavigator, itemIterator.Current);
                     XPathNavigator classValue = runtime.TextRtfConstruction(classNavigator.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1)) ? classNavigator.Value : "", "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
-                    classParent = XmlQueryRuntime.SyncToNavigator(classParent, itemIterator.Current);
+                    classParent = SyncToNavigator(classParent, itemIterator.Current);
                     string attributeClassText = "";
                     if (classParent.MoveToParent()) {
-                        classGrandParent = XmlQueryRuntime.SyncToNavigator(classGrandParent, classParent);
+                        classGrandParent = SyncToNavigator(classGrandParent, classParent);
                         if (classGrandParent.MoveToParent()) {
                             bool classFound = false;
                             classRulesIterator.Create(classGrandParent, runtime.GetAtomizedName(25), runtime.GetAtomizedName(1));
@@ -141,7 +140,7 @@ namespace XsltImplementation_eea5cf79 {
                             while (!classFound && classRulesIterator.MoveNext()) {
                                 classRuleIterator.Create(classRulesIterator.Current, runtime.GetAtomizedName(26), runtime.GetAtomizedName(1));
                                 while (!classFound && classRuleIterator.MoveNext()) {
-                                    classRuleNavigator = XmlQueryRuntime.SyncToNavigator(classRuleNavigator, classRuleIterator.Current);
+                                    classRuleNavigator = SyncToNavigator(classRuleNavigator, classRuleIterator.Current);
                                     if (classRuleNavigator.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1))) {
                                         if (string.Equals(classRuleNavigator.Value, classValue.Value)) {
                                             attributeClassIterator.Create(classRuleIterator.Current, runtime.GetAtomizedName(27), runtime.GetAtomizedName(1));
@@ -289,7 +288,7 @@ namespace XsltImplementation_eea5cf79 {
                     // attribute class becomes the default "799.9". The raw accessType and
                     // attributeClass are passed as well, so aj sees both the mapped and the
                     // unmapped values.
-                    aj(runtime, runtime.TextRtfConstruction(((accessType.Value == "1") ? "Primo Accesso" : ((accessType.Value == "0") ? "Altra tipologia di Accesso" : "")), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), accessType, runtime.TextRtfConstruction(((attributeClass.Value.Length > 0) ? attributeClass.Value : "799.9"), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), attributeClass, classValue, repeatNumber, idValue, codeValue, referenceValue, positionText, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, codeSystemVersion_catalogo_locale_prestazioni);
+                    WriteAccessTypeRelationship(runtime, runtime.TextRtfConstruction(((accessType.Value == "1") ? "Primo Accesso" : ((accessType.Value == "0") ? "Altra tipologia di Accesso" : "")), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), accessType, runtime.TextRtfConstruction(((attributeClass.Value.Length > 0) ? attributeClass.Value : "799.9"), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), attributeClass, classValue, repeatNumber, idValue, codeValue, referenceValue, positionText, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, codeSystemVersion_catalogo_locale_prestazioni);
                     // These two calls close observation and then entry. aj has to leave the writer
                     // at the observation's content level, or the elements nest wrongly.
                     be.WriteEndElement();
@@ -298,4 +297,3 @@ namespace XsltImplementation_eea5cf79 {
             }
         }
     }
-}

@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-namespace Xsl.Transforms.TestGenerator {
     using System.Xml.XPath;
     using System.Xml.Xsl;
     using System.Xml.Xsl.Runtime;
@@ -66,6 +65,5 @@ namespace Xsl.Transforms.TestGenerator {
             output.WriteEndElement();
         }
     }
-}
 
 #pragma warning restore 1591
