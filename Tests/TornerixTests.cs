@@ -123,4 +123,93 @@ public class TornerixTests
         Assert.All(output.Descendants(P + "observation").Where(o => (string)o.Attribute("moodCode") == "RQO"),
             o => Assert.Equal(priority, (string)o.Element(P + "priorityCode")?.Attribute("code")));
     }
+
+    private static XElement Drug(XDocument output, int n) => output.Descendants(P + "substanceAdministration").ElementAt(n - 1);
+
+    private static XElement Farmaco(XElement root, string id) => root.Element("farmaci").Elements("farmaco").Single(f => (string)f.Attribute("id") == id);
+
+    [Fact]
+    public void DrugPrescriptionBecomesOneSubstanceAdministrationPerDrug()
+    {
+        XDocument output = Run("tornerix_farmaceutica.xml");
+        Assert.Equal("57833-6", output.Root.Element(P + "code").Attribute("code").Value);
+        var drugs = output.Descendants(P + "substanceAdministration").ToList();
+        var codes = drugs.Select(d => d.Descendants(P + "manufacturedLabeledDrug").Single().Element(P + "code")).ToList();
+        Assert.Equal(new[] { "012745093", "026089019", "983790294" }, codes.Select(c => c.Attribute("code").Value));
+        Assert.All(codes, c => Assert.Equal("2.16.840.1.113883.2.9.6.1.5", c.Attribute("codeSystem").Value));
+        Assert.Equal(output.Descendants(P + "item").Select(i => i.Attribute("ID").Value), codes.Select(c => c.Descendants(P + "reference").Single().Attribute("value").Value));
+        Assert.Equal(new[] { "2", "1", "1" }, drugs.Select(d => d.Descendants(P + "quantity").Single().Attribute("value").Value));
+        Assert.All(drugs, d => Assert.Equal("250.00", d.Elements(P + "entryRelationship").First().Descendants(P + "code").Single().Attribute("code").Value));
+        Assert.StartsWith("ESECUZIONE TAMPONE RAPIDO", codes[2].Attribute("displayName").Value);
+        Assert.Equal("METFORMINA EG 500 mg 50 cpr", codes[0].Attribute("displayName").Value);
+    }
+
+    [Theory]
+    [InlineData(1, "A10BA02")]
+    [InlineData(2, null)]
+    public void AtcZSuppressesTheAtcTranslation(int drug, string atc)
+    {
+        XElement code = Drug(Run("tornerix_farmaceutica.xml"), drug).Descendants(P + "manufacturedLabeledDrug").Single().Element(P + "code");
+        Assert.Equal(atc, (string)code.Elements(P + "translation").SingleOrDefault(t => (string)t.Attribute("codeSystem") == "2.16.840.1.113883.6.73")?.Attribute("code"));
+    }
+
+    // Drug 2 is branded (®): its equivalence group stays only when the prescription's sintesi starts with a reason other than 4.
+    [Theory]
+    [InlineData("1. terapia cronica", 2, "GE001")]
+    [InlineData("4. altro", 2, null)]
+    [InlineData(null, 2, null)]
+    [InlineData(null, 1, "GE001")]
+    public void BrandedDrugKeepsEquivalenceGroupOnlyWithAReason(string sintesi, int drug, string group)
+    {
+        XDocument output = Run("tornerix_farmaceutica.xml", root => Set(Prescrizione(root), "sintesi", sintesi));
+        XElement code = Drug(output, drug).Descendants(P + "manufacturedLabeledDrug").Single().Element(P + "code");
+        Assert.Equal(group, (string)code.Elements(P + "translation").SingleOrDefault(t => (string)t.Attribute("codeSystem") == "2.16.840.1.113883.2.9.6.1.51")?.Attribute("code"));
+    }
+
+    [Theory]
+    [InlineData(" 13 ", "013")]
+    [InlineData("X4", "004")]
+    [InlineData("1234", "234")]
+    [InlineData("", null)]
+    public void AifaNoteOfTheFirstDrugIsAThreeDigitCode(string nota, string code)
+    {
+        XDocument output = Run("tornerix_farmaceutica.xml", root => Set(Farmaco(root, "F1"), "nota_stampa", nota));
+        Assert.Equal(code, (string)Drug(output, 1).Descendants(P + "code").SingleOrDefault(c => (string)c.Attribute("codeSystemName") == "Note AIFA")?.Attribute("code"));
+    }
+
+    [Fact]
+    public void AifaNoteGoesOnlyToTheFirstTwoDrugs()
+    {
+        XDocument output = Run("tornerix_farmaceutica.xml");
+        Assert.Equal(new[] { "013", "004", null }, Enumerable.Range(1, 3).Select(n => (string)Drug(output, n).Descendants(P + "code").SingleOrDefault(c => (string)c.Attribute("codeSystemName") == "Note AIFA")?.Attribute("code")));
+    }
+
+    [Fact]
+    public void DrugWithoutDiagnosisHasNoReason()
+    {
+        XDocument output = Run("tornerix_farmaceutica.xml", root => Prescrizione(root).Element("diagnosi").Remove());
+        Assert.DoesNotContain(Drug(output, 1).Elements(P + "entryRelationship"), e => (string)e.Attribute("typeCode") == "RSON");
+    }
+
+    [Theory]
+    [InlineData("tornerix_ricovero.xml", "57830-2", "act", "ACCM", "2.16.840.1.113883.2.9.2.90.6.4")]
+    [InlineData("tornerix_richiesta_trasporto.xml", "57834-4", "act", "ACT", "2.16.840.1.113883.2.9.2.90.6.5")]
+    [InlineData("tornerix_presidi_e_ausili.xml", "57829-4", "supply", "SPLY", "2.16.840.1.113883.2.9.2.90.6.6")]
+    [InlineData("tornerix_riabilitativa.xml", "57831-0", "observation", "OBS", "2.16.840.1.113883.2.9.2.90.6.2")]
+    public void OtherTypesAreCodedAgainstTheirCatalogue(string sample, string loinc, string element, string classCode, string codeSystem)
+    {
+        XDocument output = Run(sample);
+        Assert.Equal(loinc, output.Root.Element(P + "code").Attribute("code").Value);
+        var entries = output.Descendants(P + "section").First().Elements(P + "entry").Select(e => e.Elements().Single()).ToList();
+        var rows = XDocument.Parse(Stylesheet.Sample(sample)).Descendants("prestazione").ToList();
+        Assert.Equal(rows.Select(r => r.Element("codici").Element("codice").Value), entries.Select(e => e.Element(P + "code").Attribute("code").Value));
+        Assert.All(entries, e => Assert.Equal((element, classCode, codeSystem), (e.Name.LocalName, e.Attribute("classCode").Value, e.Element(P + "code").Attribute("codeSystem").Value)));
+        Assert.Equal(output.Descendants(P + "item").Select(i => i.Attribute("ID").Value), entries.Select(e => e.Descendants(P + "reference").First().Attribute("value").Value));
+    }
+
+    [Fact]
+    public void MedicalAidsQuantityComesFromTheRow()
+    {
+        Assert.Equal(new[] { "1", "30" }, Run("tornerix_presidi_e_ausili.xml").Descendants(P + "supply").Select(e => e.Element(P + "quantity").Attribute("value").Value));
+    }
 }
