@@ -18,9 +18,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         XmlQueryOutput output = runtime.Output;
         // The print format is always the literal A5, whatever the prescription type.
         formatoStampa = XmlQueryItemSequence.CreateOrReuse(formatoStampa, XmlILStorageConverter.StringToAtomicValue("A5", 0, runtime));
-        k(runtime, formatoStampa, "Stampa", "Formato Stampa");
+        WriteNteSegment(runtime, formatoStampa, "Stampa", "Formato Stampa");
         indirizzoMac = XmlQueryItemSequence.CreateOrReuse(indirizzoMac, XmlILStorageConverter.StringToAtomicValue(prescription_mac_address(runtime), 0, runtime));
-        k(runtime, indirizzoMac, "MAC", "Indirizzo MAC");
+        WriteNteSegment(runtime, indirizzoMac, "MAC", "Indirizzo MAC");
         // Only ACC and RIA prescriptions report a catalogue version. Every other type reports a
         // pharmaceutical formulary version instead, in the else branch.
         if (string.Equals(prescription_type_1(runtime).Value, "ACC") || string.Equals(prescription_type_1(runtime).Value, "RIA")) {
@@ -43,7 +43,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 // The version text is appended to both the key and the description. A version "X1"
                 // therefore produces the key VersioneCatalogoX1 and the description "Versione
                 // Catalogo X1", so the key changes whenever the version does.
-                k(runtime, versioniItems, string.Concat("VersioneCatalogo", versione), string.Concat("Versione Catalogo ", versione));
+                WriteNteSegment(runtime, versioniItems, string.Concat("VersioneCatalogo", versione), string.Concat("Versione Catalogo ", versione));
             }
             else {
                 // StartRtfConstruction redirects output into a buffer, so whatever ad writes is
@@ -60,7 +60,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 // result is wrapped as a text node. For example, a captured "ab-cd-ef" becomes
                 // "ab/cd/ef".
                 versioneSole = XmlQueryNodeSequence.CreateOrReuse(versioneSole, runtime.TextRtfConstruction(XsltFunctions.Translate(runtime.EndRtfConstruction(out output).Value, "-", "/"), "file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl"));
-                k(runtime, versioneSole, "VersioneSOLE", "Versione Catalogo SOLE");
+                WriteNteSegment(runtime, versioneSole, "VersioneSOLE", "Versione Catalogo SOLE");
             }
         }
         else {
@@ -77,18 +77,18 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 testoVersione = "Catalogo Mw";
             }
             versioneProntuario = XmlQueryNodeSequence.CreateOrReuse(versioneProntuario, runtime.TextRtfConstruction(testoVersione, "file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl"));
-            k(runtime, versioneProntuario, "VersioneProntuario", "Versione Prontuario Farmaceutico");
+            WriteNteSegment(runtime, versioneProntuario, "VersioneProntuario", "Versione Prontuario Farmaceutico");
         }
         // The internal-prescription flag is always the literal 0.
         ricettaInterna = XmlQueryItemSequence.CreateOrReuse(ricettaInterna, XmlILStorageConverter.StringToAtomicValue("0", 0, runtime));
-        k(runtime, ricettaInterna, "RicettaInterna", "Ricetta Interna");
-        // ak runs last, after all the key/value entries above, and receives the follow-up plan
+        WriteNteSegment(runtime, ricettaInterna, "RicettaInterna", "Ricetta Interna");
+        // WriteStandardPrescriptionAndFollowUp runs last, after all the key/value entries above, and receives the follow-up plan
         // unchanged.
-        ak(runtime, piano_terapeutico_FOLLOW_UP);
+        WriteStandardPrescriptionAndFollowUp(runtime, piano_terapeutico_FOLLOW_UP);
     }
     /// <summary>
-    /// Writes the PID segment: identity, name, birth date, sex and residence. aj is called before
-    /// the segment closes, so anything aj writes ends up inside PID.
+    /// Writes the PID segment: identity, name, birth date, sex and residence. WritePatientAddressesAndContacts is called before
+    /// the segment closes, so anything it writes ends up inside PID.
     /// </summary>
     private static void e(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
@@ -209,7 +209,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         output.WriteStringUnchecked(paziente_residenza_codice_comune_istat(runtime).Value);
         output.WriteEndElementUnchecked("", "XAD.9", "urn:hl7-org:v2xml");
         output.WriteEndElementUnchecked("", "PID.11", "urn:hl7-org:v2xml");
-        aj(runtime);
+        WritePatientAddressesAndContacts(runtime);
         output.WriteEndElement();
     }
     /// <summary>
@@ -465,5 +465,15 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         output.WriteEndElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
         output.WriteEndElementUnchecked("", "ORC.16", "urn:hl7-org:v2xml");
         output.WriteEndElement();
+    }
+    /// <summary>
+    /// Writes the catalogue date, YYYY-MM-DD, as DD-MM-YYYY; d then turns its hyphens into slashes.
+    /// </summary>
+    private static void ad(XmlQueryRuntime runtime, System.Collections.Generic.IList<XPathItem> data) {
+        XmlQueryOutput output = runtime.Output;
+        string dataValue = XsltConvert.ToString(data);
+        if (dataValue.Length > 0) {
+            output.WriteString(XsltFunctions.Substring(dataValue, 9, 2) + "-" + XsltFunctions.Substring(dataValue, 6, 2) + "-" + XsltFunctions.Substring(dataValue, 1, 4));
+        }
     }
 }

@@ -262,7 +262,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         }
         // This block runs only when the first ATC entry is non-blank. The loop skips entries equal
         // to "Z" and stops at the first other one, so at most one ATC repetition of RXO.24 is
-        // written. The value written is the first list element's value.
+        // written. The value written is the entry the loop picked.
         if(XsltFunctions.NormalizeSpace(codice_atc.Count > 0 ? codice_atc[0].Value : "")
             .Length > 0)
         {
@@ -273,7 +273,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
                 {
                     f.WriteStartElementUnchecked("", "RXO.24", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
                     f.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
-                    f.WriteStringUnchecked(codice_atc.Count > 0 ? codice_atc[0].Value : "");
+                    f.WriteStringUnchecked(j.Value);
                     f.WriteEndElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
                     f.WriteStartElementUnchecked("", "CE.3", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
                     f.WriteStringUnchecked("ATC");
@@ -401,5 +401,76 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
             RemoveLeadingToLength(aq, /*t*/q, aq.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"), aq.TextRtfConstruction(final_length.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
         }
         else { f.WriteString(@string.Value); }
+    }
+    
+    /// <summary>
+    /// The rest of RXO: the AIFA equivalence group as a further RXO.24 repetition, only when its code
+    /// is not blank (reason "4" has already emptied code and name).
+    /// </summary>
+    static void ah(XmlQueryRuntime aq, XPathNavigator motivazione, XPathNavigator codice_motivazione, XPathNavigator nome_equivalenza, XPathNavigator codice_equivalenza, XPathNavigator non_sostituibile, IList<XPathNavigator> codice_atc, XPathNavigator nota_aifa, XPathNavigator quantity, IList<XPathNavigator> posologia, IList<XPathNavigator> descrizione, XPathNavigator codice_aic) {
+        var f = aq.Output;
+        
+        if(XsltFunctions.NormalizeSpace(codice_equivalenza.Value).Length > 0)
+        {
+            f.WriteStartElementUnchecked("", "RXO.24", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked(codice_equivalenza.Value);
+            f.WriteEndElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
+            f.WriteStartElementUnchecked("", "CE.2", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked(nome_equivalenza.Value);
+            f.WriteEndElementUnchecked("", "CE.2", "urn:hl7-org:v2xml");
+            f.WriteStartElementUnchecked("", "CE.3", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked("gruppoEquivalenza");
+            f.WriteEndElementUnchecked("", "CE.3", "urn:hl7-org:v2xml");
+            f.WriteEndElementUnchecked("", "RXO.24", "urn:hl7-org:v2xml");
+        }
+    }
+    
+    /// <summary>
+    /// The rest of OBR: further OBR.46 repetitions for the Mw catalogue code, the SOLE package and the
+    /// minimum timing, each only when its value is not blank.
+    /// </summary>
+    static void ai(XmlQueryRuntime aq, XPathNavigator g, IList<XPathNavigator> tempistica_tipo, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_min, string proposta, string quesito, string codice_pacchetto_sole, IList<XPathNavigator> dmr_mw, IList<XPathNavigator> branca, string descrizione, IList<XPathNavigator> codice_mw, IList<XPathNavigator> codice_asl) {
+        var f = aq.Output;
+        
+        if(XsltFunctions.NormalizeSpace(codice_mw.Count > 0 ? codice_mw[0].Value : "").Length > 0)
+        {
+            f.WriteStartElementUnchecked("", "OBR.46", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked(codice_mw[0].Value);
+            f.WriteEndElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
+            f.WriteStartElementUnchecked("", "CE.2", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked(descrizione);
+            f.WriteEndElementUnchecked("", "CE.2", "urn:hl7-org:v2xml");
+            f.WriteStartElementUnchecked("", "CE.3", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked("Catalogo Mw");
+            f.WriteEndElementUnchecked("", "CE.3", "urn:hl7-org:v2xml");
+            f.WriteEndElementUnchecked("", "OBR.46", "urn:hl7-org:v2xml");
+        }
+        if(XsltFunctions.NormalizeSpace(codice_pacchetto_sole).Length > 0)
+        {
+            f.WriteStartElementUnchecked("", "OBR.46", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked(codice_pacchetto_sole);
+            f.WriteEndElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
+            f.WriteStartElementUnchecked("", "CE.3", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked("Pacchetto SOLE");
+            f.WriteEndElementUnchecked("", "CE.3", "urn:hl7-org:v2xml");
+            f.WriteEndElementUnchecked("", "OBR.46", "urn:hl7-org:v2xml");
+        }
+        if(XsltFunctions.NormalizeSpace(tempistica_min.Count > 0 ? tempistica_min[0].Value : "").Length > 0)
+        {
+            f.WriteStartElementUnchecked("", "OBR.46", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked(tempistica_min[0].Value);
+            f.WriteEndElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
+            f.WriteStartElementUnchecked("", "CE.2", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked(tempistica_tipo.Count > 0 ? tempistica_tipo[0].Value : "");
+            f.WriteEndElementUnchecked("", "CE.2", "urn:hl7-org:v2xml");
+            f.WriteStartElementUnchecked("", "CE.3", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
+            f.WriteStringUnchecked("Tempistica Min");
+            f.WriteEndElementUnchecked("", "CE.3", "urn:hl7-org:v2xml");
+            f.WriteEndElementUnchecked("", "OBR.46", "urn:hl7-org:v2xml");
+        }
     }
 }

@@ -159,7 +159,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         XmlQueryOutput output = runtime.Output;
         XmlQueryNodeSequence standardPrescription = null;
         standardPrescription = XmlQueryNodeSequence.CreateOrReuse(standardPrescription, prescription_prescrizione_standard(runtime));
-        k(
+        WriteNteSegment(
             runtime,
             standardPrescription,
             "PrescrizioneStandard",
@@ -167,7 +167,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         // The follow-up entry is added only for type "TER", and only when the follow-up's string
         // value has non-whitespace content.
         if (string.Equals(prescription_type_1(runtime).Value, "TER") && XsltFunctions.NormalizeSpace(XsltConvert.ToString(piano_terapeutico_FOLLOW_UP)).Length > 0)
-            k(
+            WriteNteSegment(
                 runtime,
                 piano_terapeutico_FOLLOW_UP,
                 "DataFU",
@@ -294,7 +294,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 // EndRtfConstruction on line 251 has restored output to the message writer. This
                 // and line 253 must stay after it.
                 output.WriteStartElement("", "OMP_O09.TIMING", "urn:hl7-org:v2xml");
-                i(runtime, amountOptionRtf);
+                WriteTq1Segment(runtime, amountOptionRtf);
                 output.WriteEndElement();
                 contactLensIter.Create(quantitaItems.Current, runtime.GetAtomizedName(89), runtime.GetAtomizedName(1));
                 // The item counts as non-substitutable only when its first atom-89 child contains
@@ -385,8 +385,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         );
     }
     /// <summary>
-    /// Gathers the per-item values and the reason-dependent texts, then passes them to l and calls
-    /// m.
+    /// Gathers the per-item values and the reason-dependent texts, then passes them to WriteRxoSegment and calls
+    /// WriteRxrSegment.
     /// </summary>
     private static void WriteOrderDetail(XmlQueryRuntime runtime, XPathNavigator quantita, double position, XPathNavigator codice_motivazione, XPathNavigator is_nonSost, XPathNavigator non_sostituibile, XPathNavigator nota_cuf_assegnata, XPathNavigator piano_terapeutico_PROTOCOLLO, XPathNavigator prescrizioni_quantita, IList<XPathNavigator> io_id_prescrizione_accertamento, XPathNavigator piano_terapeutico_FOLLOW_UP) {
         ElementContentIterator flagIter = default(ElementContentIterator);
@@ -451,7 +451,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         // blank. With code "4" and a sintesi of "4. x", the sintesi is kept. Any other code always
         // passes the sintesi through, even a blank one.
         XPathNavigator motivationText = runtime.TextRtfConstruction(!string.Equals(codice_motivazione.Value, "4") || XsltFunctions.NormalizeSpace(prescription_sintesi(runtime)).Length != 0 ? prescription_sintesi(runtime) : "4. Non art.15, comma 11-bis (Linee guida TS 25/2/2013)", "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
-        l(
+        WriteRxoSegment(
             runtime,
             position,
             selectedValueRtf,
@@ -466,6 +466,17 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
             codice_motivazione,
             motivationText
         );
-        m(runtime);
+        WriteRxrSegment(runtime);
+    }
+    /// <summary>
+    /// Writes the first note left-padded with pad_char to final_length characters: "4" gives "004".
+    /// </summary>
+    private static void v(XmlQueryRuntime runtime, IList<XPathNavigator> nota_cuf, double final_length, double pad_char) {
+        XmlQueryOutput output = runtime.Output;
+        string nota = (nota_cuf.Count == 0) ? "" : nota_cuf[0].Value;
+        while (XsltConvert.ToDouble(nota.Length) < final_length) {
+            nota = XsltConvert.ToString(pad_char) + nota;
+        }
+        output.WriteString(nota);
     }
 }

@@ -6,6 +6,121 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     private const string StylesheetUri = "file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl";
 
     private static System.Type[] ebTypes;
+    // The names table: GetAtomizedName(N) reads the N-th name. The input has no namespace (index 1).
+    private static byte[] staticData = WithStringType(XmlQueryStaticDataWriter.Write(new string[] {
+        "MW_PUBL_IMPEGNATIVA",             // 0
+        "",                                // 1  namespace of every input name
+        "testata",                         // 2
+        "data_compilazione",               // 3
+        "ora_compilazione",                // 4
+        "medici",                          // 5
+        "medico",                          // 6
+        "codice_fiscale",                  // 7
+        "cognome",                         // 8
+        "nome",                            // 9
+        "codice_regionale",                // 10
+        "asl",                             // 11
+        "regione",                         // 12
+        "firmatario",                      // 13
+        "assistiti",                       // 14
+        "assistito",                       // 15
+        "prescrizioni",                    // 16
+        "prescrizione",                    // 17
+        "titolo",                          // 18
+        "sesso",                           // 19
+        "nascita",                         // 20
+        "data",                            // 21
+        "comune",                          // 22
+        "codice_comune_istat",             // 23
+        "recapiti",                        // 24
+        "indirizzi",                       // 25
+        "indirizzo",                       // 26
+        "residenza",                       // 27
+        "via_piazza",                      // 28
+        "numero_civico",                   // 29
+        "codice_regione",                  // 30
+        "cap",                             // 31
+        "sigla_provincia",                 // 32
+        "telefono",                        // 33
+        "cellulare",                       // 34
+        "email",                           // 35
+        "asl_assistenza",                  // 36
+        "asl_appartenenza",                // 37
+        "id_prescrizione",                 // 38
+        "farmaci",                         // 39
+        "farmaco",                         // 40
+        "codice_atc",                      // 41
+        "iup",                             // 42
+        "sole",                            // 43
+        "esenzione",                       // 44
+        "tipo_prescrizione",               // 45
+        "tipo_ricetta",                    // 46
+        "condizione",                      // 47
+        "priorita",                        // 48
+        "accesso",                         // 49
+        "livello_consenso",                // 50
+        "prescrizione_standard",           // 51
+        "opzioni",                         // 52
+        "oscuramento",                     // 53
+        "oscurata",                        // 54
+        "otto_per_regione",                // 55
+        "quantita_totale",                 // 56
+        "sintesi",                         // 57
+        "scadenza",                        // 58
+        "cataloghi",                       // 59
+        "catalogo",                        // 60
+        "versione",                        // 61
+        "accertamenti",                    // 62
+        "accertamento",                    // 63
+        "codice_asl",                      // 64
+        "codice_mw",                       // 65
+        "branca",                          // 66
+        "codice_dmr",                      // 67
+        "codice_pacchetto_sole",           // 68
+        "proposta",                        // 69
+        "tempistica_min",                  // 70
+        "tempistica_max",                  // 71
+        "tempistica_tipo",                 // 72
+        "nota",                            // 73
+        "",                                // 74  (not read by this class)
+        "",                                // 75  (not read by this class)
+        "",                                // 76  (not read by this class)
+        "",                                // 77  (not read by this class)
+        "",                                // 78  (not read by this class)
+        "esenzioni",                       // 79
+        "codice",                          // 80
+        "piano_terapeutico",               // 81
+        "data_follow_up",                  // 82
+        "id",                              // 83
+        "righe",                           // 84
+        "riga",                            // 85
+        "quantita",                        // 86
+        "numero_protocollo",               // 87
+        "protocollo_generato",             // 88
+        "descrizione_estesa",              // 89
+        "nota_cuf",                        // 90
+        "modo_stampa",                     // 91
+        "codice_aic",                      // 92
+        "descrizione",                     // 93
+        "posologia",                       // 94
+        "codice_equivalenza",              // 95
+        "nome_equivalenza",                // 96
+    }));
+    
+    // StringToAtomicValue(value, 0, runtime) reads type 0 of the static data, xs:string; the writer
+    // writes no types. Its last four counts (types, collations, global names, early-bound types)
+    // become: one type, serialized as XmlQueryTypeFactory.Serialize writes StringX (item type,
+    // code String, strict), then the other three still 0.
+    private static byte[] WithStringType(byte[] data) {
+        byte[] result = new byte[data.Length + 3];
+        System.Array.Copy(data, result, data.Length - 16);
+        int at = data.Length - 16;
+        result[at] = 1;
+        result[at + 4] = 0;
+        result[at + 5] = 12;
+        result[at + 6] = 1;
+        return result;
+    }
     
     private static System.Xml.XPath.XPathNavigator SyncToNavigator(System.Xml.XPath.XPathNavigator navigator, System.Xml.XPath.XPathNavigator target) {
         if (navigator != null && navigator.MoveTo(target)) {
@@ -59,8 +174,80 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
             System.Xml.XPath.XPathNavigator fragment = runtime.EndRtfConstruction(out output);
             d(runtime, System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, fragment));
             WritePatient(runtime, current, "OMP_O09");
-            al(runtime, current, fragment);
+            WriteOrders(runtime, current, fragment);
             output.WriteEndElement();
+        }
+    }
+    
+    private static void ap(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+        // From the document node to the document element (name 0), which b takes as current.
+        System.Xml.Xsl.Runtime.ElementContentIterator documents = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+        documents.Create(current, runtime.GetAtomizedName(0), runtime.GetAtomizedName(1));
+        while (documents.MoveNext()) {
+            b(runtime, documents.Current);
+        }
+    }
+    
+    private static void ao(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+        System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        System.Xml.Xsl.Runtime.ElementContentIterator groups = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+        System.Xml.Xsl.Runtime.ElementContentIterator items = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+        System.Xml.XPath.XPathNavigator idNav = null;
+        System.Xml.XPath.XPathNavigator rowIdNav = null;
+        int position = 0;
+        // One OMG_O19.ORDER per service: accertamenti(62)/accertamento(63) of the document element,
+        // numbered across groups as WriteOrders numbers the drugs.
+        groups.Create(current, runtime.GetAtomizedName(62), runtime.GetAtomizedName(1));
+        while (groups.MoveNext()) {
+            items.Create(groups.Current, runtime.GetAtomizedName(63), runtime.GetAtomizedName(1));
+            while (items.MoveNext()) {
+                position++;
+                output.WriteStartElement("", "OMG_O19.ORDER", Hl7Namespace);
+                // The quantity is the 86 child of the prescrizioni/prescrizione/righe/riga row whose
+                // @id equals the service's @id; no row leaves it empty.
+                string quantita = "";
+                idNav = SyncToNavigator(idNav, items.Current);
+                if (idNav.MoveToAttribute(runtime.GetAtomizedName(83), runtime.GetAtomizedName(1))) {
+                    foreach (System.Xml.XPath.XPathNavigator row in SelectPath(runtime, current, 16, 17, 84, 85)) {
+                        rowIdNav = SyncToNavigator(rowIdNav, row);
+                        if (rowIdNav.MoveToAttribute(runtime.GetAtomizedName(83), runtime.GetAtomizedName(1)) && string.Equals(rowIdNav.Value, idNav.Value)) {
+                            System.Xml.Xsl.Runtime.XmlQueryNodeSequence amounts = SelectPath(runtime, row, 86);
+                            if (amounts.Count > 0) {
+                                quantita = amounts[0].Value;
+                                break;
+                            }
+                        }
+                    }
+                }
+                // ORC.8 is TER-only, so services pass no protocol.
+                h(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(null, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 0, runtime)));
+                output.WriteStartElement("", "OMG_O19.TIMING", Hl7Namespace);
+                WriteTq1Segment(runtime, runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltFunctions.NormalizeSpace(quantita), StylesheetUri));
+                output.WriteEndElement();
+                WriteObrSegment(runtime, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position),
+                    SelectPath(runtime, items.Current, 64),
+                    SelectPath(runtime, items.Current, 65),
+                    System.Xml.Xsl.Runtime.XsltConvert.ToString(SelectPath(runtime, items.Current, 93)),
+                    SelectPath(runtime, items.Current, 66),
+                    SelectPath(runtime, items.Current, 67),
+                    System.Xml.Xsl.Runtime.XsltConvert.ToString(SelectPath(runtime, items.Current, 68)),
+                    prescription_sintesi(runtime),
+                    System.Xml.Xsl.Runtime.XsltConvert.ToString(SelectPath(runtime, items.Current, 69)),
+                    SelectPath(runtime, items.Current, 70),
+                    SelectPath(runtime, items.Current, 71),
+                    SelectPath(runtime, items.Current, 72));
+                WriteNteSegment(runtime, SelectPath(runtime, items.Current, 73), "NotaPrestazione", "Nota Prestazione");
+                output.WriteEndElement();
+            }
+        }
+    }
+    
+    private static void ag(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> data_follow_up) {
+        System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        // The first follow-up date, YYYY-MM-DD, in HL7 form YYYYMMDD.
+        string dataValue = (data_follow_up.Count == 0) ? "" : data_follow_up[0].Value;
+        if (dataValue.Length > 0) {
+            output.WriteString(System.Xml.Xsl.Runtime.XsltFunctions.Substring(dataValue, 1, 4) + System.Xml.Xsl.Runtime.XsltFunctions.Substring(dataValue, 6, 2) + System.Xml.Xsl.Runtime.XsltFunctions.Substring(dataValue, 9, 2));
         }
     }
     
@@ -78,7 +265,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         output.WriteStartElement("", messageName + ".PATIENT", Hl7Namespace);
         e(runtime);
         f(runtime);
-        k(runtime, System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, prescription_privacy(runtime)), "LivCons", "Livello Consenso SOLE");
+        WriteNteSegment(runtime, System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, prescription_privacy(runtime)), "LivCons", "Livello Consenso SOLE");
         if (System.Xml.Xsl.Runtime.XsltFunctions.NormalizeSpace(codice_esenzione(runtime).Value).Length == 0) {
             WriteIncomeBands(runtime, current);
         }
@@ -102,7 +289,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
             while (codeIterator.MoveNext()) {
                 codes.AddClone(codeIterator.Current);
             }
-            k(runtime, codes, "FasciaReddito", "Fascia di Reddito");
+            WriteNteSegment(runtime, codes, "FasciaReddito", "Fascia di Reddito");
         }
     }
     
