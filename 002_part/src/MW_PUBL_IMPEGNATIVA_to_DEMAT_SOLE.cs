@@ -7,7 +7,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
 
     private static System.Type[] ebTypes;
     // The names table: GetAtomizedName(N) reads the N-th name. The input has no namespace (index 1).
-    private static byte[] staticData = WithStringType(XmlQueryStaticDataWriter.Write(new string[] {
+    private static byte[] staticData = XmlQueryStaticDataWriter.Write(new string[] {
         "MW_PUBL_IMPEGNATIVA",             // 0
         "",                                // 1  namespace of every input name
         "testata",                         // 2
@@ -105,22 +105,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         "posologia",                       // 94
         "codice_equivalenza",              // 95
         "nome_equivalenza",                // 96
-    }));
-    
-    // StringToAtomicValue(value, 0, runtime) reads type 0 of the static data, xs:string; the writer
-    // writes no types. Its last four counts (types, collations, global names, early-bound types)
-    // become: one type, serialized as XmlQueryTypeFactory.Serialize writes StringX (item type,
-    // code String, strict), then the other three still 0.
-    private static byte[] WithStringType(byte[] data) {
-        byte[] result = new byte[data.Length + 3];
-        System.Array.Copy(data, result, data.Length - 16);
-        int at = data.Length - 16;
-        result[at] = 1;
-        result[at + 4] = 0;
-        result[at + 5] = 12;
-        result[at + 6] = 1;
-        return result;
-    }
+    },
+    // The types table: StringToAtomicValue(value, 0, runtime) makes atomic values of type 0.
+    System.Xml.Schema.XmlTypeCode.String); // 0
     
     private static System.Xml.XPath.XPathNavigator SyncToNavigator(System.Xml.XPath.XPathNavigator navigator, System.Xml.XPath.XPathNavigator target) {
         if (navigator != null && navigator.MoveTo(target)) {

@@ -53,10 +53,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
         "nre",                              // 41
         "specializzazione",                 // 42
         "descrizione_specializzazione",     // 43
-        "titolare",                         // 44
+        "codice_fiscale_titolare",          // 44
         "contratto",                        // 45
-        "codice_asl",                       // 46
-        "codice_regione",                   // 47
+        "asl",                              // 46
+        "regione",                          // 47
         "tipo_ricetta",                     // 48
         "descrizione_tipo_ricetta",         // 49
         "tipo_visita",                      // 50
@@ -204,20 +204,20 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
             XPathNavigator urgenza_della_prestazione_descrizione = runtime.TextRtfConstruction(urgente ? "Urgente" : "", baseUri);
             XPathNavigator urgenza_della_prestazione_translation_codice = runtime.TextRtfConstruction(urgente ? "U" : "", baseUri);
             XPathNavigator urgenza_della_prestazione_translation_descrizione = runtime.TextRtfConstruction(urgente ? "Urgente" : "", baseUri);
-            // A darkened prescription (oscuramento/oscurata "True", as 001 tests it) is very restricted.
-            XPathNavigator confidentiality_code = runtime.TextRtfConstruction(string.Equals(FirstValueOnPath(runtime, bd, 7, 8, 35, 37, 38), "True") ? "V" : "N", baseUri);
+            // A darkened prescription (oscuramento/oscurata "true") is very restricted.
+            XPathNavigator confidentiality_code = runtime.TextRtfConstruction(string.Equals(FirstValueOnPath(runtime, bd, 7, 8, 35, 37, 38), "true") ? "V" : "N", baseUri);
             XPathNavigator data_compilazione = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 32), baseUri);
             XPathNavigator ora_compilazione = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 33), baseUri);
             XPathNavigator offset_rispetto_ora_di_greenwich = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 54), baseUri);
             XPathNavigator medico_codice_fiscale = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 3, 4, 5), baseUri);
             XPathNavigator medico_codice_regionale_mmg = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 3, 4, 65), baseUri);
-            XPathNavigator codice_asl_di_convenzione = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 3, 4, 46), baseUri);
+            XPathNavigator codice_asl_di_convenzione = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 3, 4, 46, 81), baseUri);
             XPathNavigator referring_doctor_contratto = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 3, 4, 45), baseUri);
             XPathNavigator code_specializzazione = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 3, 4, 42), baseUri);
             XPathNavigator code_specializzazione_displayname = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 3, 4, 43), baseUri);
-            XPathNavigator titolare_codice_fiscale = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 44, 5), baseUri);
-            XPathNavigator assistito_regione = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 10, 11, 47), baseUri);
-            XPathNavigator assistito_asl = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 10, 11, 46), baseUri);
+            XPathNavigator titolare_codice_fiscale = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 2, 3, 4, 44), baseUri);
+            XPathNavigator assistito_regione = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 10, 11, 46, 47), baseUri);
+            XPathNavigator assistito_asl = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 10, 11, 46, 81), baseUri);
             XPathNavigator assistito_provincia = runtime.TextRtfConstruction(FirstValueOnPath(runtime, bd, 10, 11, 20, 21, 28, 17), baseUri);
 
             output.WriteStartElement("p", "ClinicalDocument", "urn:hl7-org:v3epre");
