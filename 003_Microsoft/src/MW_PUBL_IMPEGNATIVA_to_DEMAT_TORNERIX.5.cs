@@ -449,8 +449,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
       if (XsltFunctions.Contains(XsltConvert.ToString(sString), sFrom)) {
         output.WriteString(XsltFunctions.SubstringBefore(XsltConvert.ToString(sString), sFrom));
         output.WriteString(sTo);
-        // The rest goes round again as a text node (this class's static data holds no atomic types).
-        XmlQueryNodeSequence seq = XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(XsltConvert.ToString(sString), sFrom), @"file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"));
+        XmlQueryItemSequence seq = XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltConvert.ToString(sString), sFrom), 0, runtime));
         c(runtime, seq, sFrom, sTo);
       } else {
         output.WriteString(XsltConvert.ToString(sString));

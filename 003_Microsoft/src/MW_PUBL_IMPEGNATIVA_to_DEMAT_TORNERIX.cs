@@ -103,7 +103,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
         "codice_aggiuntivo",                // 91
         "codice_atc",                       // 92
         "codice_equivalenza",               // 93
-    });
+    },
+    // The types table: c makes atomic values of type 0 (StringToAtomicValue(…, 0, runtime)).
+    System.Xml.Schema.XmlTypeCode.String);  // 0
     
     private static XPathNavigator SyncToNavigator(XPathNavigator navigatorThis, XPathNavigator navigatorTo) {
         if (navigatorThis != null && navigatorThis.MoveTo(navigatorTo)) {
