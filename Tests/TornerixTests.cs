@@ -173,7 +173,7 @@ public class TornerixTests
     [InlineData("", null)]
     public void AifaNoteOfTheFirstDrugIsAThreeDigitCode(string nota, string code)
     {
-        XDocument output = Run("tornerix_farmaceutica.xml", root => Set(Farmaco(root, "F1"), "nota_stampa", nota));
+        XDocument output = Run("tornerix_farmaceutica.xml", root => Set(Farmaco(root, "F1"), "nota_cuf", nota));
         Assert.Equal(code, (string)Drug(output, 1).Descendants(P + "code").SingleOrDefault(c => (string)c.Attribute("codeSystemName") == "Note AIFA")?.Attribute("code"));
     }
 

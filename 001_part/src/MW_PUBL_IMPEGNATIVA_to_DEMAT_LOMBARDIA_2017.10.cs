@@ -44,7 +44,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             XPathNavigator quesito = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 12) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator tipologia_della_ricetta_siss = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 13) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator tipologia_della_ricetta_mw = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 0) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
-            XPathNavigator id_prescrizione = runtime.TextRtfConstruction(PrescriptionId(runtime, current), "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
+            XPathNavigator id_prescrizione = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 2) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             output.WriteStartElementLocalName("codiceFiscaleCittadino");
             output.WriteNamespaceDeclarationUnchecked("m", "http://www.crs.lombardia.it/schemas/DCSanita/GSSC/2021-01/registraPrescrizioniBianche/");
             output.WriteNamespaceDeclarationUnchecked("soap-env", "http://schemas.xmlsoap.org/soap/envelope/");
@@ -152,7 +152,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             XPathNavigator concessa = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 75) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator tipologia_della_ricetta_mw = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 0) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator tipo_di_prescrizione = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 76) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
-            XPathNavigator id_prescrizione = runtime.TextRtfConstruction(PrescriptionId(runtime, current), "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
+            XPathNavigator id_prescrizione = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 2) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.ah(runtime, current, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
             MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.ap(runtime, current, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
         }
@@ -305,30 +305,5 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             }
         }
         return null;
-    }
-
-    /// <summary>
-    /// The id attribute of the first prescription (prescrizioni/prescrizione/@id) below the document
-    /// element current; "" when there is none.
-    /// </summary>
-    private static string PrescriptionId(XmlQueryRuntime runtime, XPathNavigator current)
-    {
-        ElementContentIterator prescrizioni = default(ElementContentIterator);
-        ElementContentIterator prescrizione = default(ElementContentIterator);
-        XPathNavigator attribute = null;
-        prescrizioni.Create(current, runtime.GetAtomizedName(10), runtime.GetAtomizedName(1));
-        while (prescrizioni.MoveNext())
-        {
-            prescrizione.Create(prescrizioni.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(1));
-            while (prescrizione.MoveNext())
-            {
-                attribute = SyncToNavigator(attribute, prescrizione.Current);
-                if (attribute.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)))
-                {
-                    return attribute.Value;
-                }
-            }
-        }
-        return "";
     }
 }

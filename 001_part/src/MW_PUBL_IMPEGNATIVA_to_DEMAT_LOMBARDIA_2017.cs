@@ -18,7 +18,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     private static byte[] staticData = XmlQueryStaticDataWriter.Write(new string[] {
         "tipo_ricetta",                    // 0
         "",                                // 1
-        "",                                // 2
+        "id_prescrizione",                 // 2
         "",                                // 3
         "MW_PUBL_IMPEGNATIVA",             // 4
         "testata",                         // 5

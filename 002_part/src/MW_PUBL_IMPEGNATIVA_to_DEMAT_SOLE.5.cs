@@ -44,7 +44,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         return runtime.TextRtfConstruction(XsltConvert.ToString(SelectPath(runtime, runtime.ExternalContext.DefaultDataSource, 0, 16, 17, 38)), StylesheetUri);
     }
     
-    // /MW_PUBL_IMPEGNATIVA/prescrizioni/prescrizione/iup
+    // /MW_PUBL_IMPEGNATIVA/prescrizioni/prescrizione/nre
     private static XPathNavigator prescription_iup(XmlQueryRuntime runtime) {
         return runtime.TextRtfConstruction(XsltConvert.ToString(SelectPath(runtime, runtime.ExternalContext.DefaultDataSource, 0, 16, 17, 42)), StylesheetUri);
     }

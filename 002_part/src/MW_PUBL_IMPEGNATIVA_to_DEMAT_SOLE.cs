@@ -50,7 +50,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         "farmaci",                         // 39
         "farmaco",                         // 40
         "codice_atc",                      // 41
-        "iup",                             // 42
+        "nre",                             // 42
         "sole",                            // 43
         "esenzione",                       // 44
         "tipo_prescrizione",               // 45
