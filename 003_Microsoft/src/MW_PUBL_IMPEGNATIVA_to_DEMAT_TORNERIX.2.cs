@@ -534,41 +534,50 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
                     output.StartElementContentUnchecked();
                     output.WriteEndElementUnchecked("p", "quantity", "urn:hl7-org:v3epre");
                 }
-                if (DescrizioneDiagnosi.Value != "") {
-                    output.WriteStartElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
-                    output.WriteStartAttributeUnchecked("typeCode");
-                    output.WriteStringUnchecked("RSON");
-                    output.WriteEndAttributeUnchecked();
-                    output.StartElementContentUnchecked();
-                    output.WriteStartElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
-                    output.WriteStartAttributeUnchecked("classCode");
-                    output.WriteStringUnchecked("OBS");
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("moodCode");
-                    output.WriteStringUnchecked("EVN");
-                    output.WriteEndAttributeUnchecked();
-                    output.StartElementContentUnchecked();
-                    output.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
-                    output.WriteStartAttributeUnchecked("codeSystem");
-                    output.WriteStringUnchecked("2.16.840.1.113883.6.103");
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("codeSystemName");
-                    output.WriteStringUnchecked("ICD-9CM");
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("code");
-                    output.WriteStringUnchecked(CodDiagnosi.Value);
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("displayName");
-                    output.WriteStringUnchecked(DescrizioneDiagnosi.Value);
-                    output.WriteEndAttributeUnchecked();
-                    output.StartElementContentUnchecked();
-                    output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
-                    output.WriteEndElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
-                    output.WriteEndElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
-                }
+                WriteDiagnosisReason(runtime, CodDiagnosi, DescrizioneDiagnosi);
                 output.WriteEndElement();
                 output.WriteEndElement();
             }
+        }
+    }
+
+    /// <summary>
+    /// The ICD-9-CM reason of an entry (entryRelationship RSON), when the prescription has a
+    /// diagnosis description; am and WriteCatalogueEntries write it inside their open entry.
+    /// </summary>
+    private static void WriteDiagnosisReason(XmlQueryRuntime runtime, XPathNavigator CodDiagnosi, XPathNavigator DescrizioneDiagnosi) {
+        XmlQueryOutput output = runtime.Output;
+        if (DescrizioneDiagnosi.Value != "") {
+            output.WriteStartElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
+            output.WriteStartAttributeUnchecked("typeCode");
+            output.WriteStringUnchecked("RSON");
+            output.WriteEndAttributeUnchecked();
+            output.StartElementContentUnchecked();
+            output.WriteStartElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+            output.WriteStartAttributeUnchecked("classCode");
+            output.WriteStringUnchecked("OBS");
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("moodCode");
+            output.WriteStringUnchecked("EVN");
+            output.WriteEndAttributeUnchecked();
+            output.StartElementContentUnchecked();
+            output.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+            output.WriteStartAttributeUnchecked("codeSystem");
+            output.WriteStringUnchecked("2.16.840.1.113883.6.103");
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("codeSystemName");
+            output.WriteStringUnchecked("ICD-9CM");
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("code");
+            output.WriteStringUnchecked(CodDiagnosi.Value);
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("displayName");
+            output.WriteStringUnchecked(DescrizioneDiagnosi.Value);
+            output.WriteEndAttributeUnchecked();
+            output.StartElementContentUnchecked();
+            output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+            output.WriteEndElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+            output.WriteEndElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
         }
     }
 }
