@@ -37,10 +37,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             XPathNavigator current = documentElement.Current;
             XPathNavigator nota_prescizione = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 8) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator quesito_diagnostico = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 9) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
-            // The reason for non-substitutability is the digit that opens the diagnostic question as
-            // "1." to "4." (the same prefixes that keep testoQuesitoDiagnostico empty), else "4".
-            string motivo = XsltFunctions.Substring(quesito_diagnostico.Value, 1, 1);
-            XPathNavigator codice_motivo_per_non_sostituibile = runtime.TextRtfConstruction((motivo.Length != 0 && XsltFunctions.Contains("1234", motivo) && string.Equals(XsltFunctions.Substring(quesito_diagnostico.Value, 2, 1), ".")) ? motivo : "4", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
+            XPathNavigator codice_motivo_per_non_sostituibile = runtime.TextRtfConstruction(NonSubstitutionReason(quesito_diagnostico.Value), "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator quesito = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 12) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator tipologia_della_ricetta_siss = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 13) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator tipologia_della_ricetta_mw = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 0) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
@@ -132,8 +129,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             XPathNavigator oscurata = runtime.TextRtfConstruction(string.Equals(FirstPathValue(runtime, current, 10, 11, 15, 97, 98), "true") ? "S" : "N", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator nota_prescizione = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 8) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator quesito_diagnostico = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 9) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
-            string motivo = XsltFunctions.Substring(quesito_diagnostico.Value, 1, 1);
-            XPathNavigator codice_motivo_per_non_sostituibile = runtime.TextRtfConstruction((motivo.Length != 0 && XsltFunctions.Contains("1234", motivo) && string.Equals(XsltFunctions.Substring(quesito_diagnostico.Value, 2, 1), ".")) ? motivo : "4", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
+            XPathNavigator codice_motivo_per_non_sostituibile = runtime.TextRtfConstruction(NonSubstitutionReason(quesito_diagnostico.Value), "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator quesito = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 12) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator codice_asl_assistito = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 17, 18, 62, 95) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator codice_regione_asl_assistito = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 17, 18, 62, 63) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
@@ -280,6 +276,16 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         output.StartElementContentUnchecked();
         output.WriteStringUnchecked(tipo_medico_firmatario_impegnativa.Value);
         output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// The reason for non-substitutability: the digit that opens the diagnostic question as "1."
+    /// to "4." (the same prefixes that keep testoQuesitoDiagnostico empty), else "4".
+    /// </summary>
+    private static string NonSubstitutionReason(string quesito_diagnostico)
+    {
+        string motivo = XsltFunctions.Substring(quesito_diagnostico, 1, 1);
+        return (motivo.Length != 0 && XsltFunctions.Contains("1234", motivo) && string.Equals(XsltFunctions.Substring(quesito_diagnostico, 2, 1), ".")) ? motivo : "4";
     }
 
     /// <summary>
