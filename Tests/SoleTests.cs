@@ -120,11 +120,12 @@ public class SoleTests
     }
 
     [Theory]
-    [InlineData("", new[] { "RE2" }, "N")]
-    [InlineData("013", new string[0], "013")]
-    public void IncomeBandsOnlyWithoutExemption(string exemption, string[] bands, string pv1Exemption)
+    [InlineData("", "E01", new[] { "RE2" }, "N")]
+    [InlineData("", "QB", new[] { "QB", "RE2" }, "N")]
+    [InlineData("013", "E01", new string[0], "013")]
+    public void IncomeBandsOnlyWithoutExemption(string exemption, string patientExemption, string[] bands, string pv1Exemption)
     {
-        XElement patient = Run("sole_acc.xml", "<codice></codice>", "<codice>" + exemption + "</codice>").Root.Element(H + "OMG_O19.PATIENT");
+        XElement patient = Run("sole_acc.xml", "<codice></codice>", "<codice>" + exemption + "</codice>", "<codice>E01</codice>", "<codice>" + patientExemption + "</codice>").Root.Element(H + "OMG_O19.PATIENT");
         Assert.Equal(bands, patient.Elements(H + "NTE").Where(n => Values(n, "NTE.4", "CE.1")[0] == "FasciaReddito").Select(n => Values(n, "NTE.3")[0]));
         Assert.Equal(new[] { pv1Exemption }, Values(patient, "OMG_O19.PATIENT_VISIT", "PV1", "PV1.20", "FC.1"));
     }

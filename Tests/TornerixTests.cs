@@ -25,10 +25,12 @@ public class TornerixTests
         else parent.SetElementValue(name, value);
     }
 
-    [Fact]
-    public void SpecialistPrescriptionBecomesOneCdaDocument()
+    [Theory]
+    [InlineData("prescrizione_specialistica")]
+    [InlineData("prescrizione_specialistica_A")]
+    public void SpecialistPrescriptionBecomesOneCdaDocument(string type)
     {
-        XDocument output = Run("tornerix_specialistica.xml");
+        XDocument output = Run("tornerix_specialistica.xml", root => Set(Prescrizione(root), "tipo_di_prescrizione", type));
         XElement document = output.Root;
         Assert.Equal(P + "ClinicalDocument", document.Name);
         Assert.Equal("57832-8", document.Element(P + "code").Attribute("code").Value);

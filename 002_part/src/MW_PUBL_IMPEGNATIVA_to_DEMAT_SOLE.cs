@@ -269,7 +269,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         CollectBandsWithCode(runtime, current, "RE3", bands);
         CollectBandsWithCode(runtime, current, "QB", bands);
         CollectBandsWithCode(runtime, current, "QM", bands);
-        foreach (System.Xml.XPath.XPathNavigator band in runtime.DocOrderDistinct(bands)) {
+        foreach (System.Xml.XPath.XPathNavigator band in runtime.DocOrderDistinct(new System.Xml.Xsl.Runtime.XmlQueryNodeSequence(bands))) {
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence codes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null);
             System.Xml.Xsl.Runtime.ElementContentIterator codeIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
             codeIterator.Create(band, runtime.GetAtomizedName(80), runtime.GetAtomizedName(1));
