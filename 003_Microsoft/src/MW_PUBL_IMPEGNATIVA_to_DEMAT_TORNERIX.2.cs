@@ -494,38 +494,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
                 output.WriteEndElementUnchecked("p", "reference", "urn:hl7-org:v3epre");
                 output.WriteEndElementUnchecked("p", "originalText", "urn:hl7-org:v3epre");
                 output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
-                if (urgenza_della_prestazione_codice.Value != "") {
-                    output.WriteStartElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
-                    output.WriteStartAttributeUnchecked("code");
-                    output.WriteStringUnchecked(urgenza_della_prestazione_codice.Value);
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("codeSystem");
-                    output.WriteStringUnchecked("2.16.840.1.113883.5.7");
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("codeSystemName");
-                    output.WriteStringUnchecked("Act Priority");
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("displayName");
-                    output.WriteStringUnchecked(urgenza_della_prestazione_descrizione.Value);
-                    output.WriteEndAttributeUnchecked();
-                    output.StartElementContentUnchecked();
-                    output.WriteStartElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
-                    output.WriteStartAttributeUnchecked("codeSystemName");
-                    output.WriteStringUnchecked("Priorita\'\' Ricetta");
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("code");
-                    output.WriteStringUnchecked(urgenza_della_prestazione_translation_codice.Value);
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("codeSystem");
-                    output.WriteStringUnchecked("2.16.840.1.113883.2.9.5.2.3");
-                    output.WriteEndAttributeUnchecked();
-                    output.WriteStartAttributeUnchecked("displayName");
-                    output.WriteStringUnchecked(urgenza_della_prestazione_translation_descrizione.Value);
-                    output.WriteEndAttributeUnchecked();
-                    output.StartElementContentUnchecked();
-                    output.WriteEndElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
-                    output.WriteEndElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
-                }
+                WritePriorityCode(runtime, urgenza_della_prestazione_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_translation_descrizione);
                 if (string.Equals(element, "supply")) {
                     output.WriteStartElementUnchecked("p", "quantity", "urn:hl7-org:v3epre");
                     output.WriteStartAttributeUnchecked("value");
@@ -543,7 +512,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 
     /// <summary>
     /// The ICD-9-CM reason of an entry (entryRelationship RSON), when the prescription has a
-    /// diagnosis description; am and WriteCatalogueEntries write it inside their open entry.
+    /// diagnosis description; am, ar and WriteCatalogueEntries write it inside their open entry.
     /// </summary>
     private static void WriteDiagnosisReason(XmlQueryRuntime runtime, XPathNavigator CodDiagnosi, XPathNavigator DescrizioneDiagnosi) {
         XmlQueryOutput output = runtime.Output;

@@ -565,40 +565,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
 				// priorityCode is written only when the document-level urgency code is non-empty.
 				// It is the same for every row and is not the row's own priority attribute.
-				if (urgenza_della_prestazione_codice.Value.Length > 0)
-				{
-					output.WriteStartElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
-					output.WriteStartAttributeUnchecked("code");
-					output.WriteStringUnchecked(urgenza_della_prestazione_codice.Value);
-					output.WriteEndAttributeUnchecked();
-					output.WriteStartAttributeUnchecked("codeSystem");
-					output.WriteStringUnchecked("2.16.840.1.113883.5.7");
-					output.WriteEndAttributeUnchecked();
-					output.WriteStartAttributeUnchecked("codeSystemName");
-					output.WriteStringUnchecked("Act Priority");
-					output.WriteEndAttributeUnchecked();
-					output.WriteStartAttributeUnchecked("displayName");
-					output.WriteStringUnchecked(urgenza_della_prestazione_descrizione.Value);
-					output.WriteEndAttributeUnchecked();
-					output.StartElementContentUnchecked();
-					output.WriteStartElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
-					output.WriteStartAttributeUnchecked("codeSystemName");
-					// The doubled apostrophe is written literally into the attribute value.
-					output.WriteStringUnchecked("Priorita'' Ricetta");
-					output.WriteEndAttributeUnchecked();
-					output.WriteStartAttributeUnchecked("code");
-					output.WriteStringUnchecked(urgenza_della_prestazione_translation_codice.Value);
-					output.WriteEndAttributeUnchecked();
-					output.WriteStartAttributeUnchecked("codeSystem");
-					output.WriteStringUnchecked("2.16.840.1.113883.2.9.5.2.3");
-					output.WriteEndAttributeUnchecked();
-					output.WriteStartAttributeUnchecked("displayName");
-					output.WriteStringUnchecked(urgenza_della_prestazione_translation_descrizione.Value);
-					output.WriteEndAttributeUnchecked();
-					output.StartElementContentUnchecked();
-					output.WriteEndElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
-					output.WriteEndElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
-				}
+				WritePriorityCode(runtime, urgenza_della_prestazione_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_translation_descrizione);
 				// repeatNumber carries the computed quantity as text, with no check that it is
 				// numeric or positive.
 				output.WriteStartElementUnchecked("p", "repeatNumber", "urn:hl7-org:v3epre");
@@ -659,5 +626,49 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 	{
 		WriteDiagnosisReason(runtime, CodDiagnosi, DescrizioneDiagnosi);
 		WriteAccessTypeRelationship(runtime, DescrizioneTipoAccesso, CodTipoAccesso, codice_icd9_cm, codice_icd9_cm_problema_mw, io_id_problema, prescrizioni_quantita, io_id_prescrizione_accertamento, codice_locale_prestazione, id_item_prescrizione_2, n_prescrizione_2, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche);
+	}
+
+	/// <summary>
+	/// The entry's priorityCode (Act Priority, with the prescription's own priority as translation),
+	/// when the document-level urgency code is non-empty; al and WriteCatalogueEntries write it
+	/// inside their open entry.
+	/// </summary>
+	private static void WritePriorityCode(XmlQueryRuntime runtime, XPathNavigator urgenza_della_prestazione_codice, XPathNavigator urgenza_della_prestazione_descrizione, XPathNavigator urgenza_della_prestazione_translation_codice, XPathNavigator urgenza_della_prestazione_translation_descrizione)
+	{
+		XmlQueryOutput output = runtime.Output;
+		if (urgenza_della_prestazione_codice.Value.Length > 0)
+		{
+			output.WriteStartElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
+			output.WriteStartAttributeUnchecked("code");
+			output.WriteStringUnchecked(urgenza_della_prestazione_codice.Value);
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("codeSystem");
+			output.WriteStringUnchecked("2.16.840.1.113883.5.7");
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("codeSystemName");
+			output.WriteStringUnchecked("Act Priority");
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("displayName");
+			output.WriteStringUnchecked(urgenza_della_prestazione_descrizione.Value);
+			output.WriteEndAttributeUnchecked();
+			output.StartElementContentUnchecked();
+			output.WriteStartElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
+			output.WriteStartAttributeUnchecked("codeSystemName");
+			// The doubled apostrophe is written literally into the attribute value.
+			output.WriteStringUnchecked("Priorita'' Ricetta");
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("code");
+			output.WriteStringUnchecked(urgenza_della_prestazione_translation_codice.Value);
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("codeSystem");
+			output.WriteStringUnchecked("2.16.840.1.113883.2.9.5.2.3");
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("displayName");
+			output.WriteStringUnchecked(urgenza_della_prestazione_translation_descrizione.Value);
+			output.WriteEndAttributeUnchecked();
+			output.StartElementContentUnchecked();
+			output.WriteEndElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
+			output.WriteEndElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
+		}
 	}
 }
