@@ -44,6 +44,8 @@ public class LombardiaTests
         // The quesito opens with "2.": it is not printed and gives the reason for the ® drug.
         Assert.Equal(new[] { "" }, Values(output, "testoQuesitoDiagnostico"));
         Assert.Equal(new[] { "2", "" }, Values(output, "codMotivazione"));
+        // The S/N flag stands in its own element, beside the reason, not as loose text in the row.
+        Assert.Equal(new[] { "S", "N" }, Values(output, "nonSost"));
     }
 
     [Fact]

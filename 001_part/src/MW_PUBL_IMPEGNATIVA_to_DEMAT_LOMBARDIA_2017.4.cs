@@ -209,7 +209,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                 }
                 resultOfLC.WriteStringUnchecked(nota_text);
                 results.WriteEndElementUnchecked(@"notaPrestazione");
+                results.WriteStartElementUnchecked(@"nonSost");
+                results.StartElementContentUnchecked();
                 results.WriteStringUnchecked(XsltFunctions.Contains(descrizione_farmaco_full.Value, @"®")?@"S":@"N");
+                results.WriteEndElementUnchecked(@"nonSost");
                 // codMotivazione is always written. It holds the non-substitutability reason only
                 // when the full description contains "®", and is empty otherwise.
                 results.WriteStartElementLocalName(@"codMotivazione");

@@ -401,7 +401,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         XmlQueryOutput output = runtime.Output;
         if (System.String.Equals(substring_to_remove.Value, XsltFunctions.Substring(@string.Value, ((XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length)) + 1))))
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.n(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringBefore(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.n(runtime, runtime.TextRtfConstruction(XsltFunctions.Substring(@string.Value, 1, (XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length))), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
         }
         else
         {
@@ -415,7 +415,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         if ((System.String.Equals(substring_to_remove.Value, XsltFunctions.Substring(@string.Value, ((XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length)) + 1))) 
                     && (XsltConvert.ToDouble(final_length.Value) < XsltConvert.ToDouble(@string.Value.Length))))
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.o(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringBefore(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.o(runtime, runtime.TextRtfConstruction(XsltFunctions.Substring(@string.Value, 1, (XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length))), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
         }
         else
         {
