@@ -1,9 +1,9 @@
 public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
     /// <summary>
-    /// Writes nothing itself and forwards every parameter to ai in the same order. A change to ai's
+    /// Writes nothing itself and forwards every parameter to WriteAdministrativeData in the same order. A change to WriteAdministrativeData's
     /// signature must be mirrored here.
     /// </summary>
-    private static void ah(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime,
+    private static void WriteAdministrativeAndSensitiveData(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime,
             System.Xml.XPath.XPathNavigator context,
             System.Xml.XPath.XPathNavigator codiceEsenzione,
             System.Xml.XPath.XPathNavigator codiceEsenzioneConICD9,
@@ -32,15 +32,15 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
             System.Xml.XPath.XPathNavigator tipo_di_prescrizione,
             System.Xml.XPath.XPathNavigator id_prescrizione) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
-        ai(runtime, context, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
+        WriteAdministrativeData(runtime, context, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
     }
     
     /// <summary>
-    /// Writes the datiAmministrativiPrescrizione element, with ax's output nested inside it, then
-    /// hands off to aj for the sibling sensitive block. Every value parameter is written through
+    /// Writes the datiAmministrativiPrescrizione element, with WritePatientIdentity's output nested inside it, then
+    /// hands off to WriteSensitiveData for the sibling sensitive block. Every value parameter is written through
     /// .Value, so each navigator must be non-null.
     /// </summary>
-    private static void ai(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime,
+    private static void WriteAdministrativeData(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime,
             System.Xml.XPath.XPathNavigator context,
             System.Xml.XPath.XPathNavigator codiceEsenzione,
             System.Xml.XPath.XPathNavigator codiceEsenzioneConICD9,
@@ -96,7 +96,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteNamespaceDeclaration("my", "my:my");
         output.WriteStartElementLocalName("dataEmissione");
         // Clones of every matching grandchild of context are gathered in document order and passed
-        // to f, which writes dataEmissione's content. When nothing matches, f receives an empty
+        // to WriteCompactDate, which writes dataEmissione's content. When nothing matches, WriteCompactDate receives an empty
         // sequence.
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence dateNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null);
         // The name and namespace are looked up by index in the runtime's atomized name table, so
@@ -108,7 +108,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                 dateNodes.AddClone(dateItems.Current);
             }
         }
-        f(runtime, dateNodes);
+        WriteCompactDate(runtime, dateNodes);
         output.WriteEndElement();
         // The Unchecked writer calls skip state checks. They must keep the order start,
         // StartElementContentUnchecked, string, end, with matching element names.
@@ -205,19 +205,19 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteStartElementUnchecked("ricettaInterna");
         output.StartElementContentUnchecked();
         output.WriteEndElementUnchecked("ricettaInterna");
-        // ax runs before the closing WriteEndElement, so whatever it writes lands inside
+        // WritePatientIdentity runs before the closing WriteEndElement, so whatever it writes lands inside
         // datiAmministrativiPrescrizione. Its parameters are in the reverse order of this
-        // method's, so the arguments are listed backwards. Keep them aligned with ax's signature
+        // method's, so the arguments are listed backwards. Keep them aligned with WritePatientIdentity's signature
         // when adding one.
-        ax(runtime, context, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
+        WritePatientIdentity(runtime, context, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
         output.WriteEndElement();
-        // aj is called after the block is closed, so datiSensibiliPrescrizione becomes a sibling
+        // WriteSensitiveData is called after the block is closed, so datiSensibiliPrescrizione becomes a sibling
         // of datiAmministrativiPrescrizione, not a child. It takes the same reversed parameter
-        // order as ax.
-        aj(runtime, context, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
+        // order as WritePatientIdentity.
+        WriteSensitiveData(runtime, context, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
     }
     
-    private static void aj(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime,
+    private static void WriteSensitiveData(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime,
             System.Xml.XPath.XPathNavigator context,
             System.Xml.XPath.XPathNavigator id_prescrizione,
             System.Xml.XPath.XPathNavigator tipo_di_prescrizione,
@@ -416,17 +416,17 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteStartElementUnchecked("flagStampaIniziali");
         output.StartElementContentUnchecked();
         output.WriteEndElementUnchecked("flagStampaIniziali");
-        // ak is called before the final WriteEndElement, so its output stays inside
+        // WriteSensitiveDataTail is called before the final WriteEndElement, so its output stays inside
         // datiSensibiliPrescrizione. Its parameter order is this method's order reversed.
-        ak(runtime, context, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
+        WriteSensitiveDataTail(runtime, context, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
         output.WriteEndElement();
     }
     
     /// <summary>
-    /// Forwards everything to al with the order reversed again, so al receives the same order aj
+    /// Forwards everything to WritePrivacyBlocking with the order reversed again, so WritePrivacyBlocking receives the same order WriteSensitiveData
     /// did.
     /// </summary>
-    private static void ak(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime,
+    private static void WriteSensitiveDataTail(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime,
             System.Xml.XPath.XPathNavigator context,
             System.Xml.XPath.XPathNavigator codiceEsenzione,
             System.Xml.XPath.XPathNavigator codiceEsenzioneConICD9,
@@ -455,6 +455,6 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
             System.Xml.XPath.XPathNavigator tipo_di_prescrizione,
             System.Xml.XPath.XPathNavigator id_prescrizione) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
-        al(runtime, context, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
+        WritePrivacyBlocking(runtime, context, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
     }
 }

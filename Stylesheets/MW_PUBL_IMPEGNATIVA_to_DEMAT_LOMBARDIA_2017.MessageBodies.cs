@@ -7,27 +7,27 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     /// <summary>
     /// The root template: from the document node to the document element, then the message. A
     /// prescription whose type in the source program (prescrizioni/prescrizione/tipo_ricetta) is
-    /// exactly "bianca" is registered as a white prescription (c, registraPrescrizioniBianche); any
-    /// other, or none, as a dematerialised one (b, registraPrescrizioniPrescrittoreDC).
+    /// exactly "bianca" is registered as a white prescription (WriteWhiteEnvelope, registraPrescrizioniBianche); any
+    /// other, or none, as a dematerialised one (WriteDematerialisedEnvelope, registraPrescrizioniPrescrittoreDC).
     /// </summary>
-    private static void bd(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteMessage(XmlQueryRuntime runtime, XPathNavigator bb)
     {
         if (string.Equals(FirstPathValue(runtime, bb, 4, 10, 11, 0), "bianca"))
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.c(runtime, bb);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWhiteEnvelope(runtime, bb);
         }
         else
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.b(runtime, bb);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteDematerialisedEnvelope(runtime, bb);
         }
     }
 
     /// <summary>
-    /// Body of registraPrescrizioniBianche: reads aa's seven values below the document element,
+    /// Body of registraPrescrizioniBianche: reads WriteWhiteDomicileAndDoctorAddress's seven values below the document element,
     /// writes the patient's identity and street, then hands the document element and the values
-    /// to aa, which goes on with civicoDomicilioCittadino.
+    /// to WriteWhiteDomicileAndDoctorAddress, which goes on with civicoDomicilioCittadino.
     /// </summary>
-    private static void y(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteWhiteBody(XmlQueryRuntime runtime, XPathNavigator bb)
     {
         ElementContentIterator documentElement = default(ElementContentIterator);
         XmlQueryOutput output = runtime.Output;
@@ -89,7 +89,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             output.WriteNamespaceDeclarationUnchecked("my", "my:my");
             output.StartElementContentUnchecked();
             // YYYY-MM-DD is written as YYYYMMDD, as dataEmissione is.
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.f(runtime, XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(FirstPathValue(runtime, current, 17, 18, 20, 21) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl")));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteCompactDate(runtime, XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(FirstPathValue(runtime, current, 17, 18, 20, 21) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl")));
             output.WriteEndElement();
             output.WriteStartElementLocalName("indirizzoDomicilioCittadino");
             output.WriteNamespaceDeclarationUnchecked("m", "http://www.crs.lombardia.it/schemas/DCSanita/GSSC/2021-01/registraPrescrizioniBianche/");
@@ -101,20 +101,20 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             output.WriteNamespaceDeclarationUnchecked("tool", "http://tools.example/xslt-tools");
             output.WriteNamespaceDeclarationUnchecked("my", "my:my");
             output.StartElementContentUnchecked();
-            // At most 40 characters, as in the dematerialised message (az).
+            // At most 40 characters, as in the dematerialised message (WritePatientDomicileAndSasnCard).
             output.WriteStringUnchecked(XsltFunctions.Substring(FirstPathValue(runtime, current, 17, 18, 19, 25, 26, 27) ?? "", 1, 40));
             output.WriteEndElement();
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.aa(runtime, current, nota_prescizione, codice_motivo_per_non_sostituibile, quesito_diagnostico, quesito, tipologia_della_ricetta_siss, tipologia_della_ricetta_mw, id_prescrizione);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWhiteDomicileAndDoctorAddress(runtime, current, nota_prescizione, codice_motivo_per_non_sostituibile, quesito_diagnostico, quesito, tipologia_della_ricetta_siss, tipologia_della_ricetta_mw, id_prescrizione);
         }
     }
 
     /// <summary>
-    /// Body of registraPrescrizioniPrescrittoreDC: reads the 26 values of ah's list below the
-    /// document element and hands them, with it, to ah (datiAmministrativiPrescrizione and
-    /// datiSensibiliPrescrizione), then to ap (prestazioniSpecialistiche for "02",
+    /// Body of registraPrescrizioniPrescrittoreDC: reads the 26 values of WriteAdministrativeAndSensitiveData's list below the
+    /// document element and hands them, with it, to WriteAdministrativeAndSensitiveData (datiAmministrativiPrescrizione and
+    /// datiSensibiliPrescrizione), then to WriteServiceSections (prestazioniSpecialistiche for "02",
     /// prestazioniRicovero for "03"). Flags of the input ("true") become S/N here.
     /// </summary>
-    private static void ag(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteDematerialisedBody(XmlQueryRuntime runtime, XPathNavigator bb)
     {
         ElementContentIterator documentElement = default(ElementContentIterator);
         XmlQueryOutput output = runtime.Output;
@@ -149,16 +149,16 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             XPathNavigator tipologia_della_ricetta_mw = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 0) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator tipo_di_prescrizione = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 76) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             XPathNavigator id_prescrizione = runtime.TextRtfConstruction(FirstPathValue(runtime, current, 10, 11, 2) ?? "", "file:///c:/build/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.ah(runtime, current, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.ap(runtime, current, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteAdministrativeAndSensitiveData(runtime, current, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteServiceSections(runtime, current, codiceEsenzione, codiceEsenzioneConICD9, flagEsenzionePatologia, isEsenzionePerPatologia, oscurata, codice_motivo_per_non_sostituibile, nota_prescizione, quesito_diagnostico, quesito, codice_asl_assistito, codice_regione_asl_assistito, data_nascita_assistito, codice_identificativo_istituzione, numero_tessera, urgenza_codice, tipo_visita, medico_firmatario_cf, medico_titolare_cf, tipo_medico_firmatario_impegnativa, flagRicElettronica, tipo_modulo, tipologia_della_ricetta_siss, concessa, tipologia_della_ricetta_mw, tipo_di_prescrizione, id_prescrizione);
         }
     }
 
     /// <summary>
     /// Patient fields of datiAmministrativiPrescrizione that come before the domicile: fiscal code,
-    /// birth date, ASL region and code. Then az goes on with the domicile and the SASN card.
+    /// birth date, ASL region and code. Then WritePatientDomicileAndSasnCard goes on with the domicile and the SASN card.
     /// </summary>
-    private static void ax(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator id_prescrizione, XPathNavigator tipo_di_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator concessa, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipo_modulo, XPathNavigator flagRicElettronica, XPathNavigator tipo_medico_firmatario_impegnativa, XPathNavigator medico_titolare_cf, XPathNavigator medico_firmatario_cf, XPathNavigator tipo_visita, XPathNavigator urgenza_codice, string numero_tessera, string codice_identificativo_istituzione, XPathNavigator data_nascita_assistito, XPathNavigator codice_regione_asl_assistito, XPathNavigator codice_asl_assistito, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator oscurata, XPathNavigator isEsenzionePerPatologia, XPathNavigator flagEsenzionePatologia, XPathNavigator codiceEsenzioneConICD9, XPathNavigator codiceEsenzione)
+    private static void WritePatientIdentity(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator id_prescrizione, XPathNavigator tipo_di_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator concessa, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipo_modulo, XPathNavigator flagRicElettronica, XPathNavigator tipo_medico_firmatario_impegnativa, XPathNavigator medico_titolare_cf, XPathNavigator medico_firmatario_cf, XPathNavigator tipo_visita, XPathNavigator urgenza_codice, string numero_tessera, string codice_identificativo_istituzione, XPathNavigator data_nascita_assistito, XPathNavigator codice_regione_asl_assistito, XPathNavigator codice_asl_assistito, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator oscurata, XPathNavigator isEsenzionePerPatologia, XPathNavigator flagEsenzionePatologia, XPathNavigator codiceEsenzioneConICD9, XPathNavigator codiceEsenzione)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElementLocalName("codiceFiscaleCittadino");
@@ -183,7 +183,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         output.WriteNamespaceDeclarationUnchecked("tool", "http://tools.example/xslt-tools");
         output.WriteNamespaceDeclarationUnchecked("my", "my:my");
         output.StartElementContentUnchecked();
-        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.f(runtime, XmlQueryNodeSequence.CreateOrReuse(null, data_nascita_assistito));
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteCompactDate(runtime, XmlQueryNodeSequence.CreateOrReuse(null, data_nascita_assistito));
         output.WriteEndElement();
         output.WriteStartElementLocalName("codiceRegioneAslCittadino");
         output.WriteNamespaceDeclarationUnchecked("m", "http://www.crs.lombardia.it/schemas/DCSanita/GSSC/2017-01/registraPrescrizioniPrescrittoreDC/");
@@ -209,13 +209,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         output.StartElementContentUnchecked();
         output.WriteStringUnchecked(codice_asl_assistito.Value);
         output.WriteEndElement();
-        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.az(runtime, current, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WritePatientDomicileAndSasnCard(runtime, current, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
     }
 
     /// <summary>
     /// The rest of datiSensibiliPrescrizione after oscuramento: the element codiceEsenzioneICD9 alone, holding codiceEsenzioneConICD9.
     /// </summary>
-    private static void am(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator codiceEsenzione, XPathNavigator codiceEsenzioneConICD9, XPathNavigator flagEsenzionePatologia, XPathNavigator isEsenzionePerPatologia, XPathNavigator oscurata, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator codice_asl_assistito, XPathNavigator codice_regione_asl_assistito, XPathNavigator data_nascita_assistito, string codice_identificativo_istituzione, string numero_tessera, XPathNavigator urgenza_codice, XPathNavigator tipo_visita, XPathNavigator medico_firmatario_cf, XPathNavigator medico_titolare_cf, XPathNavigator tipo_medico_firmatario_impegnativa, XPathNavigator flagRicElettronica, XPathNavigator tipo_modulo, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator concessa, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipo_di_prescrizione, XPathNavigator id_prescrizione)
+    private static void WriteExemptionIcd9Code(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator codiceEsenzione, XPathNavigator codiceEsenzioneConICD9, XPathNavigator flagEsenzionePatologia, XPathNavigator isEsenzionePerPatologia, XPathNavigator oscurata, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator codice_asl_assistito, XPathNavigator codice_regione_asl_assistito, XPathNavigator data_nascita_assistito, string codice_identificativo_istituzione, string numero_tessera, XPathNavigator urgenza_codice, XPathNavigator tipo_visita, XPathNavigator medico_firmatario_cf, XPathNavigator medico_titolare_cf, XPathNavigator tipo_medico_firmatario_impegnativa, XPathNavigator flagRicElettronica, XPathNavigator tipo_modulo, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator concessa, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipo_di_prescrizione, XPathNavigator id_prescrizione)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElementLocalName("codiceEsenzioneICD9");
@@ -236,7 +236,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     /// The rest of datiAmministrativiPrescrizione after socNavigaz: the signing doctor, the
     /// titular doctor and which of the two signs.
     /// </summary>
-    private static void ba(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator codiceEsenzione, XPathNavigator codiceEsenzioneConICD9, XPathNavigator flagEsenzionePatologia, XPathNavigator isEsenzionePerPatologia, XPathNavigator oscurata, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator codice_asl_assistito, XPathNavigator codice_regione_asl_assistito, XPathNavigator data_nascita_assistito, string codice_identificativo_istituzione, string numero_tessera, XPathNavigator urgenza_codice, XPathNavigator tipo_visita, XPathNavigator medico_firmatario_cf, XPathNavigator medico_titolare_cf, XPathNavigator tipo_medico_firmatario_impegnativa, XPathNavigator flagRicElettronica, XPathNavigator tipo_modulo, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator concessa, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipo_di_prescrizione, XPathNavigator id_prescrizione)
+    private static void WriteDoctorCodes(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator codiceEsenzione, XPathNavigator codiceEsenzioneConICD9, XPathNavigator flagEsenzionePatologia, XPathNavigator isEsenzionePerPatologia, XPathNavigator oscurata, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator codice_asl_assistito, XPathNavigator codice_regione_asl_assistito, XPathNavigator data_nascita_assistito, string codice_identificativo_istituzione, string numero_tessera, XPathNavigator urgenza_codice, XPathNavigator tipo_visita, XPathNavigator medico_firmatario_cf, XPathNavigator medico_titolare_cf, XPathNavigator tipo_medico_firmatario_impegnativa, XPathNavigator flagRicElettronica, XPathNavigator tipo_modulo, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator concessa, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipo_di_prescrizione, XPathNavigator id_prescrizione)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElementLocalName("codiceFiscaleMedico");

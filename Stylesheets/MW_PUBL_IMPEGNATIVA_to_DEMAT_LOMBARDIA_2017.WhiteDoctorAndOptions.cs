@@ -6,7 +6,7 @@ using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
 public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
-    private static void ab(XmlQueryRuntime runtime, XPathNavigator d0root, XPathNavigator id_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione) {
+    private static void WriteWhiteDoctorDetails(XmlQueryRuntime runtime, XPathNavigator d0root, XPathNavigator id_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione) {
         const string baseUri = "file:///c:/Users/developer/source/repos/MilleCommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl";
         ElementContentIterator level1 = new ElementContentIterator();
         ElementContentIterator level2 = new ElementContentIterator();
@@ -135,12 +135,12 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         string telefonoMedico;
         if (XsltFunctions.StartsWith(numeroRtf.Value, "+")) {
             runtime.StartRtfConstruction(baseUri, out output);
-            u(runtime, numeroRtf, "+|");
+            WriteDigitsAndAllowed(runtime, numeroRtf, "+|");
             telefonoMedico = runtime.EndRtfConstruction(out output).Value;
         } else {
             string prefisso = "+39|";
             runtime.StartRtfConstruction(baseUri, out output);
-            t(runtime, numeroRtf);
+            WriteDigitsOnly(runtime, numeroRtf);
             telefonoMedico = string.Concat(prefisso, runtime.EndRtfConstruction(out output).Value);
         }
         phoneOutput.WriteStringUnchecked(telefonoMedico);
@@ -171,9 +171,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         }
         output.WriteStringUnchecked(XsltFunctions.NormalizeSpace(specialClinica ?? ""));
         output.WriteEndElement();
-        ac(runtime, d0root, nota_prescizione, codice_motivo_per_non_sostituibile, quesito_diagnostico, quesito, tipologia_della_ricetta_siss, tipologia_della_ricetta_mw, id_prescrizione);
+        WriteWhiteQuestionAndOptions(runtime, d0root, nota_prescizione, codice_motivo_per_non_sostituibile, quesito_diagnostico, quesito, tipologia_della_ricetta_siss, tipologia_della_ricetta_mw, id_prescrizione);
     }
-    private static void ac(XmlQueryRuntime runtime, XPathNavigator d0root, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator id_prescrizione) {
+    private static void WriteWhiteQuestionAndOptions(XmlQueryRuntime runtime, XPathNavigator d0root, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator id_prescrizione) {
         ElementContentIterator level1 = new ElementContentIterator();
         ElementContentIterator level2 = new ElementContentIterator();
         ElementContentIterator level3 = new ElementContentIterator();
@@ -362,6 +362,6 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteEndElementUnchecked("opzioniRequest");
 
         output.WriteEndElement();
-        ad(runtime, d0root, id_prescrizione, tipologia_della_ricetta_mw, tipologia_della_ricetta_siss, quesito, quesito_diagnostico, codice_motivo_per_non_sostituibile, nota_prescizione);
+        WriteWhiteDrugs(runtime, d0root, id_prescrizione, tipologia_della_ricetta_mw, tipologia_della_ricetta_siss, quesito, quesito_diagnostico, codice_motivo_per_non_sostituibile, nota_prescizione);
     }
 }

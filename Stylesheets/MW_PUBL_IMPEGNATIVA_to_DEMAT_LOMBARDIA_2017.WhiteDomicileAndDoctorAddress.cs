@@ -9,10 +9,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
 	/// <summary>
 	/// Writes the patient's home number, town id, postcode and province, then the doctor's street,
 	/// number and town id, as sibling elements in this fixed order, and then hands the same context
-	/// and values on to ab. Every element is always written, even when the source has no value for
+	/// and values on to WriteWhiteDoctorDetails. Every element is always written, even when the source has no value for
 	/// it.
 	/// </summary>
-	private static void aa(XmlQueryRuntime runtime, XPathNavigator contextNode, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator id_prescrizione)
+	private static void WriteWhiteDomicileAndDoctorAddress(XmlQueryRuntime runtime, XPathNavigator contextNode, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator id_prescrizione)
 	{
 		ElementContentIterator iterLevel1 = default(ElementContentIterator);
 		ElementContentIterator iterLevel2 = default(ElementContentIterator);
@@ -294,10 +294,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
 		// as text, so the leading zero is kept.
 		output.WriteStringUnchecked("015146");
 		output.WriteEndElement();
-		// The last seven values are passed in the reverse of the order aa receives them, starting
+		// The last seven values are passed in the reverse of the order WriteWhiteDomicileAndDoctorAddress receives them, starting
 		// with id_prescrizione. Any change to either parameter list must keep this mapping in step
-		// with ab.
-		ab(runtime, contextNode, id_prescrizione, tipologia_della_ricetta_mw, tipologia_della_ricetta_siss, quesito, quesito_diagnostico, codice_motivo_per_non_sostituibile, nota_prescizione);
+		// with WriteWhiteDoctorDetails.
+		WriteWhiteDoctorDetails(runtime, contextNode, id_prescrizione, tipologia_della_ricetta_mw, tipologia_della_ricetta_siss, quesito, quesito_diagnostico, codice_motivo_per_non_sostituibile, nota_prescizione);
 	}
 }
 

@@ -8,7 +8,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
     /// prestazioneFarmaceutica for each row child of each file child of the context node. With no
     /// rows, only the two empty wrapper elements are written.
     /// </summary>
-    private static void ad(XmlQueryRuntime runtime, XPathNavigator contextNode, XPathNavigator id_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione)
+    private static void WriteWhiteDrugs(XmlQueryRuntime runtime, XPathNavigator contextNode, XPathNavigator id_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione)
     {
         // These holders are reused across rows through CreateOrReuse and SyncToNavigator, so each
         // row overwrites the previous row's contents rather than allocating new ones.
@@ -56,14 +56,14 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                 while (truncatedNodeIterator.MoveNext()) {
                     descriptionNodes.AddClone(truncatedNodeIterator.Current);
                 }
-                g(runtime, descriptionNodes, "®", string.Empty);
+                WriteReplacingAll(runtime, descriptionNodes, "®", string.Empty);
                 XPathNavigator descrizione_farmaco_temp = runtime.EndRtfConstruction(out results);
                 runtime.StartRtfConstruction(@"file:///c:/Users/developer/source/repos/MilleCommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl", out results);
                 // The second pass reads the output of the first, so the printed description has
                 // both "®" and "·" removed. Unlike descrizione_farmaco_full, this copy is not cut
                 // to 70 characters.
                 cleanedDescriptionNodes = XmlQueryNodeSequence.CreateOrReuse(cleanedDescriptionNodes, descrizione_farmaco_temp);
-                g(runtime, cleanedDescriptionNodes, "·", string.Empty);
+                WriteReplacingAll(runtime, cleanedDescriptionNodes, "·", string.Empty);
                 XPathNavigator descrizione_farmaco = runtime.EndRtfConstruction(out results);
                 ElementContentIterator printModeIterator = new ElementContentIterator();
                 printModeIterator.Create(rowIterator.Current, runtime.GetAtomizedName(46), runtime.GetAtomizedName(1));
@@ -223,7 +223,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                 results.WriteEndElement();
                 // This call runs before the row element is closed, so whatever it writes ends up
                 // inside the current prestazioneFarmaceutica.
-                ae(runtime, rowIterator.Current, confezioni_quantita, io_id_prescrizione_farmaco, nome_equivalenza, codice_equivalenza, modo_farmaco_stampato, descrizione_farmaco, descrizione_farmaco_temp, descrizione_farmaco_full, codice_aic_farmaco, nota_prescizione, codice_motivo_per_non_sostituibile, quesito_diagnostico, quesito, tipologia_della_ricetta_siss, tipologia_della_ricetta_mw, id_prescrizione);
+                WriteDrugRowTail(runtime, rowIterator.Current, confezioni_quantita, io_id_prescrizione_farmaco, nome_equivalenza, codice_equivalenza, modo_farmaco_stampato, descrizione_farmaco, descrizione_farmaco_temp, descrizione_farmaco_full, codice_aic_farmaco, nota_prescizione, codice_motivo_per_non_sostituibile, quesito_diagnostico, quesito, tipologia_della_ricetta_siss, tipologia_della_ricetta_mw, id_prescrizione);
                 results.WriteEndElement();
             }
         }
@@ -233,12 +233,12 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         results.WriteEndElement();
     }
     /// <summary>
-    /// Forwards everything to af with the same values, but with the parameters in a different
+    /// Forwards everything to WriteDrugDosageAndRepeats with the same values, but with the parameters in a different
     /// order. Keep the two lists aligned by name, not by position.
     /// </summary>
-    private static void ae(XmlQueryRuntime runtime, XPathNavigator contextNode, XPathNavigator confezioni_quantita, XPathNavigator io_id_prescrizione_farmaco, XPathNavigator nome_equivalenza, XPathNavigator codice_equivalenza, XPathNavigator modo_farmaco_stampato, XPathNavigator descrizione_farmaco, XPathNavigator descrizione_farmaco_temp, XPathNavigator descrizione_farmaco_full, XPathNavigator codice_aic_farmaco, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator id_prescrizione)
+    private static void WriteDrugRowTail(XmlQueryRuntime runtime, XPathNavigator contextNode, XPathNavigator confezioni_quantita, XPathNavigator io_id_prescrizione_farmaco, XPathNavigator nome_equivalenza, XPathNavigator codice_equivalenza, XPathNavigator modo_farmaco_stampato, XPathNavigator descrizione_farmaco, XPathNavigator descrizione_farmaco_temp, XPathNavigator descrizione_farmaco_full, XPathNavigator codice_aic_farmaco, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator id_prescrizione)
     {
         XmlQueryOutput results = runtime.Output;
-        af(runtime, contextNode, confezioni_quantita, io_id_prescrizione_farmaco, nome_equivalenza, codice_equivalenza, modo_farmaco_stampato, descrizione_farmaco, descrizione_farmaco_temp, descrizione_farmaco_full, codice_aic_farmaco, id_prescrizione, tipologia_della_ricetta_mw, tipologia_della_ricetta_siss, quesito, quesito_diagnostico, codice_motivo_per_non_sostituibile, nota_prescizione);
+        WriteDrugDosageAndRepeats(runtime, contextNode, confezioni_quantita, io_id_prescrizione_farmaco, nome_equivalenza, codice_equivalenza, modo_farmaco_stampato, descrizione_farmaco, descrizione_farmaco_temp, descrizione_farmaco_full, codice_aic_farmaco, id_prescrizione, tipologia_della_ricetta_mw, tipologia_della_ricetta_siss, quesito, quesito_diagnostico, codice_motivo_per_non_sostituibile, nota_prescizione);
     }
 }

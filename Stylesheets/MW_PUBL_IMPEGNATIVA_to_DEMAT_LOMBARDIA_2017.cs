@@ -144,8 +144,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         "",                                // 125
         "comune"                           // 126
     },
-    // The types table: e and g make atomic values of type 0 (StringToAtomicValue(…, 0, runtime)),
-    // p and q of type 1 (DoubleToAtomicValue(…, 1, runtime)).
+    // The types table: WriteReplacingNodeValue and WriteReplacingAll make atomic values of type 0 (StringToAtomicValue(…, 0, runtime)),
+    // WritePaddedLeft and WritePaddedRight of type 1 (DoubleToAtomicValue(…, 1, runtime)).
     XmlTypeCode.String,                    // 0
     XmlTypeCode.Double);                   // 1
     
@@ -168,11 +168,11 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartRoot();
-        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.bd(runtime, runtime.ExternalContext.DefaultDataSource);
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteMessage(runtime, runtime.ExternalContext.DefaultDataSource);
         output.WriteEndRoot();
     }
     
-    private static void b(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteDematerialisedEnvelope(XmlQueryRuntime runtime, XPathNavigator bb)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("soap-env", "Envelope", "http://schemas.xmlsoap.org/soap/envelope/");
@@ -238,13 +238,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         output.WriteStartAttributeUnchecked("dataSetVersion");
         output.WriteStringUnchecked("1.0");
         output.WriteEndAttributeUnchecked();
-        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.ag(runtime, bb);
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteDematerialisedBody(runtime, bb);
         output.WriteEndElement();
         output.WriteEndElementUnchecked("soap-env", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
         output.WriteEndElement();
     }
     
-    private static void c(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteWhiteEnvelope(XmlQueryRuntime runtime, XPathNavigator bb)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("soap-env", "Envelope", "http://schemas.xmlsoap.org/soap/envelope/");
@@ -273,13 +273,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         output.WriteStartAttributeUnchecked("dataSetVersion");
         output.WriteStringUnchecked("1.0");
         output.WriteEndAttributeUnchecked();
-        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.y(runtime, bb);
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWhiteBody(runtime, bb);
         output.WriteEndElement();
         output.WriteEndElementUnchecked("soap-env", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
         output.WriteEndElement();
     }
     
-    private static void e(XmlQueryRuntime runtime, IList<XPathItem> pText, IList<XPathNavigator> pOld, IList<XPathNavigator> pNew)
+    private static void WriteReplacingNodeValue(XmlQueryRuntime runtime, IList<XPathItem> pText, IList<XPathNavigator> pOld, IList<XPathNavigator> pNew)
     {
         XmlQueryOutput output = runtime.Output;
         if (XsltConvert.ToBoolean(pText))
@@ -292,12 +292,12 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
                 XmlQueryRuntime runtime0 = runtime;
                 XmlQueryItemSequence seq = null;
                 seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltConvert.ToString(pText), oldValue), 0, runtime));
-                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.e(runtime0, seq, pOld, pNew);
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteReplacingNodeValue(runtime0, seq, pOld, pNew);
             }
         }
     }
     
-    private static void f(XmlQueryRuntime runtime, IList<XPathNavigator> data_mw)
+    private static void WriteCompactDate(XmlQueryRuntime runtime, IList<XPathNavigator> data_mw)
     {
         XmlQueryOutput output = runtime.Output;
         string dataValue = (data_mw.Count == 0) ? "" : data_mw[0].Value;
@@ -308,7 +308,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void g(XmlQueryRuntime runtime, IList<XPathItem> sString, string sFrom, string sTo)
+    private static void WriteReplacingAll(XmlQueryRuntime runtime, IList<XPathItem> sString, string sFrom, string sTo)
     {
         XmlQueryOutput output = runtime.Output;
         if (XsltFunctions.Contains(XsltConvert.ToString(sString), sFrom))
@@ -318,7 +318,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             XmlQueryRuntime runtime0 = runtime;
             XmlQueryItemSequence seq = null;
             seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltConvert.ToString(sString), sFrom), 0, runtime));
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.g(runtime0, seq, sFrom, sTo);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteReplacingAll(runtime0, seq, sFrom, sTo);
         }
         else
         {
@@ -326,14 +326,14 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void h(XmlQueryRuntime runtime, string @string, IList<XPathItem> replace, IList<XPathItem> with)
+    private static void WriteReplacingString(XmlQueryRuntime runtime, string @string, IList<XPathItem> replace, IList<XPathItem> with)
     {
         XmlQueryOutput output = runtime.Output;
         if (XsltFunctions.Contains(@string, XsltConvert.ToString(replace)))
         {
             output.WriteString(XsltFunctions.SubstringBefore(@string, XsltConvert.ToString(replace)));
             output.WriteString(XsltConvert.ToString(with));
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.h(runtime, XsltFunctions.SubstringAfter(@string, XsltConvert.ToString(replace)), replace, with);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteReplacingString(runtime, XsltFunctions.SubstringAfter(@string, XsltConvert.ToString(replace)), replace, with);
         }
         else
         {
@@ -341,7 +341,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void i(XmlQueryRuntime runtime, string @string)
+    private static void WriteWithLineBreaks(XmlQueryRuntime runtime, string @string)
     {
         XmlQueryOutput output = runtime.Output;
         if (XsltFunctions.Contains(@string, "\r\n"))
@@ -349,7 +349,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             output.WriteString(XsltFunctions.SubstringBefore(@string, "\r\n"));
             output.WriteStartElementLocalName("br");
             output.WriteEndElement();
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.i(runtime, XsltFunctions.SubstringAfter(@string, "\r\n"));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWithLineBreaks(runtime, XsltFunctions.SubstringAfter(@string, "\r\n"));
         }
         else
         {
@@ -357,24 +357,24 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void j(XmlQueryRuntime runtime, string @string)
+    private static void WriteUpperCase(XmlQueryRuntime runtime, string @string)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStringUnchecked(XsltFunctions.Translate(@string, "abcdefghijklmnopqrstuvwxyz", "ABCDEFGHIJKLMNOPQRSTUVWXYZ"));
     }
     
-    private static void k(XmlQueryRuntime runtime, string @string)
+    private static void WriteLowerCase(XmlQueryRuntime runtime, string @string)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStringUnchecked(XsltFunctions.Translate(@string, "ABCDEFGHIJKLMNOPQRSTUVWXYZ", "abcdefghijklmnopqrstuvwxyz"));
     }
     
-    private static void l(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove)
+    private static void WriteWithoutLeading(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove)
     {
         XmlQueryOutput output = runtime.Output;
         if (XsltFunctions.StartsWith(@string.Value, substring_to_remove.Value))
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.l(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWithoutLeading(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
         }
         else
         {
@@ -382,13 +382,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void m(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove, XPathNavigator final_length)
+    private static void WriteWithoutLeadingToLength(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove, XPathNavigator final_length)
     {
         XmlQueryOutput output = runtime.Output;
         if ((XsltFunctions.StartsWith(@string.Value, substring_to_remove.Value) 
                     && (XsltConvert.ToDouble(final_length.Value) < XsltConvert.ToDouble(@string.Value.Length))))
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.m(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWithoutLeadingToLength(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value, substring_to_remove.Value), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
         }
         else
         {
@@ -396,12 +396,12 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void n(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove)
+    private static void WriteWithoutTrailing(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove)
     {
         XmlQueryOutput output = runtime.Output;
         if (System.String.Equals(substring_to_remove.Value, XsltFunctions.Substring(@string.Value, ((XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length)) + 1))))
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.n(runtime, runtime.TextRtfConstruction(XsltFunctions.Substring(@string.Value, 1, (XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length))), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWithoutTrailing(runtime, runtime.TextRtfConstruction(XsltFunctions.Substring(@string.Value, 1, (XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length))), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
         }
         else
         {
@@ -409,13 +409,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void o(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove, XPathNavigator final_length)
+    private static void WriteWithoutTrailingToLength(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove, XPathNavigator final_length)
     {
         XmlQueryOutput output = runtime.Output;
         if ((System.String.Equals(substring_to_remove.Value, XsltFunctions.Substring(@string.Value, ((XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length)) + 1))) 
                     && (XsltConvert.ToDouble(final_length.Value) < XsltConvert.ToDouble(@string.Value.Length))))
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.o(runtime, runtime.TextRtfConstruction(XsltFunctions.Substring(@string.Value, 1, (XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length))), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWithoutTrailingToLength(runtime, runtime.TextRtfConstruction(XsltFunctions.Substring(@string.Value, 1, (XsltConvert.ToDouble(@string.Value.Length) - XsltConvert.ToDouble(substring_to_remove.Value.Length))), "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value, "file:///c:/build/Sources/_mw_/tools.add.template.xsl"));
         }
         else
         {
@@ -423,7 +423,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void p(XmlQueryRuntime runtime, string @string, IList<XPathItem> final_length, IList<XPathItem> pad_char)
+    private static void WritePaddedLeft(XmlQueryRuntime runtime, string @string, IList<XPathItem> final_length, IList<XPathItem> pad_char)
     {
         XmlQueryOutput output = runtime.Output;
         if ((XsltConvert.ToString(pad_char).Length != 1))
@@ -438,7 +438,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(@string.Length), 1, runtime));
             if (lib.RelationalOperator(double0, seq, final_length))
             {
-                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.p(runtime, (XsltConvert.ToString(pad_char) + @string), final_length, pad_char);
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WritePaddedLeft(runtime, (XsltConvert.ToString(pad_char) + @string), final_length, pad_char);
             }
             else
             {
@@ -447,7 +447,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void q(XmlQueryRuntime runtime, string @string, IList<XPathItem> final_length, IList<XPathItem> pad_char)
+    private static void WritePaddedRight(XmlQueryRuntime runtime, string @string, IList<XPathItem> final_length, IList<XPathItem> pad_char)
     {
         XmlQueryOutput output = runtime.Output;
         if ((XsltConvert.ToString(pad_char).Length != 1))
@@ -462,7 +462,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(@string.Length), 1, runtime));
             if (lib.RelationalOperator(double0, seq, final_length))
             {
-                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.q(runtime, (@string + XsltConvert.ToString(pad_char)), final_length, pad_char);
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WritePaddedRight(runtime, (@string + XsltConvert.ToString(pad_char)), final_length, pad_char);
             }
             else
             {
@@ -471,13 +471,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void r(XmlQueryRuntime runtime, string input_string)
+    private static void WriteCapitalisedWords(XmlQueryRuntime runtime, string input_string)
     {
         XmlQueryOutput output = runtime.Output;
         XmlQueryOutput tmp_output = output;
         runtime.StartRtfConstruction("file:///c:/build/Sources/_mw_/tools.add.template.xsl", out tmp_output);
-        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.j(runtime, XsltFunctions.Substring(input_string, 1, 1));
-        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.k(runtime, XsltFunctions.Substring(input_string, 2));
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteUpperCase(runtime, XsltFunctions.Substring(input_string, 1, 1));
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteLowerCase(runtime, XsltFunctions.Substring(input_string, 2));
         XPathNavigator tmp_RTF = runtime.EndRtfConstruction(out tmp_output);
         if ((XsltFunctions.SubstringAfter(tmp_RTF.Value, " ").Length != 0))
         {
@@ -485,7 +485,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             output.WriteStringUnchecked(" ");
             XmlQueryOutput tmp_output0 = output;
             runtime.StartRtfConstruction("file:///c:/build/Sources/_mw_/tools.add.template.xsl", out output);
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.r(runtime, XsltFunctions.SubstringAfter(tmp_RTF.Value, " "));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteCapitalisedWords(runtime, XsltFunctions.SubstringAfter(tmp_RTF.Value, " "));
             tmp_output0.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
         }
         else
@@ -494,7 +494,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void s(XmlQueryRuntime runtime, string @string)
+    private static void WriteHexCodes(XmlQueryRuntime runtime, string @string)
     {
         XmlQueryOutput output = runtime.Output;
         if ((@string.Length != 0))
@@ -505,24 +505,24 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             output.WriteString((XsltFunctions.Substring(tmp_RTF.Value, (Math.Floor((charCode / 16)) + 1), 1) + XsltFunctions.Substring(tmp_RTF.Value, ((charCode % 16) + 1), 1)));
             if ((@string.Length > 1))
             {
-                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.s(runtime, XsltFunctions.Substring(@string, 2));
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteHexCodes(runtime, XsltFunctions.Substring(@string, 2));
             }
         }
     }
     
-    private static void t(XmlQueryRuntime runtime, XPathNavigator @string)
+    private static void WriteDigitsOnly(XmlQueryRuntime runtime, XPathNavigator @string)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStringUnchecked(XsltFunctions.Translate(@string.Value, XsltFunctions.Translate(@string.Value, "0123456789", ""), ""));
     }
     
-    private static void u(XmlQueryRuntime runtime, XPathNavigator @string, string not_digits_allowed)
+    private static void WriteDigitsAndAllowed(XmlQueryRuntime runtime, XPathNavigator @string, string not_digits_allowed)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStringUnchecked(XsltFunctions.Translate(@string.Value, XsltFunctions.Translate(@string.Value, ("0123456789" + not_digits_allowed), ""), ""));
     }
     
-    private static void v(XmlQueryRuntime runtime, string @string)
+    private static void WriteWhetherAllDigits(XmlQueryRuntime runtime, string @string)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteString(((System.String.Equals(XsltFunctions.NormalizeSpace(@string), "") == false) 
@@ -532,18 +532,18 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
                         : "false"));
     }
     
-    private static void w(XmlQueryRuntime runtime, string @string)
+    private static void WriteLastWord(XmlQueryRuntime runtime, string @string)
     {
         XmlQueryOutput output = runtime.Output;
         if ((XsltFunctions.SubstringAfter(@string, " ").Length != 0))
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.w(runtime, XsltFunctions.SubstringAfter(@string, " "));
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteLastWord(runtime, XsltFunctions.SubstringAfter(@string, " "));
         }
         else
         {
             if ((XsltFunctions.SubstringAfter(@string, ",").Length != 0))
             {
-                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.w(runtime, XsltFunctions.SubstringAfter(@string, ","));
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteLastWord(runtime, XsltFunctions.SubstringAfter(@string, ","));
             }
             else
             {
@@ -552,7 +552,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         }
     }
     
-    private static void x(XmlQueryRuntime runtime, XPathNavigator @string)
+    private static void WriteWhetherStartsWithDigit(XmlQueryRuntime runtime, XPathNavigator @string)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStringUnchecked(((System.String.Equals(XsltFunctions.NormalizeSpace(@string.Value), "") == false) 
