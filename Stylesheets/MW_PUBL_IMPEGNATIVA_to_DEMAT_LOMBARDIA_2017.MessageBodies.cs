@@ -10,15 +10,15 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     /// exactly "bianca" is registered as a white prescription (WriteWhiteEnvelope, registraPrescrizioniBianche); any
     /// other, or none, as a dematerialised one (WriteDematerialisedEnvelope, registraPrescrizioniPrescrittoreDC).
     /// </summary>
-    private static void WriteMessage(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteMessage(XmlQueryRuntime runtime, XPathNavigator document)
     {
-        if (string.Equals(FirstPathValue(runtime, bb, 4, 10, 11, 0), "bianca"))
+        if (string.Equals(FirstPathValue(runtime, document, 4, 10, 11, 0), "bianca"))
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWhiteEnvelope(runtime, bb);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWhiteEnvelope(runtime, document);
         }
         else
         {
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteDematerialisedEnvelope(runtime, bb);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteDematerialisedEnvelope(runtime, document);
         }
     }
 
@@ -27,11 +27,11 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     /// writes the patient's identity and street, then hands the document element and the values
     /// to WriteWhiteDomicileAndDoctorAddress, which goes on with civicoDomicilioCittadino.
     /// </summary>
-    private static void WriteWhiteBody(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteWhiteBody(XmlQueryRuntime runtime, XPathNavigator document)
     {
         ElementContentIterator documentElement = default(ElementContentIterator);
         XmlQueryOutput output = runtime.Output;
-        documentElement.Create(bb, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
+        documentElement.Create(document, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
         while (documentElement.MoveNext())
         {
             XPathNavigator current = documentElement.Current;
@@ -114,11 +114,11 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
     /// datiSensibiliPrescrizione), then to WriteServiceSections (prestazioniSpecialistiche for "02",
     /// prestazioniRicovero for "03"). Flags of the input ("true") become S/N here.
     /// </summary>
-    private static void WriteDematerialisedBody(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteDematerialisedBody(XmlQueryRuntime runtime, XPathNavigator document)
     {
         ElementContentIterator documentElement = default(ElementContentIterator);
         XmlQueryOutput output = runtime.Output;
-        documentElement.Create(bb, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
+        documentElement.Create(document, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
         while (documentElement.MoveNext())
         {
             XPathNavigator current = documentElement.Current;

@@ -115,7 +115,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
             // matched against the attribute of the order entries below, and it is also passed on
             // to WriteSpecialistServiceTail as the linked order id. A service without the attribute gets an empty key,
             // which then matches only entries whose attribute is also empty.
-            XPathNavigator v1_bn = runtime.TextRtfConstruction(nav_bm.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) ? nav_bm.Value : @"", @"file:///c:/Users/developer/source/repos/MilleCommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
+            XPathNavigator io_id_prescrizione_accertamento = runtime.TextRtfConstruction(nav_bm.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) ? nav_bm.Value : @"", @"file:///c:/Users/developer/source/repos/MilleCommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl");
             // The outpatient flag is set when any child of the checked name holds exactly "true";
             // "True" or "1" leave it false and send the service down the non-outpatient path.
             bool ambulatoriale = false;
@@ -150,7 +150,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                         iter_cs.Create(iter_cr.Current, runtime.GetAtomizedName(112), runtime.GetAtomizedName(1));
                         while (!trovato && iter_cs.MoveNext()) {
                           nav_ct = SyncToNavigator(nav_ct, iter_cs.Current);
-                          if (nav_ct.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(nav_ct.Value, v1_bn.Value)) {
+                          if (nav_ct.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(nav_ct.Value, io_id_prescrizione_accertamento.Value)) {
                             iter_cu.Create(iter_cs.Current, runtime.GetAtomizedName(52), runtime.GetAtomizedName(1));
                             // A matching entry without a quantity child leaves trovato false, so
                             // the search moves on to later entries.
@@ -183,7 +183,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                         iter_bu.Create(iter_bt.Current, runtime.GetAtomizedName(51), runtime.GetAtomizedName(1));
                         while (!quantitaPositiva && iter_bu.MoveNext()) {
                           nav_bv = SyncToNavigator(nav_bv, iter_bu.Current);
-                          if (nav_bv.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(nav_bv.Value, v1_bn.Value)) {
+                          if (nav_bv.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(nav_bv.Value, io_id_prescrizione_accertamento.Value)) {
                             iter_bw.Create(iter_bu.Current, runtime.GetAtomizedName(110), runtime.GetAtomizedName(1));
                             while (iter_bw.MoveNext()) {
                               if (XsltConvert.ToDouble(iter_bw.Current.Value) > 0d) {
@@ -216,7 +216,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                           iter_ck.Create(iter_cj.Current, runtime.GetAtomizedName(51), runtime.GetAtomizedName(1));
                           while (!trovato && iter_ck.MoveNext()) {
                             nav_cl = SyncToNavigator(nav_cl, iter_ck.Current);
-                            if (nav_cl.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(nav_cl.Value, v1_bn.Value)) {
+                            if (nav_cl.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(nav_cl.Value, io_id_prescrizione_accertamento.Value)) {
                               iter_cm.Create(iter_ck.Current, runtime.GetAtomizedName(110), runtime.GetAtomizedName(1));
                               if (iter_cm.MoveNext()) {
                                 quantita = iter_cm.Current.Value;
@@ -246,7 +246,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                           iter_cc.Create(iter_cb.Current, runtime.GetAtomizedName(51), runtime.GetAtomizedName(1));
                           while (!trovato && iter_cc.MoveNext()) {
                             nav_cd = SyncToNavigator(nav_cd, iter_cc.Current);
-                            if (nav_cd.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(nav_cd.Value, v1_bn.Value)) {
+                            if (nav_cd.MoveToAttribute(runtime.GetAtomizedName(28), runtime.GetAtomizedName(1)) && string.Equals(nav_cd.Value, io_id_prescrizione_accertamento.Value)) {
                               iter_ce.Create(iter_cc.Current, runtime.GetAtomizedName(52), runtime.GetAtomizedName(1));
                               if (iter_ce.MoveNext()) {
                                 quantita = iter_ce.Current.Value;
@@ -263,7 +263,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
             }
             // The quantity is wrapped as a text fragment because WriteSpecialistServiceTail takes navigators. It is
             // written inside the still-open prestazioneSpecialistica, which is closed just after.
-            WriteSpecialistServiceTail(runtime, iter_bh.Current, runtime.TextRtfConstruction(quantita, @"file:///c:/Users/developer/source/repos/MilleCommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl"), v1_bn, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
+            WriteSpecialistServiceTail(runtime, iter_bh.Current, runtime.TextRtfConstruction(quantita, @"file:///c:/Users/developer/source/repos/MilleCommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl"), io_id_prescrizione_accertamento, id_prescrizione, tipo_di_prescrizione, tipologia_della_ricetta_mw, concessa, tipologia_della_ricetta_siss, tipo_modulo, flagRicElettronica, tipo_medico_firmatario_impegnativa, medico_titolare_cf, medico_firmatario_cf, tipo_visita, urgenza_codice, numero_tessera, codice_identificativo_istituzione, data_nascita_assistito, codice_regione_asl_assistito, codice_asl_assistito, quesito, quesito_diagnostico, nota_prescizione, codice_motivo_per_non_sostituibile, oscurata, isEsenzionePerPatologia, flagEsenzionePatologia, codiceEsenzioneConICD9, codiceEsenzione);
             output.WriteEndElement();
           }
         }

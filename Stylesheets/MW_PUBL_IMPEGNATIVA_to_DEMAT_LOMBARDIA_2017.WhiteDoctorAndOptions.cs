@@ -6,7 +6,7 @@ using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
 public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
-    private static void WriteWhiteDoctorDetails(XmlQueryRuntime runtime, XPathNavigator d0root, XPathNavigator id_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione) {
+    private static void WriteWhiteDoctorDetails(XmlQueryRuntime runtime, XPathNavigator contextNode, XPathNavigator id_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator nota_prescizione) {
         const string baseUri = "file:///c:/Users/developer/source/repos/MilleCommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.xsl";
         ElementContentIterator level1 = new ElementContentIterator();
         ElementContentIterator level2 = new ElementContentIterator();
@@ -26,7 +26,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteNamespaceDeclarationUnchecked("my", "my:my");
         output.StartElementContentUnchecked();
         string capMedico = null;
-        level1.Create(d0root, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
+        level1.Create(contextNode, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
         while (capMedico == null && level1.MoveNext()) {
             level2.Create(level1.Current, runtime.GetAtomizedName(33), runtime.GetAtomizedName(1));
             while (capMedico == null && level2.MoveNext()) {
@@ -58,7 +58,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteNamespaceDeclarationUnchecked("my", "my:my");
         output.StartElementContentUnchecked();
         string provinciaMedico = null;
-        level1.Create(d0root, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
+        level1.Create(contextNode, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
         while (provinciaMedico == null && level1.MoveNext()) {
             level2.Create(level1.Current, runtime.GetAtomizedName(33), runtime.GetAtomizedName(1));
             while (provinciaMedico == null && level2.MoveNext()) {
@@ -91,7 +91,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.StartElementContentUnchecked();
         XmlQueryOutput phoneOutput = output;
         string telefonoPrincipale = null;
-        level1.Create(d0root, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
+        level1.Create(contextNode, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
         while (telefonoPrincipale == null && level1.MoveNext()) {
             level2.Create(level1.Current, runtime.GetAtomizedName(33), runtime.GetAtomizedName(1));
             while (telefonoPrincipale == null && level2.MoveNext()) {
@@ -113,7 +113,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
             numero = XsltFunctions.Translate(XsltFunctions.NormalizeSpace(telefonoPrincipale), " ", "");
         } else {
             string telefonoAlternativo = null;
-            level1.Create(d0root, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
+            level1.Create(contextNode, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
             while (telefonoAlternativo == null && level1.MoveNext()) {
                 level2.Create(level1.Current, runtime.GetAtomizedName(33), runtime.GetAtomizedName(1));
                 while (telefonoAlternativo == null && level2.MoveNext()) {
@@ -156,7 +156,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteNamespaceDeclarationUnchecked("my", "my:my");
         output.StartElementContentUnchecked();
         string specialClinica = null;
-        level1.Create(d0root, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
+        level1.Create(contextNode, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
         while (specialClinica == null && level1.MoveNext()) {
             level2.Create(level1.Current, runtime.GetAtomizedName(33), runtime.GetAtomizedName(1));
             while (specialClinica == null && level2.MoveNext()) {
@@ -171,9 +171,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         }
         output.WriteStringUnchecked(XsltFunctions.NormalizeSpace(specialClinica ?? ""));
         output.WriteEndElement();
-        WriteWhiteQuestionAndOptions(runtime, d0root, nota_prescizione, codice_motivo_per_non_sostituibile, quesito_diagnostico, quesito, tipologia_della_ricetta_siss, tipologia_della_ricetta_mw, id_prescrizione);
+        WriteWhiteQuestionAndOptions(runtime, contextNode, nota_prescizione, codice_motivo_per_non_sostituibile, quesito_diagnostico, quesito, tipologia_della_ricetta_siss, tipologia_della_ricetta_mw, id_prescrizione);
     }
-    private static void WriteWhiteQuestionAndOptions(XmlQueryRuntime runtime, XPathNavigator d0root, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator id_prescrizione) {
+    private static void WriteWhiteQuestionAndOptions(XmlQueryRuntime runtime, XPathNavigator contextNode, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator quesito_diagnostico, XPathNavigator quesito, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator id_prescrizione) {
         ElementContentIterator level1 = new ElementContentIterator();
         ElementContentIterator level2 = new ElementContentIterator();
         ElementContentIterator level3 = new ElementContentIterator();
@@ -190,7 +190,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteNamespaceDeclarationUnchecked("my", "my:my");
         output.StartElementContentUnchecked();
         string numIscrizAlbo = null;
-        level1.Create(d0root, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
+        level1.Create(contextNode, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
         while (numIscrizAlbo == null && level1.MoveNext()) {
             level2.Create(level1.Current, runtime.GetAtomizedName(33), runtime.GetAtomizedName(1));
             while (numIscrizAlbo == null && level2.MoveNext()) {
@@ -240,7 +240,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteNamespaceDeclarationUnchecked("tool", "http://www.gp-tools.example/xslt-tools");
         output.WriteNamespaceDeclarationUnchecked("my", "my:my");
         bool contatoreAttivo = false;
-        level1.Create(d0root, runtime.GetAtomizedName(10), runtime.GetAtomizedName(1));
+        level1.Create(contextNode, runtime.GetAtomizedName(10), runtime.GetAtomizedName(1));
         while (!contatoreAttivo && level1.MoveNext()) {
             level2.Create(level1.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(1));
             while (!contatoreAttivo && level2.MoveNext()) {
@@ -256,7 +256,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         if (contatoreAttivo) {
             output.StartElementContentUnchecked();
             string contatorePAI = null;
-            level1.Create(d0root, runtime.GetAtomizedName(10), runtime.GetAtomizedName(1));
+            level1.Create(contextNode, runtime.GetAtomizedName(10), runtime.GetAtomizedName(1));
             while (contatorePAI == null && level1.MoveNext()) {
                 level2.Create(level1.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(1));
                 while (contatorePAI == null && level2.MoveNext()) {
@@ -282,7 +282,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteNamespaceDeclarationUnchecked("tool", "http://www.gp-tools.example/xslt-tools");
         output.WriteNamespaceDeclarationUnchecked("my", "my:my");
         bool protocolloAttivo = false;
-        level1.Create(d0root, runtime.GetAtomizedName(10), runtime.GetAtomizedName(1));
+        level1.Create(contextNode, runtime.GetAtomizedName(10), runtime.GetAtomizedName(1));
         while (!protocolloAttivo && level1.MoveNext()) {
             level2.Create(level1.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(1));
             while (!protocolloAttivo && level2.MoveNext()) {
@@ -298,7 +298,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         if (protocolloAttivo) {
             output.StartElementContentUnchecked();
             string nrProtocollo = null;
-            level1.Create(d0root, runtime.GetAtomizedName(10), runtime.GetAtomizedName(1));
+            level1.Create(contextNode, runtime.GetAtomizedName(10), runtime.GetAtomizedName(1));
             while (nrProtocollo == null && level1.MoveNext()) {
                 level2.Create(level1.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(1));
                 while (nrProtocollo == null && level2.MoveNext()) {
@@ -362,6 +362,6 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.WriteEndElementUnchecked("opzioniRequest");
 
         output.WriteEndElement();
-        WriteWhiteDrugs(runtime, d0root, id_prescrizione, tipologia_della_ricetta_mw, tipologia_della_ricetta_siss, quesito, quesito_diagnostico, codice_motivo_per_non_sostituibile, nota_prescizione);
+        WriteWhiteDrugs(runtime, contextNode, id_prescrizione, tipologia_della_ricetta_mw, tipologia_della_ricetta_siss, quesito, quesito_diagnostico, codice_motivo_per_non_sostituibile, nota_prescizione);
     }
 }

@@ -187,7 +187,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                 results.WriteEndElementUnchecked(@"quantitaPrestazione");
                 results.WriteStartElementUnchecked(@"notaPrestazione");
                 results.StartElementContentUnchecked();
-                XmlQueryOutput resultOfLC = results;
+                XmlQueryOutput noteOutput = results;
                 ElementContentIterator printNoteIterator = new ElementContentIterator();
                 printNoteIterator.Create(rowIterator.Current, runtime.GetAtomizedName(53), runtime.GetAtomizedName(1));
                 string nota_text;
@@ -207,7 +207,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                     aicNoteIterator.Create(rowIterator.Current, runtime.GetAtomizedName(54), runtime.GetAtomizedName(1));
                     nota_text = XsltFunctions.Substring((!aicNoteIterator.MoveNext())?string.Empty:aicNoteIterator.Current.Value, 1, 256);
                 }
-                resultOfLC.WriteStringUnchecked(nota_text);
+                noteOutput.WriteStringUnchecked(nota_text);
                 results.WriteEndElementUnchecked(@"notaPrestazione");
                 results.WriteStartElementUnchecked(@"nonSost");
                 results.StartElementContentUnchecked();

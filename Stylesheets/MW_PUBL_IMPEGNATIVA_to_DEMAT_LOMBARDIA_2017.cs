@@ -172,7 +172,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         output.WriteEndRoot();
     }
     
-    private static void WriteDematerialisedEnvelope(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteDematerialisedEnvelope(XmlQueryRuntime runtime, XPathNavigator document)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("soap-env", "Envelope", "http://schemas.xmlsoap.org/soap/envelope/");
@@ -193,7 +193,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         ElementContentIterator level3 = default(ElementContentIterator);
         ElementContentIterator level4 = default(ElementContentIterator);
         string miraFlag = "N";
-        level1.Create(bb, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
+        level1.Create(document, runtime.GetAtomizedName(4), runtime.GetAtomizedName(1));
         while (System.String.Equals(miraFlag, "N") && level1.MoveNext())
         {
             level2.Create(level1.Current, runtime.GetAtomizedName(5), runtime.GetAtomizedName(1));
@@ -238,13 +238,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         output.WriteStartAttributeUnchecked("dataSetVersion");
         output.WriteStringUnchecked("1.0");
         output.WriteEndAttributeUnchecked();
-        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteDematerialisedBody(runtime, bb);
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteDematerialisedBody(runtime, document);
         output.WriteEndElement();
         output.WriteEndElementUnchecked("soap-env", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
         output.WriteEndElement();
     }
     
-    private static void WriteWhiteEnvelope(XmlQueryRuntime runtime, XPathNavigator bb)
+    private static void WriteWhiteEnvelope(XmlQueryRuntime runtime, XPathNavigator document)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("soap-env", "Envelope", "http://schemas.xmlsoap.org/soap/envelope/");
@@ -273,7 +273,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         output.WriteStartAttributeUnchecked("dataSetVersion");
         output.WriteStringUnchecked("1.0");
         output.WriteEndAttributeUnchecked();
-        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWhiteBody(runtime, bb);
+        MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteWhiteBody(runtime, document);
         output.WriteEndElement();
         output.WriteEndElementUnchecked("soap-env", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
         output.WriteEndElement();
