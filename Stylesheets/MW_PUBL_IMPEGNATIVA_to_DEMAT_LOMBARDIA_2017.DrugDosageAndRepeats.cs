@@ -86,8 +86,7 @@ private static void WriteDrugDosageAndRepeats(System.Xml.Xsl.Runtime.XmlQueryRun
 	}
 	// The flag is always written as a single letter, "S" when found and "N" otherwise, including
 	// when no drug matches at all.
-	string tdl = tdlFound ? "S" : "N";
-	output1.WriteStringUnchecked(tdl);
+	output1.WriteStringUnchecked(tdlFound ? "S" : "N");
 	output.WriteEndElement();
 	output.WriteStartElementLocalName("posologia");
 	output.WriteNamespaceDeclarationUnchecked("m", "http://www.crs.lombardia.it/schemas/DCSanita/GSSC/2021-01/registraPrescrizioniBianche/");

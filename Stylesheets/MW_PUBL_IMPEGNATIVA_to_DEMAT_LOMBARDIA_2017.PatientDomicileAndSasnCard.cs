@@ -123,8 +123,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
             }
         }
         // With no match, an empty civicoDomicilioCittadino is written.
-        string civicValue = civicFound ? civicLevel6.Current.Value : "";
-        civicOutput.WriteStringUnchecked(civicValue);
+        civicOutput.WriteStringUnchecked(civicFound ? civicLevel6.Current.Value : "");
         output.WriteEndElement();
         output.WriteStartElementLocalName("idComuneDomicilioCittadino");
         output.WriteNamespaceDeclarationUnchecked("m", "http://www.crs.lombardia.it/schemas/DCSanita/GSSC/2017-01/registraPrescrizioniPrescrittoreDC/");
@@ -157,8 +156,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
             }
         }
         // With no match, the element is written empty rather than left out.
-        string townIdValue = townIdFound ? townIdLevel6.Current.Value : "";
-        townIdOutput.WriteStringUnchecked(townIdValue);
+        townIdOutput.WriteStringUnchecked(townIdFound ? townIdLevel6.Current.Value : "");
         output.WriteEndElement();
         output.WriteStartElementLocalName("comuneDomicilioCittadino");
         output.WriteNamespaceDeclarationUnchecked("m", "http://www.crs.lombardia.it/schemas/DCSanita/GSSC/2017-01/registraPrescrizioniPrescrittoreDC/");
@@ -227,8 +225,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
                 }
             }
         }
-        string postCodeValue = postCodeFound ? postCodeLevel6.Current.Value : "";
-        postCodeOutput.WriteStringUnchecked(postCodeValue);
+        postCodeOutput.WriteStringUnchecked(postCodeFound ? postCodeLevel6.Current.Value : "");
         output.WriteEndElement();
         output.WriteStartElementLocalName("provinciaDomicilioCittadino");
         output.WriteNamespaceDeclarationUnchecked("m", "http://www.crs.lombardia.it/schemas/DCSanita/GSSC/2017-01/registraPrescrizioniPrescrittoreDC/");
@@ -261,8 +258,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
             }
         }
         // An empty province is written when the path matches nothing.
-        string provinceValue = provinceFound ? provinceLevel6.Current.Value : "";
-        provinceOutput.WriteStringUnchecked(provinceValue);
+        provinceOutput.WriteStringUnchecked(provinceFound ? provinceLevel6.Current.Value : "");
         output.WriteEndElement();
         // numTessSasn and socNavigaz are always written. Only their content depends on the
         // prescription type.

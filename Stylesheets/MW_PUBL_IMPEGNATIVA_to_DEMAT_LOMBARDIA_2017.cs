@@ -289,10 +289,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
             if (XsltFunctions.Contains(XsltConvert.ToString(pText), oldValue))
             {
                 output.WriteString((pNew.Count == 0) ? "" : pNew[0].Value);
-                XmlQueryRuntime runtime0 = runtime;
                 XmlQueryItemSequence seq = null;
                 seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltConvert.ToString(pText), oldValue), 0, runtime));
-                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteReplacingNodeValue(runtime0, seq, pOld, pNew);
+                MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteReplacingNodeValue(runtime, seq, pOld, pNew);
             }
         }
     }
@@ -315,10 +314,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017
         {
             output.WriteString(XsltFunctions.SubstringBefore(XsltConvert.ToString(sString), sFrom));
             output.WriteString(sTo);
-            XmlQueryRuntime runtime0 = runtime;
             XmlQueryItemSequence seq = null;
             seq = XmlQueryItemSequence.CreateOrReuse(seq, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltConvert.ToString(sString), sFrom), 0, runtime));
-            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteReplacingAll(runtime0, seq, sFrom, sTo);
+            MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017.WriteReplacingAll(runtime, seq, sFrom, sTo);
         }
         else
         {
