@@ -282,9 +282,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
     /// always contains a single prestazioneRicovero, however many services the input holds.
     /// </summary>
     static void WriteAdmissionSection(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator id_prescrizione, XPathNavigator tipo_di_prescrizione, XPathNavigator tipologia_della_ricetta_mw, XPathNavigator concessa, XPathNavigator tipologia_della_ricetta_siss, XPathNavigator tipo_modulo, XPathNavigator flagRicElettronica, XPathNavigator tipo_medico_firmatario_impegnativa, XPathNavigator medico_titolare_cf, XPathNavigator medico_firmatario_cf, XPathNavigator tipo_visita, XPathNavigator urgenza_codice, string numero_tessera, string codice_identificativo_istituzione, XPathNavigator data_nascita_assistito, XPathNavigator codice_regione_asl_assistito, XPathNavigator codice_asl_assistito, XPathNavigator quesito, XPathNavigator quesito_diagnostico, XPathNavigator nota_prescizione, XPathNavigator codice_motivo_per_non_sostituibile, XPathNavigator oscurata, XPathNavigator isEsenzionePerPatologia, XPathNavigator flagEsenzionePatologia, XPathNavigator codiceEsenzioneConICD9, XPathNavigator codiceEsenzione) {
-      ElementContentIterator iter_bg = default(ElementContentIterator);
-      ElementContentIterator iter_bh = default(ElementContentIterator);
-      ElementContentIterator iter_bi = default(ElementContentIterator);
+      ElementContentIterator groupIterator = default(ElementContentIterator);
+      ElementContentIterator serviceIterator = default(ElementContentIterator);
+      ElementContentIterator descriptionIterator = default(ElementContentIterator);
       XmlQueryOutput output = runtime.Output;
       // The namespace declarations use the unchecked writer, which the "02" section does not. This
       // order of calls, declarations straight after the start element, must be kept.
@@ -305,15 +305,15 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_LOMBARDIA_2017 {
         output.StartElementContentUnchecked();
         string descrizione = @"";
         bool trovato = false;
-        iter_bg.Create(node, runtime.GetAtomizedName(59), runtime.GetAtomizedName(1));
+        groupIterator.Create(node, runtime.GetAtomizedName(59), runtime.GetAtomizedName(1));
             // Only the first service that has a description is used. The inner break and the
             // trovato check together stop both loops, so later descriptions are ignored.
-            while (!trovato && iter_bg.MoveNext()) {
-          iter_bh.Create(iter_bg.Current, runtime.GetAtomizedName(60), runtime.GetAtomizedName(1));
-                while (iter_bh.MoveNext()) {
-            iter_bi.Create(iter_bh.Current, runtime.GetAtomizedName(45), runtime.GetAtomizedName(1));
-            if (iter_bi.MoveNext()) {
-              descrizione = iter_bi.Current.Value;
+            while (!trovato && groupIterator.MoveNext()) {
+          serviceIterator.Create(groupIterator.Current, runtime.GetAtomizedName(60), runtime.GetAtomizedName(1));
+                while (serviceIterator.MoveNext()) {
+            descriptionIterator.Create(serviceIterator.Current, runtime.GetAtomizedName(45), runtime.GetAtomizedName(1));
+            if (descriptionIterator.MoveNext()) {
+              descrizione = descriptionIterator.Current.Value;
               trovato = true;
               break;
             }
