@@ -29,10 +29,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 		XPathNavigator packageParentNav = null;
 		XPathNavigator packageGrandParentNav = null;
 		XPathNavigator packageItemNav = null;
-		XPathNavigator priorityAttributeNav = null;
-		XPathNavigator priorityParentNav = null;
-		XPathNavigator priorityGrandParentNav = null;
-		XPathNavigator priorityItemNav = null;
+		XPathNavigator problemIdAttributeNav = null;
+		XPathNavigator problemParentNav = null;
+		XPathNavigator problemGrandParentNav = null;
+		XPathNavigator problemItemNav = null;
 
 		XmlQueryOutput output = runtime.Output;
 		int position = 0;
@@ -456,36 +456,36 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				}
 				XPathNavigator quantityNav = runtime.TextRtfConstruction(quantity, baseUri);
 
-				priorityAttributeNav = SyncToNavigator(priorityAttributeNav, row);
-				XPathNavigator priorityNav = runtime.TextRtfConstruction(!priorityAttributeNav.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1)) ? "" : priorityAttributeNav.Value, baseUri);
+				problemIdAttributeNav = SyncToNavigator(problemIdAttributeNav, row);
+				XPathNavigator problemIdNav = runtime.TextRtfConstruction(!problemIdAttributeNav.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1)) ? "" : problemIdAttributeNav.Value, baseUri);
 
-				// Matches the row's priority attribute against the priority attribute of items two
-				// levels up and takes the first description found. A row without the attribute
-				// yields "", which can still match an item whose attribute is empty.
-				string priorityDescription = "";
-				priorityParentNav = SyncToNavigator(priorityParentNav, row);
-				if (priorityParentNav.MoveToParent())
+				// Matches the row's problem id attribute against the id attribute of the problems two
+				// levels up and takes the ICD-9 code of the first match. A row without the attribute
+				// yields "", which can still match a problem whose attribute is empty.
+				string problemCode = "";
+				problemParentNav = SyncToNavigator(problemParentNav, row);
+				if (problemParentNav.MoveToParent())
 				{
-					priorityGrandParentNav = SyncToNavigator(priorityGrandParentNav, priorityParentNav);
-					if (priorityGrandParentNav.MoveToParent())
+					problemGrandParentNav = SyncToNavigator(problemGrandParentNav, problemParentNav);
+					if (problemGrandParentNav.MoveToParent())
 					{
 						bool found = false;
 						ElementContentIterator iter25 = default(ElementContentIterator);
-						iter25.Create(priorityGrandParentNav, runtime.GetAtomizedName(25), runtime.GetAtomizedName(1));
+						iter25.Create(problemGrandParentNav, runtime.GetAtomizedName(25), runtime.GetAtomizedName(1));
 						while (!found && iter25.MoveNext())
 						{
 							ElementContentIterator iter26 = default(ElementContentIterator);
 							iter26.Create(iter25.Current, runtime.GetAtomizedName(26), runtime.GetAtomizedName(1));
 							while (!found && iter26.MoveNext())
 							{
-								priorityItemNav = SyncToNavigator(priorityItemNav, iter26.Current);
-								if (priorityItemNav.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1)) && string.Equals(priorityItemNav.Value, priorityNav.Value))
+								problemItemNav = SyncToNavigator(problemItemNav, iter26.Current);
+								if (problemItemNav.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1)) && string.Equals(problemItemNav.Value, problemIdNav.Value))
 								{
 									ElementContentIterator iter27 = default(ElementContentIterator);
 									iter27.Create(iter26.Current, runtime.GetAtomizedName(27), runtime.GetAtomizedName(1));
 									if (iter27.MoveNext())
 									{
-										priorityDescription = iter27.Current.Value;
+										problemCode = iter27.Current.Value;
 										found = true;
 									}
 								}
@@ -493,7 +493,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 						}
 					}
 				}
-				XPathNavigator priorityDescriptionNav = runtime.TextRtfConstruction(priorityDescription, baseUri);
+				XPathNavigator problemCodeNav = runtime.TextRtfConstruction(problemCode, baseUri);
 
 				ElementContentIterator accessIter = default(ElementContentIterator);
 				accessIter.Create(row, runtime.GetAtomizedName(83), runtime.GetAtomizedName(1));
@@ -564,7 +564,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				output.WriteEndElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
 				output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
 				// priorityCode is written only when the document-level urgency code is non-empty.
-				// It is the same for every row and is not the row's own priority attribute.
+				// It is the same for every row; the row itself carries no urgency.
 				WritePriorityCode(runtime, urgenza_della_prestazione_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_translation_descrizione);
 				// repeatNumber carries the computed quantity as text, with no check that it is
 				// numeric or positive.
@@ -579,7 +579,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				// value, including absent, gives "", so later output must cope with an empty text.
 				XPathNavigator accessTypeNav = runtime.TextRtfConstruction(!string.Equals(accessNav.Value, "1") ? (!string.Equals(accessNav.Value, "0") ? "" : "Altra tipologia di Accesso") : "Primo Accesso", baseUri);
 				// The linked problem's ICD-9 code, or "799.9" when the row links to none (as WriteRehabilitationEntries does).
-				XPathNavigator diagnosisNav = runtime.TextRtfConstruction((priorityDescriptionNav.Value.Length <= 0) ? "799.9" : priorityDescriptionNav.Value, baseUri);
+				XPathNavigator diagnosisNav = runtime.TextRtfConstruction((problemCodeNav.Value.Length <= 0) ? "799.9" : problemCodeNav.Value, baseUri);
 
 				ElementContentIterator extraCodeCheckIter = default(ElementContentIterator);
 				extraCodeCheckIter.Create(row, runtime.GetAtomizedName(22), runtime.GetAtomizedName(1));
@@ -607,7 +607,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				// Hands over the computed per-row values and all document-level parameters in
 				// reverse order. The argument order must match WriteReasonAndAccessType's parameter list exactly,
 				// because every argument is an XPathNavigator and a swap would still compile.
-				WriteReasonAndAccessType(runtime, accessTypeNav, accessNav, diagnosisNav, priorityDescriptionNav, priorityNav, quantityNav, linkedCountNav, linkedValueNav, idNav, runtime.TextRtfConstruction(extraCode, baseUri), descriptionNav, codeNav, indicatorNav, refNav, indexNav, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl);
+				WriteReasonAndAccessType(runtime, accessTypeNav, accessNav, diagnosisNav, problemCodeNav, problemIdNav, quantityNav, linkedCountNav, linkedValueNav, idNav, runtime.TextRtfConstruction(extraCode, baseUri), descriptionNav, codeNav, indicatorNav, refNav, indexNav, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl);
 				// Closes the observation and then the entry opened above. WriteReasonAndAccessType must leave its own
 				// elements balanced, or these calls will close the wrong elements.
 				output.WriteEndElement();
