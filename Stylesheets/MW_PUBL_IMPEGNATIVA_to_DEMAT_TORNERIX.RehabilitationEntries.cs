@@ -27,13 +27,13 @@
             ElementContentIterator ruleContextIterator = new ElementContentIterator();
             XPathNavigator ruleContextNavigator = null;
             ElementContentIterator repeatIterator = new ElementContentIterator();
-            XPathNavigator classNavigator = null;
-            XPathNavigator classParent = null;
-            XPathNavigator classGrandParent = null;
-            ElementContentIterator classRulesIterator = new ElementContentIterator();
-            ElementContentIterator classRuleIterator = new ElementContentIterator();
-            XPathNavigator classRuleNavigator = null;
-            ElementContentIterator attributeClassIterator = new ElementContentIterator();
+            XPathNavigator problemIdNavigator = null;
+            XPathNavigator problemParent = null;
+            XPathNavigator problemGrandParent = null;
+            ElementContentIterator problemsIterator = new ElementContentIterator();
+            ElementContentIterator problemIterator = new ElementContentIterator();
+            XPathNavigator problemNavigator = null;
+            ElementContentIterator problemCodeIterator = new ElementContentIterator();
             ElementContentIterator accessTypeIterator = new ElementContentIterator();
             XmlQueryOutput be = runtime.Output;
             int position = 0;
@@ -123,30 +123,30 @@
                         }
                     }
                     XPathNavigator repeatNumber = runtime.TextRtfConstruction(repeatText, "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
-                    // The class attribute lookup follows the same pattern as the id. A missing
-                    // attribute gives the empty string, and the empty string can match rules that
+                    // The problem id lookup follows the same pattern as the id. A missing
+                    // attribute gives the empty string, and the empty string can match problems that
                     // carry an empty attribute.
-                    classNavigator = SyncToNavigator(classNavigator, itemIterator.Current);
-                    XPathNavigator classValue = runtime.TextRtfConstruction(classNavigator.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1)) ? classNavigator.Value : "", "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
-                    classParent = SyncToNavigator(classParent, itemIterator.Current);
-                    string attributeClassText = "";
-                    if (classParent.MoveToParent()) {
-                        classGrandParent = SyncToNavigator(classGrandParent, classParent);
-                        if (classGrandParent.MoveToParent()) {
-                            bool classFound = false;
-                            classRulesIterator.Create(classGrandParent, runtime.GetAtomizedName(25), runtime.GetAtomizedName(1));
-                            // First match wins, as in the repeat lookup. A rule with a matching
-                            // attribute but no class child is passed over.
-                            while (!classFound && classRulesIterator.MoveNext()) {
-                                classRuleIterator.Create(classRulesIterator.Current, runtime.GetAtomizedName(26), runtime.GetAtomizedName(1));
-                                while (!classFound && classRuleIterator.MoveNext()) {
-                                    classRuleNavigator = SyncToNavigator(classRuleNavigator, classRuleIterator.Current);
-                                    if (classRuleNavigator.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1))) {
-                                        if (string.Equals(classRuleNavigator.Value, classValue.Value)) {
-                                            attributeClassIterator.Create(classRuleIterator.Current, runtime.GetAtomizedName(27), runtime.GetAtomizedName(1));
-                                            if (attributeClassIterator.MoveNext()) {
-                                                attributeClassText = attributeClassIterator.Current.Value;
-                                                classFound = true;
+                    problemIdNavigator = SyncToNavigator(problemIdNavigator, itemIterator.Current);
+                    XPathNavigator problemId = runtime.TextRtfConstruction(problemIdNavigator.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1)) ? problemIdNavigator.Value : "", "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
+                    problemParent = SyncToNavigator(problemParent, itemIterator.Current);
+                    string problemCodeText = "";
+                    if (problemParent.MoveToParent()) {
+                        problemGrandParent = SyncToNavigator(problemGrandParent, problemParent);
+                        if (problemGrandParent.MoveToParent()) {
+                            bool problemFound = false;
+                            problemsIterator.Create(problemGrandParent, runtime.GetAtomizedName(25), runtime.GetAtomizedName(1));
+                            // First match wins, as in the repeat lookup. A problem with a matching
+                            // attribute but no code child is passed over.
+                            while (!problemFound && problemsIterator.MoveNext()) {
+                                problemIterator.Create(problemsIterator.Current, runtime.GetAtomizedName(26), runtime.GetAtomizedName(1));
+                                while (!problemFound && problemIterator.MoveNext()) {
+                                    problemNavigator = SyncToNavigator(problemNavigator, problemIterator.Current);
+                                    if (problemNavigator.MoveToAttribute(runtime.GetAtomizedName(82), runtime.GetAtomizedName(1))) {
+                                        if (string.Equals(problemNavigator.Value, problemId.Value)) {
+                                            problemCodeIterator.Create(problemIterator.Current, runtime.GetAtomizedName(27), runtime.GetAtomizedName(1));
+                                            if (problemCodeIterator.MoveNext()) {
+                                                problemCodeText = problemCodeIterator.Current.Value;
+                                                problemFound = true;
                                             }
                                         }
                                     }
@@ -154,7 +154,7 @@
                             }
                         }
                     }
-                    XPathNavigator attributeClass = runtime.TextRtfConstruction(attributeClassText, "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
+                    XPathNavigator problemCode = runtime.TextRtfConstruction(problemCodeText, "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
                     // Only the first access-type child is read. A missing child gives "", which
                     // maps to an empty description in WriteAccessTypeRelationship.
                     accessTypeIterator.Create(itemIterator.Current, runtime.GetAtomizedName(83), runtime.GetAtomizedName(1));
@@ -285,10 +285,10 @@
                     }
                     // The access type becomes a description: "1" gives "Primo Accesso", "0" gives
                     // "Altra tipologia di Accesso", anything else gives an empty string. An empty
-                    // attribute class becomes the default "799.9". The raw accessType and
-                    // attributeClass are passed as well, so WriteAccessTypeRelationship sees both the mapped and the
+                    // problem code becomes the default "799.9". The raw accessType and
+                    // problemCode are passed as well, so WriteAccessTypeRelationship sees both the mapped and the
                     // unmapped values.
-                    WriteAccessTypeRelationship(runtime, runtime.TextRtfConstruction(((accessType.Value == "1") ? "Primo Accesso" : ((accessType.Value == "0") ? "Altra tipologia di Accesso" : "")), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), accessType, runtime.TextRtfConstruction(((attributeClass.Value.Length > 0) ? attributeClass.Value : "799.9"), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), attributeClass, classValue, repeatNumber, idValue, codeValue, referenceValue, positionText, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, codeSystemVersion_catalogo_locale_prestazioni);
+                    WriteAccessTypeRelationship(runtime, runtime.TextRtfConstruction(((accessType.Value == "1") ? "Primo Accesso" : ((accessType.Value == "0") ? "Altra tipologia di Accesso" : "")), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), accessType, runtime.TextRtfConstruction(((problemCode.Value.Length > 0) ? problemCode.Value : "799.9"), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), problemCode, problemId, repeatNumber, idValue, codeValue, referenceValue, positionText, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, codeSystemVersion_catalogo_locale_prestazioni);
                     // These two calls close observation and then entry. WriteAccessTypeRelationship has to leave the writer
                     // at the observation's content level, or the elements nest wrongly.
                     be.WriteEndElement();
