@@ -63,8 +63,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
           while (!isTampone && codiceCheckIter.MoveNext()) {
             isTampone = string.Equals(codiceCheckIter.Current.Value, "983790294");
           }
-          string descrizione = isTampone ? "ESECUZIONE TAMPONE RAPIDO RICONOSCIUTO UE PER COVID-19 A STUDENTI DI SCUOLE SECONDARIE DI I E II GRADO SU PRESCRIZIONE PLS O MMG (A CARICO SSN)" : nota_desc_rtf.Value;
-          XPathNavigator nota_desc = runtime.TextRtfConstruction(descrizione, @"file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
+          XPathNavigator nota_desc = runtime.TextRtfConstruction(isTampone ? "ESECUZIONE TAMPONE RAPIDO RICONOSCIUTO UE PER COVID-19 A STUDENTI DI SCUOLE SECONDARIE DI I E II GRADO SU PRESCRIZIONE PLS O MMG (A CARICO SSN)" : nota_desc_rtf.Value, @"file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
           notaValueIter.Create(prestazioneIter.Current, runtime.GetAtomizedName(73), runtime.GetAtomizedName(1));
           XPathNavigator nota = runtime.TextRtfConstruction((!(notaValueIter.MoveNext()))?("") : (notaValueIter.Current.Value), @"file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl");
           atcIter.Create(prestazioneIter.Current, runtime.GetAtomizedName(92), runtime.GetAtomizedName(1));
