@@ -53,22 +53,22 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				XPathNavigator indexNav = runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(position)), baseUri);
 				XPathNavigator refNav = runtime.TextRtfConstruction(string.Concat("prest_", indexNav.Value), baseUri);
 
-				ElementContentIterator indicatorIter = default(ElementContentIterator);
-				indicatorIter.Create(row, runtime.GetAtomizedName(22), runtime.GetAtomizedName(1));
-				string indicator;
-				// An absent or empty indicator child becomes "NC", so the translation code
+				ElementContentIterator nomenclatureIter = default(ElementContentIterator);
+				nomenclatureIter.Create(row, runtime.GetAtomizedName(22), runtime.GetAtomizedName(1));
+				string nomenclatureCode;
+				// An absent or empty nomenclature code child becomes "NC", so the translation code
 				// attribute is never written empty.
-				if ((!indicatorIter.MoveNext() ? "" : indicatorIter.Current.Value).Length > 0)
+				if ((!nomenclatureIter.MoveNext() ? "" : nomenclatureIter.Current.Value).Length > 0)
 				{
-					ElementContentIterator indicatorValueIter = default(ElementContentIterator);
-					indicatorValueIter.Create(row, runtime.GetAtomizedName(22), runtime.GetAtomizedName(1));
-					indicator = !indicatorValueIter.MoveNext() ? "" : indicatorValueIter.Current.Value;
+					ElementContentIterator nomenclatureValueIter = default(ElementContentIterator);
+					nomenclatureValueIter.Create(row, runtime.GetAtomizedName(22), runtime.GetAtomizedName(1));
+					nomenclatureCode = !nomenclatureValueIter.MoveNext() ? "" : nomenclatureValueIter.Current.Value;
 				}
 				else
 				{
-					indicator = "NC";
+					nomenclatureCode = "NC";
 				}
-				XPathNavigator indicatorNav = runtime.TextRtfConstruction(indicator, baseUri);
+				XPathNavigator nomenclatureCodeNav = runtime.TextRtfConstruction(nomenclatureCode, baseUri);
 
 				string firstCode = "";
 				ElementContentIterator codeGroupIter = default(ElementContentIterator);
@@ -547,10 +547,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				output.WriteEndElementUnchecked("p", "originalText", "urn:hl7-org:v3epre");
 				output.WriteStartElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
 				output.WriteStartAttributeUnchecked("code");
-				output.WriteStringUnchecked(indicatorNav.Value);
+				output.WriteStringUnchecked(nomenclatureCodeNav.Value);
 				output.WriteEndAttributeUnchecked();
 				output.WriteStartAttributeUnchecked("codeSystem");
-				// The translation carries the indicator, or "NC", under a fixed code system with
+				// The translation carries the nomenclature code, or "NC", under a fixed code system with
 				// version "-".
 				output.WriteStringUnchecked("2.16.840.1.113883.2.9.2.90.6.12");
 				output.WriteEndAttributeUnchecked();
@@ -584,9 +584,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				ElementContentIterator extraCodeCheckIter = default(ElementContentIterator);
 				extraCodeCheckIter.Create(row, runtime.GetAtomizedName(22), runtime.GetAtomizedName(1));
 				string extraCode = "";
-				// The extra code is taken only when the indicator is non-empty and starts with
+				// The extra code is taken only when the nomenclature code is non-empty and starts with
 				// neither "MW" nor "DRG". Otherwise "" is passed on. The checks look at the raw
-				// indicator child, not at the "NC" default.
+				// nomenclature code child, not at the "NC" default.
 				if ((!extraCodeCheckIter.MoveNext() ? "" : extraCodeCheckIter.Current.Value).Length > 0)
 				{
 					ElementContentIterator mwCheckIter = default(ElementContentIterator);
@@ -607,7 +607,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX {
 				// Hands over the computed per-row values and all document-level parameters in
 				// reverse order. The argument order must match WriteReasonAndAccessType's parameter list exactly,
 				// because every argument is an XPathNavigator and a swap would still compile.
-				WriteReasonAndAccessType(runtime, accessTypeNav, accessNav, diagnosisNav, problemCodeNav, problemIdNav, quantityNav, linkedCountNav, linkedValueNav, idNav, runtime.TextRtfConstruction(extraCode, baseUri), descriptionNav, codeNav, indicatorNav, refNav, indexNav, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl);
+				WriteReasonAndAccessType(runtime, accessTypeNav, accessNav, diagnosisNav, problemCodeNav, problemIdNav, quantityNav, linkedCountNav, linkedValueNav, idNav, runtime.TextRtfConstruction(extraCode, baseUri), descriptionNav, codeNav, nomenclatureCodeNav, refNav, indexNav, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl);
 				// Closes the observation and then the entry opened above. WriteReasonAndAccessType must leave its own
 				// elements balanced, or these calls will close the wrong elements.
 				output.WriteEndElement();
