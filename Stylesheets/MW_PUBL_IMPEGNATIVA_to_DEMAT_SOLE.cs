@@ -123,22 +123,22 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     private static void Root(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         output.WriteStartRoot();
-        ap(runtime, runtime.ExternalContext.DefaultDataSource);
+        WriteDocument(runtime, runtime.ExternalContext.DefaultDataSource);
         output.WriteEndRoot();
     }
     
-    private static void b(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteMessage(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if (string.Equals(prescription_type_1(runtime).Value, "ACC") || string.Equals(prescription_type_1(runtime).Value, "RIA")) {
             WriteMessageStart(output, "OMG_O19");
-            c(runtime, "OMG", "O19");
+            WriteMshSegment(runtime, "OMG", "O19");
             d(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(null, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 0, runtime)));
             WritePatient(runtime, current, "OMG_O19");
-            ao(runtime, current);
+            WriteServiceOrders(runtime, current);
             output.WriteEndElement();
         } else {
             WriteMessageStart(output, "OMP_O09");
-            c(runtime, "OMP", "O09");
+            WriteMshSegment(runtime, "OMP", "O09");
             runtime.StartRtfConstruction(StylesheetUri, out output);
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence requested = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null);
             System.Xml.Xsl.Runtime.ElementContentIterator groups = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -157,7 +157,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                     }
                 }
             }
-            ag(runtime, requested);
+            WriteFollowUpDate(runtime, requested);
             System.Xml.XPath.XPathNavigator fragment = runtime.EndRtfConstruction(out output);
             d(runtime, System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, fragment));
             WritePatient(runtime, current, "OMP_O09");
@@ -166,16 +166,16 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         }
     }
     
-    private static void ap(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
-        // From the document node to the document element (name 0), which b takes as current.
+    private static void WriteDocument(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+        // From the document node to the document element (name 0), which WriteMessage takes as current.
         System.Xml.Xsl.Runtime.ElementContentIterator documents = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         documents.Create(current, runtime.GetAtomizedName(0), runtime.GetAtomizedName(1));
         while (documents.MoveNext()) {
-            b(runtime, documents.Current);
+            WriteMessage(runtime, documents.Current);
         }
     }
     
-    private static void ao(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteServiceOrders(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.ElementContentIterator groups = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator items = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -229,7 +229,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         }
     }
     
-    private static void ag(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> data_follow_up) {
+    private static void WriteFollowUpDate(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> data_follow_up) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         // The first follow-up date, YYYY-MM-DD, in HL7 form YYYYMMDD.
         string dataValue = (data_follow_up.Count == 0) ? "" : data_follow_up[0].Value;
@@ -311,7 +311,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         return false;
     }
     
-    private static void c(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, string msg_1, string msg_2) {
+    private static void WriteMshSegment(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, string msg_1, string msg_2) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", "MSH", Hl7Namespace);
         output.WriteNamespaceDeclarationUnchecked("tool", ToolNamespace);
