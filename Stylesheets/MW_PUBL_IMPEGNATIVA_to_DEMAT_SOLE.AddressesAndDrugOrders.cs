@@ -290,7 +290,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 }
                 XPathNavigator containerRtf = runtime.EndRtfConstruction(out output);
                 containerSequence = XmlQueryNodeSequence.CreateOrReuse(containerSequence, containerRtf);
-                h(runtime, containerSequence);
+                WriteOrcSegment(runtime, containerSequence);
                 // EndRtfConstruction on line 251 has restored output to the message writer. This
                 // and line 253 must stay after it.
                 output.WriteStartElement("", "OMP_O09.TIMING", "urn:hl7-org:v2xml");

@@ -8,7 +8,7 @@ using System.Xml.Schema;
 using System.Xml.XPath;
 
 public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
-    private static void d(XmlQueryRuntime runtime, System.Collections.Generic.IList<XPathItem> piano_terapeutico_FOLLOW_UP) {
+    private static void WriteMessageNotes(XmlQueryRuntime runtime, System.Collections.Generic.IList<XPathItem> piano_terapeutico_FOLLOW_UP) {
         XmlQueryItemSequence formatoStampa = default;
         XmlQueryItemSequence indirizzoMac = default;
         XmlQueryNodeSequence versioneSole = default;
@@ -46,7 +46,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 WriteNteSegment(runtime, versioniItems, string.Concat("VersioneCatalogo", versione), string.Concat("Versione Catalogo ", versione));
             }
             else {
-                // StartRtfConstruction redirects output into a buffer, so whatever ad writes is
+                // StartRtfConstruction redirects output into a buffer, so whatever WriteCatalogueDate writes is
                 // captured instead of emitted. EndRtfConstruction must run before output is used
                 // again. Otherwise later writes land in the buffer rather than in the document.
                 runtime.StartRtfConstruction("file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl", out output);
@@ -55,8 +55,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 // yields an empty string. A version shorter than 15 characters yields only what is
                 // there.
                 dataCatalogo = XmlQueryItemSequence.CreateOrReuse(dataCatalogo, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.Substring(versione, 6, 10), 0, runtime));
-                ad(runtime, dataCatalogo);
-                // The captured text from ad is ended, every hyphen is turned into a slash, and the
+                WriteCatalogueDate(runtime, dataCatalogo);
+                // The captured text from WriteCatalogueDate is ended, every hyphen is turned into a slash, and the
                 // result is wrapped as a text node. For example, a captured "ab-cd-ef" becomes
                 // "ab/cd/ef".
                 versioneSole = XmlQueryNodeSequence.CreateOrReuse(versioneSole, runtime.TextRtfConstruction(XsltFunctions.Translate(runtime.EndRtfConstruction(out output).Value, "-", "/"), "file:///c:/My_Projects_GIT/millecommons/Eu.Teltaza.MilleCommons.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl"));
@@ -90,7 +90,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     /// Writes the PID segment: identity, name, birth date, sex and residence. WritePatientAddressesAndContacts is called before
     /// the segment closes, so anything it writes ends up inside PID.
     /// </summary>
-    private static void e(XmlQueryRuntime runtime) {
+    private static void WritePidSegment(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", "PID", "urn:hl7-org:v2xml");
         output.WriteNamespaceDeclaration("tool", "http://tools.example/xslt-tools");
@@ -215,7 +215,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     /// <summary>
     /// Writes the PD1 segment with two health authority entries and the privacy flag.
     /// </summary>
-    private static void f(XmlQueryRuntime runtime) {
+    private static void WritePd1Segment(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", "PD1", "urn:hl7-org:v2xml");
         output.WriteNamespaceDeclarationUnchecked("tool", "http://tools.example/xslt-tools");
@@ -264,7 +264,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     /// <summary>
     /// Writes the PV1 segment: patient class A, the referring doctor twice, and the exemption.
     /// </summary>
-    private static void g(XmlQueryRuntime runtime) {
+    private static void WritePv1Segment(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", "PV1", "urn:hl7-org:v2xml");
         output.WriteNamespaceDeclarationUnchecked("tool", "http://tools.example/xslt-tools");
@@ -390,7 +390,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     /// Writes the ORC segment: a new order (NW) identified by the IUP, an optional therapeutic-plan
     /// protocol, the signing doctor and the second prescription type.
     /// </summary>
-    private static void h(XmlQueryRuntime runtime, System.Collections.Generic.IList<XPathItem> piano_terapeutico_PROTOCOLLO) {
+    private static void WriteOrcSegment(XmlQueryRuntime runtime, System.Collections.Generic.IList<XPathItem> piano_terapeutico_PROTOCOLLO) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", "ORC", "urn:hl7-org:v2xml");
         output.WriteNamespaceDeclarationUnchecked("tool", "http://tools.example/xslt-tools");
@@ -467,9 +467,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         output.WriteEndElement();
     }
     /// <summary>
-    /// Writes the catalogue date, YYYY-MM-DD, as DD-MM-YYYY; d then turns its hyphens into slashes.
+    /// Writes the catalogue date, YYYY-MM-DD, as DD-MM-YYYY; WriteMessageNotes then turns its hyphens into slashes.
     /// </summary>
-    private static void ad(XmlQueryRuntime runtime, System.Collections.Generic.IList<XPathItem> data) {
+    private static void WriteCatalogueDate(XmlQueryRuntime runtime, System.Collections.Generic.IList<XPathItem> data) {
         XmlQueryOutput output = runtime.Output;
         string dataValue = XsltConvert.ToString(data);
         if (dataValue.Length > 0) {

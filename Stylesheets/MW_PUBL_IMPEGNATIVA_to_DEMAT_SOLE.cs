@@ -132,7 +132,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         if (string.Equals(prescription_type_1(runtime).Value, "ACC") || string.Equals(prescription_type_1(runtime).Value, "RIA")) {
             WriteMessageStart(output, "OMG_O19");
             WriteMshSegment(runtime, "OMG", "O19");
-            d(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(null, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 0, runtime)));
+            WriteMessageNotes(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(null, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 0, runtime)));
             WritePatient(runtime, current, "OMG_O19");
             WriteServiceOrders(runtime, current);
             output.WriteEndElement();
@@ -159,7 +159,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
             }
             WriteFollowUpDate(runtime, requested);
             System.Xml.XPath.XPathNavigator fragment = runtime.EndRtfConstruction(out output);
-            d(runtime, System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, fragment));
+            WriteMessageNotes(runtime, System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, fragment));
             WritePatient(runtime, current, "OMP_O09");
             WriteOrders(runtime, current, fragment);
             output.WriteEndElement();
@@ -207,7 +207,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                     }
                 }
                 // ORC.8 is TER-only, so services pass no protocol.
-                h(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(null, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 0, runtime)));
+                WriteOrcSegment(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(null, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 0, runtime)));
                 output.WriteStartElement("", "OMG_O19.TIMING", Hl7Namespace);
                 WriteTq1Segment(runtime, runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltFunctions.NormalizeSpace(quantita), StylesheetUri));
                 output.WriteEndElement();
@@ -250,14 +250,14 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     private static void WritePatient(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, string messageName) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", messageName + ".PATIENT", Hl7Namespace);
-        e(runtime);
-        f(runtime);
+        WritePidSegment(runtime);
+        WritePd1Segment(runtime);
         WriteNteSegment(runtime, System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, prescription_privacy(runtime)), "LivCons", "Livello Consenso SOLE");
         if (System.Xml.Xsl.Runtime.XsltFunctions.NormalizeSpace(codice_esenzione(runtime).Value).Length == 0) {
             WriteIncomeBands(runtime, current);
         }
         output.WriteStartElement("", messageName + ".PATIENT_VISIT", Hl7Namespace);
-        g(runtime);
+        WritePv1Segment(runtime);
         output.WriteEndElement();
         output.WriteEndElement();
     }
