@@ -323,7 +323,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 exemptIter.Create(quantitaItems.Current, runtime.GetAtomizedName(90), runtime.GetAtomizedName(1));
                 while (exemptIter.MoveNext()) {
                     // An entry of "." does not count as an exemption. Items whose atom-90 entries
-                    // are all "." leave this RTF empty and skip v.
+                    // are all "." leave this RTF empty and skip WriteLeftPadded.
                     if (!string.Equals(exemptIter.Current.Value, ".")) {
                         hasExemption = true;
                         break;
@@ -337,9 +337,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                         // including any "." ones.
                         exemptions.AddClone(exemptCopyIter.Current);
                     }
-                    // v is called while the RTF from line 271 is runtime's current output, so
+                    // WriteLeftPadded is called while the RTF from line 271 is runtime's current output, so
                     // anything it writes there becomes nota_cuf_assegnata.
-                    v(
+                    WriteLeftPadded(
                         runtime,
                         exemptions,
                         3d,
@@ -471,7 +471,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     /// <summary>
     /// Writes the first note left-padded with pad_char to final_length characters: "4" gives "004".
     /// </summary>
-    private static void v(XmlQueryRuntime runtime, IList<XPathNavigator> nota_cuf, double final_length, double pad_char) {
+    private static void WriteLeftPadded(XmlQueryRuntime runtime, IList<XPathNavigator> nota_cuf, double final_length, double pad_char) {
         XmlQueryOutput output = runtime.Output;
         string nota = (nota_cuf.Count == 0) ? "" : nota_cuf[0].Value;
         while (XsltConvert.ToDouble(nota.Length) < final_length) {

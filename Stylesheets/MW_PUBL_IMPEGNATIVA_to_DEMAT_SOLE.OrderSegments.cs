@@ -171,10 +171,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         f.WriteStringUnchecked("DMR");
         f.WriteEndElementUnchecked("", "CE.3", "urn:hl7-org:v2xml");
         f.WriteEndElementUnchecked("", "OBR.46", "urn:hl7-org:v2xml");
-        // ai runs after OBR.46 is closed but before OBR itself is closed. Anything it writes
+        // WriteSupplementalServiceInfo runs after OBR.46 is closed but before OBR itself is closed. Anything it writes
         // therefore lands inside OBR, after OBR.46. It receives the same inputs in reverse order
         // plus g.
-        ai(aq, /*t*/g, tempistica_tipo, tempistica_max, tempistica_min, proposta, quesito, codice_pacchetto_sole, dmr_mw, branca, descrizione, codice_mw, codice_asl);
+        WriteSupplementalServiceInfo(aq, /*t*/g, tempistica_tipo, tempistica_max, tempistica_min, proposta, quesito, codice_pacchetto_sole, dmr_mw, branca, descrizione, codice_mw, codice_asl);
         f.WriteEndElement();}
     
     /// <summary>
@@ -304,9 +304,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
             f.WriteEndElementUnchecked("", "CE.6", "urn:hl7-org:v2xml");
             f.WriteEndElementUnchecked("", "RXO.24", "urn:hl7-org:v2xml");
         }
-        // ah runs after the last RXO.24 and before RXO is closed, so its output becomes the
+        // WriteEquivalenceGroup runs after the last RXO.24 and before RXO is closed, so its output becomes the
         // trailing content of RXO. It gets the inputs in reverse order.
-        ah(aq, motivazione, codice_motivazione, nome_equivalenza, codice_equivalenza, non_sostituibile, codice_atc, nota_aifa, quantity, posologia, descrizione, codice_aic);
+        WriteEquivalenceGroup(aq, motivazione, codice_motivazione, nome_equivalenza, codice_equivalenza, non_sostituibile, codice_atc, nota_aifa, quantity, posologia, descrizione, codice_aic);
         f.WriteEndElement();}
     
     /// <summary>
@@ -407,7 +407,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// The rest of RXO: the AIFA equivalence group as a further RXO.24 repetition, only when its code
     /// is not blank (reason "4" has already emptied code and name).
     /// </summary>
-    static void ah(XmlQueryRuntime aq, XPathNavigator motivazione, XPathNavigator codice_motivazione, XPathNavigator nome_equivalenza, XPathNavigator codice_equivalenza, XPathNavigator non_sostituibile, IList<XPathNavigator> codice_atc, XPathNavigator nota_aifa, XPathNavigator quantity, IList<XPathNavigator> posologia, IList<XPathNavigator> descrizione, XPathNavigator codice_aic) {
+    static void WriteEquivalenceGroup(XmlQueryRuntime aq, XPathNavigator motivazione, XPathNavigator codice_motivazione, XPathNavigator nome_equivalenza, XPathNavigator codice_equivalenza, XPathNavigator non_sostituibile, IList<XPathNavigator> codice_atc, XPathNavigator nota_aifa, XPathNavigator quantity, IList<XPathNavigator> posologia, IList<XPathNavigator> descrizione, XPathNavigator codice_aic) {
         var f = aq.Output;
         
         if(XsltFunctions.NormalizeSpace(codice_equivalenza.Value).Length > 0)
@@ -430,7 +430,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// The rest of OBR: further OBR.46 repetitions for the Mw catalogue code, the SOLE package and the
     /// minimum timing, each only when its value is not blank.
     /// </summary>
-    static void ai(XmlQueryRuntime aq, XPathNavigator g, IList<XPathNavigator> tempistica_tipo, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_min, string proposta, string quesito, string codice_pacchetto_sole, IList<XPathNavigator> dmr_mw, IList<XPathNavigator> branca, string descrizione, IList<XPathNavigator> codice_mw, IList<XPathNavigator> codice_asl) {
+    static void WriteSupplementalServiceInfo(XmlQueryRuntime aq, XPathNavigator g, IList<XPathNavigator> tempistica_tipo, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_min, string proposta, string quesito, string codice_pacchetto_sole, IList<XPathNavigator> dmr_mw, IList<XPathNavigator> branca, string descrizione, IList<XPathNavigator> codice_mw, IList<XPathNavigator> codice_asl) {
         var f = aq.Output;
         
         if(XsltFunctions.NormalizeSpace(codice_mw.Count > 0 ? codice_mw[0].Value : "").Length > 0)
