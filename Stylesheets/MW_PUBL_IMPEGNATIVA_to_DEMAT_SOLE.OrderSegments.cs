@@ -9,8 +9,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// Builds one TQ1 element. CQ.1 holds the given quantity node's value; the remaining fields
     /// come from prescription-level values.
     /// </summary>
-    static void WriteTq1Segment(XmlQueryRuntime aq, XPathNavigator quantity) {
-        var d = aq.Output;
+    static void WriteTq1Segment(XmlQueryRuntime runtime, XPathNavigator quantity) {
+        var d = runtime.Output;
         // Each segment root re-declares the tool namespace prefix, so the segment stays
         // well-formed when copied on its own.
         d.WriteStartElement("", "TQ1", "urn:hl7-org:v2xml"); d.WriteNamespaceDeclarationUnchecked("tool", "http://www.sylenor.it/xslt-tools"); d.StartElementContentUnchecked();
@@ -23,22 +23,22 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         // TQ1.9 is written only for ACC or RIA prescriptions. Its first repetition always carries
         // the access type. A second repetition carries the priority only when the access type is
         // "1". Both repetitions stay adjacent, so any new field must go after this block.
-        if(String.Equals(prescription_type_1(aq).Value,"ACC") || String.Equals(prescription_type_1(aq).Value,"RIA"))
+        if(String.Equals(prescription_type_1(runtime).Value,"ACC") || String.Equals(prescription_type_1(runtime).Value,"RIA"))
         {
             d.WriteStartElementUnchecked("", "TQ1.9", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
             d.WriteStartElementUnchecked("", "CWE.1", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
-            d.WriteStringUnchecked(tipo_accesso(aq).Value);
+            d.WriteStringUnchecked(tipo_accesso(runtime).Value);
             d.WriteEndElementUnchecked("", "CWE.1", "urn:hl7-org:v2xml");
             d.WriteStartElementUnchecked("", "CWE.3", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
             d.WriteStringUnchecked("Tipo Accesso");
             d.WriteEndElementUnchecked("", "CWE.3", "urn:hl7-org:v2xml");
             d.WriteEndElementUnchecked("", "TQ1.9", "urn:hl7-org:v2xml");
             
-            if(String.Equals(tipo_accesso(aq).Value,"1"))
+            if(String.Equals(tipo_accesso(runtime).Value,"1"))
             {
                 d.WriteStartElementUnchecked("", "TQ1.9", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
                 d.WriteStartElementUnchecked("", "CWE.1", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
-                d.WriteStringUnchecked(prescription_priority(aq).Value);
+                d.WriteStringUnchecked(prescription_priority(runtime).Value);
                 d.WriteEndElementUnchecked("", "CWE.1", "urn:hl7-org:v2xml");
                 d.WriteStartElementUnchecked("", "CWE.3", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
                 d.WriteStringUnchecked("Priorita");
@@ -49,33 +49,33 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         
         // The tests use normalize-space, so a value made only of whitespace is skipped. The value
         // written is the raw, unnormalised one.
-        if(XsltFunctions.NormalizeSpace(prescription_type_3(aq).Value).Length > 0)
+        if(XsltFunctions.NormalizeSpace(prescription_type_3(runtime).Value).Length > 0)
         {
             d.WriteStartElementUnchecked("", "TQ1.10", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
-            d.WriteStringUnchecked(prescription_type_3(aq).Value);
+            d.WriteStringUnchecked(prescription_type_3(runtime).Value);
             d.WriteEndElementUnchecked("", "TQ1.10", "urn:hl7-org:v2xml");
         }
         
         // The same whitespace-only rule applies to this field.
-        if(XsltFunctions.NormalizeSpace(prescription_otto_per_regione(aq)).Length > 0)
+        if(XsltFunctions.NormalizeSpace(prescription_otto_per_regione(runtime)).Length > 0)
         {
             d.WriteStartElementUnchecked("", "TQ1.11", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
-            d.WriteStringUnchecked(prescription_otto_per_regione(aq));
+            d.WriteStringUnchecked(prescription_otto_per_regione(runtime));
             d.WriteEndElementUnchecked("", "TQ1.11", "urn:hl7-org:v2xml");
         }
         // TQ1.14 is always written, even when the total quantity is empty.
         d.WriteStartElementUnchecked("", "TQ1.14", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
-        d.WriteStringUnchecked(prescription_total_quantity(aq));
+        d.WriteStringUnchecked(prescription_total_quantity(runtime));
         d.WriteEndElementUnchecked("", "TQ1.14", "urn:hl7-org:v2xml");
         d.WriteEndElement();
     }
     
-    static void WriteObrSegment(XmlQueryRuntime aq, double row_idx, IList<XPathNavigator> codice_asl, IList<XPathNavigator> codice_mw, string descrizione, IList<XPathNavigator> branca, IList<XPathNavigator> dmr_mw, string codice_pacchetto_sole, string quesito, string proposta, IList<XPathNavigator> tempistica_min, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_tipo) {
-        var f = aq.Output;var dmr = dmr_mw.Count > 0 ? dmr_mw[0].Value : "";
+    static void WriteObrSegment(XmlQueryRuntime runtime, double row_idx, IList<XPathNavigator> codice_asl, IList<XPathNavigator> codice_mw, string descrizione, IList<XPathNavigator> branca, IList<XPathNavigator> dmr_mw, string codice_pacchetto_sole, string quesito, string proposta, IList<XPathNavigator> tempistica_min, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_tipo) {
+        var f = runtime.Output;var dmr = dmr_mw.Count > 0 ? dmr_mw[0].Value : "";
         // g keeps the DMR code only when it is non-empty and starts with neither "MW" nor "DRG".
         // For example, "A123" is kept, while "MW123" or "DRG45" becomes an empty text tree.
         // OBR.46/CE.1 and the CE.2 choice below both read this value.
-        var g = aq.TextRtfConstruction((dmr.Length > 0 && !XsltFunctions.StartsWith(dmr,"MW") && !XsltFunctions.StartsWith(dmr,"DRG"))?dmr:"","file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
+        var g = runtime.TextRtfConstruction((dmr.Length > 0 && !XsltFunctions.StartsWith(dmr,"MW") && !XsltFunctions.StartsWith(dmr,"DRG"))?dmr:"","file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
         f.WriteStartElement("", "OBR", "urn:hl7-org:v2xml"); f.WriteNamespaceDeclaration("tool", "http://www.sylenor.it/xslt-tools"); f.StartElementContentUnchecked();
         f.WriteStartElementUnchecked("", "OBR.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
         // row_idx is an XPath number, so it is converted with XPath number-to-string rules. A
@@ -84,7 +84,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         f.WriteEndElementUnchecked("", "OBR.1", "urn:hl7-org:v2xml");
         f.WriteStartElementUnchecked("", "OBR.2", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
         f.WriteStartElementUnchecked("", "EI.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
-        f.WriteStringUnchecked(prescription_iup(aq).Value);
+        f.WriteStringUnchecked(prescription_iup(runtime).Value);
         f.WriteEndElementUnchecked("", "EI.1", "urn:hl7-org:v2xml");
         f.WriteEndElementUnchecked("", "OBR.2", "urn:hl7-org:v2xml");
         f.WriteStartElementUnchecked("", "OBR.4", "urn:hl7-org:v2xml");
@@ -152,9 +152,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
             f.StartElementContentUnchecked();
             f.WriteStringUnchecked(descrizione);
         }
-        else if(String.Equals(prescription_type_1(aq).Value,"ACC") || String.Equals(prescription_type_1(aq).Value,"RIA"))
+        else if(String.Equals(prescription_type_1(runtime).Value,"ACC") || String.Equals(prescription_type_1(runtime).Value,"RIA"))
         {
-            if(String.Equals(tipo_accesso(aq).Value,"0"))
+            if(String.Equals(tipo_accesso(runtime).Value,"0"))
             {
                 if(XsltFunctions.NormalizeSpace(tempistica_max.Count > 0 ? tempistica_max[0].Value : "")
                     .Length > 0)
@@ -174,14 +174,14 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         // WriteSupplementalServiceInfo runs after OBR.46 is closed but before OBR itself is closed. Anything it writes
         // therefore lands inside OBR, after OBR.46. It receives the same inputs in reverse order
         // plus g.
-        WriteSupplementalServiceInfo(aq, /*t*/g, tempistica_tipo, tempistica_max, tempistica_min, proposta, quesito, codice_pacchetto_sole, dmr_mw, branca, descrizione, codice_mw, codice_asl);
+        WriteSupplementalServiceInfo(runtime, /*t*/g, tempistica_tipo, tempistica_max, tempistica_min, proposta, quesito, codice_pacchetto_sole, dmr_mw, branca, descrizione, codice_mw, codice_asl);
         f.WriteEndElement();}
     
     /// <summary>
     /// Writes one NTE note. Code and description go to NTE.4 exactly as passed.
     /// </summary>
-    static void WriteNteSegment(XmlQueryRuntime aq, IList<XPathItem> comment, string comment_type_code, string comment_type_description) {
-        var f = aq.Output;
+    static void WriteNteSegment(XmlQueryRuntime runtime, IList<XPathItem> comment, string comment_type_code, string comment_type_description) {
+        var f = runtime.Output;
         
         // The comment sequence is converted with XPath string rules, which use its first item.
         // When that yields empty text, no NTE element is written at all.
@@ -211,8 +211,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// Writes one RXO drug-order element. The AIC code fills RXO.1, and the row number goes to
     /// RXO.6/CE.2.
     /// </summary>
-    static void WriteRxoSegment(XmlQueryRuntime aq, double row_idx, XPathNavigator codice_aic, IList<XPathNavigator> descrizione, IList<XPathNavigator> posologia, XPathNavigator quantity, XPathNavigator nota_aifa, IList<XPathNavigator> codice_atc, XPathNavigator non_sostituibile, XPathNavigator codice_equivalenza, XPathNavigator nome_equivalenza, XPathNavigator codice_motivazione, XPathNavigator motivazione) {
-        var f = aq.Output;
+    static void WriteRxoSegment(XmlQueryRuntime runtime, double row_idx, XPathNavigator codice_aic, IList<XPathNavigator> descrizione, IList<XPathNavigator> posologia, XPathNavigator quantity, XPathNavigator nota_aifa, IList<XPathNavigator> codice_atc, XPathNavigator non_sostituibile, XPathNavigator codice_equivalenza, XPathNavigator nome_equivalenza, XPathNavigator codice_motivazione, XPathNavigator motivazione) {
+        var f = runtime.Output;
         f.WriteStartElement("", "RXO", "urn:hl7-org:v2xml"); f.WriteNamespaceDeclaration("tool", "http://www.sylenor.it/xslt-tools"); f.StartElementContentUnchecked();
         f.WriteStartElementUnchecked("", "RXO.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
         f.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
@@ -306,14 +306,14 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         }
         // WriteEquivalenceGroup runs after the last RXO.24 and before RXO is closed, so its output becomes the
         // trailing content of RXO. It gets the inputs in reverse order.
-        WriteEquivalenceGroup(aq, motivazione, codice_motivazione, nome_equivalenza, codice_equivalenza, non_sostituibile, codice_atc, nota_aifa, quantity, posologia, descrizione, codice_aic);
+        WriteEquivalenceGroup(runtime, motivazione, codice_motivazione, nome_equivalenza, codice_equivalenza, non_sostituibile, codice_atc, nota_aifa, quantity, posologia, descrizione, codice_aic);
         f.WriteEndElement();}
     
     /// <summary>
     /// Writes an RXR element whose route code CE.1 is always empty.
     /// </summary>
-    static void WriteRxrSegment(XmlQueryRuntime aq) {
-        var f = aq.Output;
+    static void WriteRxrSegment(XmlQueryRuntime runtime) {
+        var f = runtime.Output;
         f.WriteStartElement("", "RXR", "urn:hl7-org:v2xml"); f.WriteNamespaceDeclarationUnchecked("tool", "http://www.sylenor.it/xslt-tools"); f.StartElementContentUnchecked();
         f.WriteStartElementUnchecked("", "RXR.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
         f.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
@@ -326,14 +326,14 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// replacement, then recurses on the rest. The recursion is one level deeper per occurrence.
     /// For example, "a-b-c" with "-" replaced by "+" gives "a+b+c".
     /// </summary>
-    static void ReplaceAll(XmlQueryRuntime aq, string @string, IList<XPathItem> replace, IList<XPathItem> with) {
-        var f = aq.Output;
+    static void ReplaceAll(XmlQueryRuntime runtime, string @string, IList<XPathItem> replace, IList<XPathItem> with) {
+        var f = runtime.Output;
         
         if(XsltFunctions.Contains(@string,XsltConvert.ToString(replace)))
         {
             f.WriteString(XsltFunctions.SubstringBefore(@string,XsltConvert.ToString(replace)));
             f.WriteString(XsltConvert.ToString(with));
-            ReplaceAll(aq, XsltFunctions.SubstringAfter(@string,XsltConvert.ToString(replace)), replace, with);
+            ReplaceAll(runtime, XsltFunctions.SubstringAfter(@string,XsltConvert.ToString(replace)), replace, with);
         }
         else { f.WriteString(@string); }
     }
@@ -342,14 +342,14 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// Only the two-character CRLF sequence becomes an empty br element. A lone LF or CR is copied
     /// unchanged. For example, "x\r\ny" gives "x", br, "y".
     /// </summary>
-    static void ReplaceLineBreaks(XmlQueryRuntime aq, string @string) {
-        var f = aq.Output;
+    static void ReplaceLineBreaks(XmlQueryRuntime runtime, string @string) {
+        var f = runtime.Output;
         
         if(XsltFunctions.Contains(@string,"\r\n"))
         {
             f.WriteString(XsltFunctions.SubstringBefore(@string,"\r\n"));
             f.WriteStartElementLocalName("br"); f.WriteEndElement();
-            ReplaceLineBreaks(aq, XsltFunctions.SubstringAfter(@string,"\r\n"));
+            ReplaceLineBreaks(runtime, XsltFunctions.SubstringAfter(@string,"\r\n"));
         }
         else { f.WriteString(@string); }
     }
@@ -358,16 +358,16 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// Translate maps only the 26 ASCII letters. Accented letters such as "è" pass through
     /// unchanged.
     /// </summary>
-    static void ToUpperCase(XmlQueryRuntime aq, string @string) {
-        var f = aq.Output;
+    static void ToUpperCase(XmlQueryRuntime runtime, string @string) {
+        var f = runtime.Output;
         f.WriteStringUnchecked(XsltFunctions.Translate (@string,"abcdefghijklmnopqrstuvwxyz","ABCDEFGHIJKLMNOPQRSTUVWXYZ"));
     }
     
     /// <summary>
     /// This is the same ASCII-only mapping, in the other direction.
     /// </summary>
-    static void ToLowerCase(XmlQueryRuntime aq, string @string) {
-        var f = aq.Output;
+    static void ToLowerCase(XmlQueryRuntime runtime, string @string) {
+        var f = runtime.Output;
         f.WriteStringUnchecked(XsltFunctions.Translate (@string,"ABCDEFGHIJKLMNOPQRSTUVWXYZ","abcdefghijklmnopqrstuvwxyz"));
     }
     
@@ -376,13 +376,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// "000123" with prefix "0" gives "123". The arguments are navigators, so each recursion wraps
     /// the new values in text trees.
     /// </summary>
-    static void RemoveLeading(XmlQueryRuntime aq, XPathNavigator @string, XPathNavigator substring_to_remove) {
-        var f = aq.Output;
+    static void RemoveLeading(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove) {
+        var f = runtime.Output;
         
         if(XsltFunctions.StartsWith(@string.Value,substring_to_remove.Value))
         {
-            var q = aq.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
-            RemoveLeading(aq, /*t*/q, aq.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
+            var q = runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
+            RemoveLeading(runtime, /*t*/q, runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
         }
         else { f.WriteString(@string.Value); }
     }
@@ -392,13 +392,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// with prefix "0" and length "4" gives "0123". A non-numeric final_length converts to NaN, the
     /// comparison is false, and the string is returned unchanged.
     /// </summary>
-    static void RemoveLeadingToLength(XmlQueryRuntime aq, XPathNavigator @string, XPathNavigator substring_to_remove, XPathNavigator final_length) {
-        var f = aq.Output;
+    static void RemoveLeadingToLength(XmlQueryRuntime runtime, XPathNavigator @string, XPathNavigator substring_to_remove, XPathNavigator final_length) {
+        var f = runtime.Output;
         
         if(XsltFunctions.StartsWith(@string.Value,substring_to_remove.Value) && XsltConvert.ToDouble(final_length.Value) < XsltConvert.ToDouble(@string.Value.Length))
         {
-            var q = aq.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
-            RemoveLeadingToLength(aq, /*t*/q, aq.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"), aq.TextRtfConstruction(final_length.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
+            var q = runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
+            RemoveLeadingToLength(runtime, /*t*/q, runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
         }
         else { f.WriteString(@string.Value); }
     }
@@ -407,8 +407,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// The rest of RXO: the AIFA equivalence group as a further RXO.24 repetition, only when its code
     /// is not blank (reason "4" has already emptied code and name).
     /// </summary>
-    static void WriteEquivalenceGroup(XmlQueryRuntime aq, XPathNavigator motivazione, XPathNavigator codice_motivazione, XPathNavigator nome_equivalenza, XPathNavigator codice_equivalenza, XPathNavigator non_sostituibile, IList<XPathNavigator> codice_atc, XPathNavigator nota_aifa, XPathNavigator quantity, IList<XPathNavigator> posologia, IList<XPathNavigator> descrizione, XPathNavigator codice_aic) {
-        var f = aq.Output;
+    static void WriteEquivalenceGroup(XmlQueryRuntime runtime, XPathNavigator motivazione, XPathNavigator codice_motivazione, XPathNavigator nome_equivalenza, XPathNavigator codice_equivalenza, XPathNavigator non_sostituibile, IList<XPathNavigator> codice_atc, XPathNavigator nota_aifa, XPathNavigator quantity, IList<XPathNavigator> posologia, IList<XPathNavigator> descrizione, XPathNavigator codice_aic) {
+        var f = runtime.Output;
         
         if(XsltFunctions.NormalizeSpace(codice_equivalenza.Value).Length > 0)
         {
@@ -430,8 +430,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// The rest of OBR: further OBR.46 repetitions for the Mw catalogue code, the SOLE package and the
     /// minimum timing, each only when its value is not blank.
     /// </summary>
-    static void WriteSupplementalServiceInfo(XmlQueryRuntime aq, XPathNavigator g, IList<XPathNavigator> tempistica_tipo, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_min, string proposta, string quesito, string codice_pacchetto_sole, IList<XPathNavigator> dmr_mw, IList<XPathNavigator> branca, string descrizione, IList<XPathNavigator> codice_mw, IList<XPathNavigator> codice_asl) {
-        var f = aq.Output;
+    static void WriteSupplementalServiceInfo(XmlQueryRuntime runtime, XPathNavigator g, IList<XPathNavigator> tempistica_tipo, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_min, string proposta, string quesito, string codice_pacchetto_sole, IList<XPathNavigator> dmr_mw, IList<XPathNavigator> branca, string descrizione, IList<XPathNavigator> codice_mw, IList<XPathNavigator> codice_asl) {
+        var f = runtime.Output;
         
         if(XsltFunctions.NormalizeSpace(codice_mw.Count > 0 ? codice_mw[0].Value : "").Length > 0)
         {
