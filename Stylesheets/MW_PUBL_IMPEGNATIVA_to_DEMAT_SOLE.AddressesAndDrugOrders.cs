@@ -166,7 +166,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
             "Prescrizione Standard");
         // The follow-up entry is added only for type "TER", and only when the follow-up's string
         // value has non-whitespace content.
-        if (string.Equals(prescription_type_1(runtime).Value, "TER") && XsltFunctions.NormalizeSpace(XsltConvert.ToString(piano_terapeutico_FOLLOW_UP)).Length > 0)
+        if (string.Equals(prescription_type(runtime).Value, "TER") && XsltFunctions.NormalizeSpace(XsltConvert.ToString(piano_terapeutico_FOLLOW_UP)).Length > 0)
             WriteNteSegment(
                 runtime,
                 piano_terapeutico_FOLLOW_UP,

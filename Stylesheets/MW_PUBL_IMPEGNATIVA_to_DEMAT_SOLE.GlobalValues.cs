@@ -25,17 +25,17 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     }
     
     // /MW_PUBL_IMPEGNATIVA/prescrizioni/prescrizione/sole/tipo_prescrizione
-    private static XPathNavigator prescription_type_1(XmlQueryRuntime runtime) {
+    private static XPathNavigator prescription_type(XmlQueryRuntime runtime) {
         return runtime.TextRtfConstruction(XsltConvert.ToString(SelectPath(runtime, runtime.ExternalContext.DefaultDataSource, 0, 16, 17, 43, 45)), StylesheetUri);
     }
     
     // /MW_PUBL_IMPEGNATIVA/prescrizioni/prescrizione/sole/tipo_ricetta
-    private static XPathNavigator prescription_type_2(XmlQueryRuntime runtime) {
+    private static XPathNavigator prescription_tipo_ricetta(XmlQueryRuntime runtime) {
         return runtime.TextRtfConstruction(XsltConvert.ToString(SelectPath(runtime, runtime.ExternalContext.DefaultDataSource, 0, 16, 17, 43, 46)), StylesheetUri);
     }
     
     // /MW_PUBL_IMPEGNATIVA/prescrizioni/prescrizione/sole/condizione
-    private static XPathNavigator prescription_type_3(XmlQueryRuntime runtime) {
+    private static XPathNavigator prescription_condizione(XmlQueryRuntime runtime) {
         return runtime.TextRtfConstruction(XsltConvert.ToString(SelectPath(runtime, runtime.ExternalContext.DefaultDataSource, 0, 16, 17, 43, 47)), StylesheetUri);
     }
     

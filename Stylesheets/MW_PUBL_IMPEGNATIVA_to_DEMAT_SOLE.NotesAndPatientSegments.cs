@@ -23,7 +23,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         WriteNteSegment(runtime, indirizzoMac, "MAC", "Indirizzo MAC");
         // Only ACC and RIA prescriptions report a catalogue version. Every other type reports a
         // pharmaceutical formulary version instead, in the else branch.
-        if (string.Equals(prescription_type_1(runtime).Value, "ACC") || string.Equals(prescription_type_1(runtime).Value, "RIA")) {
+        if (string.Equals(prescription_type(runtime).Value, "ACC") || string.Equals(prescription_type(runtime).Value, "RIA")) {
             bool integrazioneSole = false;
             // The SOLE format is chosen when any catalogue name equals Integrazione_SOLE exactly.
             // The comparison is ordinal and case-sensitive, and the loop stops at the first match.
@@ -409,7 +409,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         // ORC.8 is written only for TER prescriptions whose protocol is not blank after
         // normalizing spaces. The protocol itself is written as given, with its original spacing.
         // A whitespace-only protocol, or any non-TER type, writes no ORC.8 at all.
-        if (string.Equals(prescription_type_1(runtime).Value, "TER") && XsltFunctions.NormalizeSpace(XsltConvert.ToString(piano_terapeutico_PROTOCOLLO)).Length > 0) {
+        if (string.Equals(prescription_type(runtime).Value, "TER") && XsltFunctions.NormalizeSpace(XsltConvert.ToString(piano_terapeutico_PROTOCOLLO)).Length > 0) {
             output.WriteStartElementUnchecked("", "ORC.8", "urn:hl7-org:v2xml");
             output.StartElementContentUnchecked();
             output.WriteStartElementUnchecked("", "EIP.1", "urn:hl7-org:v2xml");
@@ -460,8 +460,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         output.StartElementContentUnchecked();
         output.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
         output.StartElementContentUnchecked();
-        // ORC.16 takes prescription_type_2, not the type used in the TER test above.
-        output.WriteStringUnchecked(prescription_type_2(runtime).Value);
+        // ORC.16 takes prescription_tipo_ricetta, not the type used in the TER test above.
+        output.WriteStringUnchecked(prescription_tipo_ricetta(runtime).Value);
         output.WriteEndElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
         output.WriteEndElementUnchecked("", "ORC.16", "urn:hl7-org:v2xml");
         output.WriteEndElement();

@@ -23,7 +23,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         // TQ1.9 is written only for ACC or RIA prescriptions. Its first repetition always carries
         // the access type. A second repetition carries the priority only when the access type is
         // "1". Both repetitions stay adjacent, so any new field must go after this block.
-        if(String.Equals(prescription_type_1(runtime).Value,"ACC") || String.Equals(prescription_type_1(runtime).Value,"RIA"))
+        if(String.Equals(prescription_type(runtime).Value,"ACC") || String.Equals(prescription_type(runtime).Value,"RIA"))
         {
             d.WriteStartElementUnchecked("", "TQ1.9", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
             d.WriteStartElementUnchecked("", "CWE.1", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
@@ -49,10 +49,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         
         // The tests use normalize-space, so a value made only of whitespace is skipped. The value
         // written is the raw, unnormalised one.
-        if(XsltFunctions.NormalizeSpace(prescription_type_3(runtime).Value).Length > 0)
+        if(XsltFunctions.NormalizeSpace(prescription_condizione(runtime).Value).Length > 0)
         {
             d.WriteStartElementUnchecked("", "TQ1.10", "urn:hl7-org:v2xml"); d.StartElementContentUnchecked();
-            d.WriteStringUnchecked(prescription_type_3(runtime).Value);
+            d.WriteStringUnchecked(prescription_condizione(runtime).Value);
             d.WriteEndElementUnchecked("", "TQ1.10", "urn:hl7-org:v2xml");
         }
         
@@ -152,7 +152,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
             f.StartElementContentUnchecked();
             f.WriteStringUnchecked(descrizione);
         }
-        else if(String.Equals(prescription_type_1(runtime).Value,"ACC") || String.Equals(prescription_type_1(runtime).Value,"RIA"))
+        else if(String.Equals(prescription_type(runtime).Value,"ACC") || String.Equals(prescription_type(runtime).Value,"RIA"))
         {
             if(String.Equals(tipo_accesso(runtime).Value,"0"))
             {

@@ -129,7 +129,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     
     private static void WriteMessage(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
-        if (string.Equals(prescription_type_1(runtime).Value, "ACC") || string.Equals(prescription_type_1(runtime).Value, "RIA")) {
+        if (string.Equals(prescription_type(runtime).Value, "ACC") || string.Equals(prescription_type(runtime).Value, "RIA")) {
             WriteMessageStart(output, "OMG_O19");
             WriteMshSegment(runtime, "OMG", "O19");
             WriteMessageNotes(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(null, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 0, runtime)));
