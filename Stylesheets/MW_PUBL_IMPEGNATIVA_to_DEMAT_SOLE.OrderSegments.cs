@@ -72,10 +72,10 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     
     static void WriteObrSegment(XmlQueryRuntime runtime, double row_idx, IList<XPathNavigator> codice_asl, IList<XPathNavigator> codice_mw, string descrizione, IList<XPathNavigator> branca, IList<XPathNavigator> dmr_mw, string codice_pacchetto_sole, string quesito, string proposta, IList<XPathNavigator> tempistica_min, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_tipo) {
         var f = runtime.Output;var dmr = dmr_mw.Count > 0 ? dmr_mw[0].Value : "";
-        // g keeps the DMR code only when it is non-empty and starts with neither "MW" nor "DRG".
+        // dmrCode keeps the DMR code only when it is non-empty and starts with neither "MW" nor "DRG".
         // For example, "A123" is kept, while "MW123" or "DRG45" becomes an empty text tree.
         // OBR.46/CE.1 and the CE.2 choice below both read this value.
-        var g = runtime.TextRtfConstruction((dmr.Length > 0 && !XsltFunctions.StartsWith(dmr,"MW") && !XsltFunctions.StartsWith(dmr,"DRG"))?dmr:"","file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
+        var dmrCode = runtime.TextRtfConstruction((dmr.Length > 0 && !XsltFunctions.StartsWith(dmr,"MW") && !XsltFunctions.StartsWith(dmr,"DRG"))?dmr:"","file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
         f.WriteStartElement("", "OBR", "urn:hl7-org:v2xml"); f.WriteNamespaceDeclaration("tool", "http://www.sylenor.it/xslt-tools"); f.StartElementContentUnchecked();
         f.WriteStartElementUnchecked("", "OBR.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
         // row_idx is an XPath number, so it is converted with XPath number-to-string rules. A
@@ -138,16 +138,16 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         f.WriteEndElementUnchecked("", "OBR.31", "urn:hl7-org:v2xml");
         f.WriteStartElementUnchecked("", "OBR.46", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
         f.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
-        f.WriteStringUnchecked(/*t*/g.Value);
+        f.WriteStringUnchecked(dmrCode.Value);
         f.WriteEndElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
         f.WriteStartElement("", "CE.2", "urn:hl7-org:v2xml");
         
-        // CE.2 is opened with the checked writer because it may end up with no content. If g is
+        // CE.2 is opened with the checked writer because it may end up with no content. If dmrCode is
         // blank, the service description goes here. For an ACC or RIA prescription with access
         // type "0" and a non-blank maximum timing, it holds a bracketed hint instead. For example,
         // max "30" and type "giorni" give "[[ fra 30 giorni ]]". In every other case the element
         // stays empty.
-        if(XsltFunctions.NormalizeSpace(/*t*/g.Value).Length == 0)
+        if(XsltFunctions.NormalizeSpace(dmrCode.Value).Length == 0)
         {
             f.StartElementContentUnchecked();
             f.WriteStringUnchecked(descrizione);
@@ -160,9 +160,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
                     .Length > 0)
                 {
                     f.StartElementContentUnchecked();
-                    var k = new StringConcat();
-                    k.Concat("[[ fra ");k.Concat(tempistica_max.Count > 0 ? tempistica_max[0].Value : "");k.Concat(" ");k.Concat(tempistica_tipo.Count > 0 ? tempistica_tipo[0].Value : "");k.Concat(" ]]");
-                    f.WriteStringUnchecked(k.GetResult());
+                    var hint = new StringConcat();
+                    hint.Concat("[[ fra ");hint.Concat(tempistica_max.Count > 0 ? tempistica_max[0].Value : "");hint.Concat(" ");hint.Concat(tempistica_tipo.Count > 0 ? tempistica_tipo[0].Value : "");hint.Concat(" ]]");
+                    f.WriteStringUnchecked(hint.GetResult());
                 }
             }
         }
@@ -173,8 +173,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         f.WriteEndElementUnchecked("", "OBR.46", "urn:hl7-org:v2xml");
         // WriteSupplementalServiceInfo runs after OBR.46 is closed but before OBR itself is closed. Anything it writes
         // therefore lands inside OBR, after OBR.46. It receives the same inputs in reverse order
-        // plus g.
-        WriteSupplementalServiceInfo(runtime, /*t*/g, tempistica_tipo, tempistica_max, tempistica_min, proposta, quesito, codice_pacchetto_sole, dmr_mw, branca, descrizione, codice_mw, codice_asl);
+        // plus dmrCode.
+        WriteSupplementalServiceInfo(runtime, dmrCode, tempistica_tipo, tempistica_max, tempistica_min, proposta, quesito, codice_pacchetto_sole, dmr_mw, branca, descrizione, codice_mw, codice_asl);
         f.WriteEndElement();}
     
     /// <summary>
@@ -266,14 +266,14 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         if(XsltFunctions.NormalizeSpace(codice_atc.Count > 0 ? codice_atc[0].Value : "")
             .Length > 0)
         {
-            for(var n=0;n<codice_atc.Count;n=n+1)
+            for(var index=0;index<codice_atc.Count;index=index+1)
             {
-                var j = codice_atc[n];
-                if(!String.Equals(j.Value,"Z"))
+                var atc = codice_atc[index];
+                if(!String.Equals(atc.Value,"Z"))
                 {
                     f.WriteStartElementUnchecked("", "RXO.24", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
                     f.WriteStartElementUnchecked("", "CE.1", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
-                    f.WriteStringUnchecked(j.Value);
+                    f.WriteStringUnchecked(atc.Value);
                     f.WriteEndElementUnchecked("", "CE.1", "urn:hl7-org:v2xml");
                     f.WriteStartElementUnchecked("", "CE.3", "urn:hl7-org:v2xml"); f.StartElementContentUnchecked();
                     f.WriteStringUnchecked("ATC");
@@ -381,8 +381,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         
         if(XsltFunctions.StartsWith(@string.Value,substring_to_remove.Value))
         {
-            var q = runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
-            RemoveLeading(runtime, /*t*/q, runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
+            var rest = runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
+            RemoveLeading(runtime, rest, runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
         }
         else { f.WriteString(@string.Value); }
     }
@@ -397,8 +397,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         
         if(XsltFunctions.StartsWith(@string.Value,substring_to_remove.Value) && XsltConvert.ToDouble(final_length.Value) < XsltConvert.ToDouble(@string.Value.Length))
         {
-            var q = runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
-            RemoveLeadingToLength(runtime, /*t*/q, runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
+            var rest = runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
+            RemoveLeadingToLength(runtime, rest, runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
         }
         else { f.WriteString(@string.Value); }
     }
@@ -430,7 +430,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
     /// The rest of OBR: further OBR.46 repetitions for the Mw catalogue code, the SOLE package and the
     /// minimum timing, each only when its value is not blank.
     /// </summary>
-    static void WriteSupplementalServiceInfo(XmlQueryRuntime runtime, XPathNavigator g, IList<XPathNavigator> tempistica_tipo, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_min, string proposta, string quesito, string codice_pacchetto_sole, IList<XPathNavigator> dmr_mw, IList<XPathNavigator> branca, string descrizione, IList<XPathNavigator> codice_mw, IList<XPathNavigator> codice_asl) {
+    static void WriteSupplementalServiceInfo(XmlQueryRuntime runtime, XPathNavigator dmrCode, IList<XPathNavigator> tempistica_tipo, IList<XPathNavigator> tempistica_max, IList<XPathNavigator> tempistica_min, string proposta, string quesito, string codice_pacchetto_sole, IList<XPathNavigator> dmr_mw, IList<XPathNavigator> branca, string descrizione, IList<XPathNavigator> codice_mw, IList<XPathNavigator> codice_asl) {
         var f = runtime.Output;
         
         if(XsltFunctions.NormalizeSpace(codice_mw.Count > 0 ? codice_mw[0].Value : "").Length > 0)
