@@ -177,8 +177,8 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     /// Writes one OMP_O09.ORDER for every atom-40 child of every atom-39 child of the context.
     /// </summary>
     private static void WriteOrders(XmlQueryRuntime runtime, XPathNavigator context, XPathNavigator piano_terapeutico_FOLLOW_UP) {
-        ElementContentIterator quantitaGroups = default(ElementContentIterator);
-        ElementContentIterator quantitaItems = default(ElementContentIterator);
+        ElementContentIterator drugGroups = default(ElementContentIterator);
+        ElementContentIterator drugs = default(ElementContentIterator);
         XmlQueryNodeSequence ids = null;
         XPathNavigator idNav = null;
         XPathNavigator parentNav = null;
@@ -188,40 +188,40 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         ElementContentIterator examsIter = default(ElementContentIterator);
         ElementContentIterator examIter = default(ElementContentIterator);
         XPathNavigator examIdNav = null;
-        ElementContentIterator amountOptionIter = default(ElementContentIterator);
-        ElementContentIterator containerIter = default(ElementContentIterator);
-        ElementContentIterator noBrokenIter = default(ElementContentIterator);
-        ElementContentIterator noBrokenValueIter = default(ElementContentIterator);
-        ElementContentIterator generatedExemptionIter = default(ElementContentIterator);
-        XmlQueryNodeSequence containerSequence = null;
-        ElementContentIterator contactLensIter = default(ElementContentIterator);
-        ElementContentIterator exemptIter = default(ElementContentIterator);
-        XmlQueryNodeSequence exemptions = null;
-        ElementContentIterator exemptCopyIter = default(ElementContentIterator);
+        ElementContentIterator quantitaIter = default(ElementContentIterator);
+        ElementContentIterator planIter = default(ElementContentIterator);
+        ElementContentIterator protocolIter = default(ElementContentIterator);
+        ElementContentIterator protocolValueIter = default(ElementContentIterator);
+        ElementContentIterator generatedProtocolIter = default(ElementContentIterator);
+        XmlQueryNodeSequence protocolSequence = null;
+        ElementContentIterator extendedDescriptionIter = default(ElementContentIterator);
+        ElementContentIterator notaCufIter = default(ElementContentIterator);
+        XmlQueryNodeSequence notaCuf = null;
+        ElementContentIterator notaCufCopyIter = default(ElementContentIterator);
         XmlQueryOutput output = runtime.Output;
-        int count_quantita = 0;
-        quantitaGroups.Create(context, runtime.GetAtomizedName(39), runtime.GetAtomizedName(1));
-        while (quantitaGroups.MoveNext()) {
-            quantitaItems.Create(quantitaGroups.Current, runtime.GetAtomizedName(40), runtime.GetAtomizedName(1));
-            while (quantitaItems.MoveNext()) {
+        int position = 0;
+        drugGroups.Create(context, runtime.GetAtomizedName(39), runtime.GetAtomizedName(1));
+        while (drugGroups.MoveNext()) {
+            drugs.Create(drugGroups.Current, runtime.GetAtomizedName(40), runtime.GetAtomizedName(1));
+            while (drugs.MoveNext()) {
                 // The counter is not reset per group, and it is incremented before use. Two groups
                 // of 2 and 3 items therefore get positions 1 to 5.
-                count_quantita++;
+                position++;
                 output.WriteStartElement("", "OMP_O09.ORDER", "urn:hl7-org:v2xml");
                 output.WriteNamespaceDeclaration("xsi", "http://www.w3.org/2001/XMLSchema-instance");
                 output.WriteNamespaceDeclaration("tool", "http://www.sylenor.it/xslt-tools");
                 // ids holds at most the item's own atom-83 attribute. If that attribute is
-                // missing, ids is empty, nothing can match below, and amountOption stays "".
+                // missing, ids is empty, nothing can match below, and quantita stays "".
                 ids = XmlQueryNodeSequence.CreateOrReuse(ids);
-                idNav = SyncToNavigator(idNav, quantitaItems.Current);
+                idNav = SyncToNavigator(idNav, drugs.Current);
                 if (idNav.MoveToAttribute(runtime.GetAtomizedName(83), runtime.GetAtomizedName(1))) {
                     ids.AddClone(idNav);
                 }
-                string amountOption = "";
+                string quantita = "";
                 bool found = false;
-                parentNav = SyncToNavigator(parentNav, quantitaItems.Current);
+                parentNav = SyncToNavigator(parentNav, drugs.Current);
                 // The lookup is limited to the item's grandparent. An item with no parent or
-                // grandparent keeps an empty amountOption.
+                // grandparent keeps an empty quantita.
                 if (parentNav.MoveToParent()) {
                     grandParentNav = SyncToNavigator(grandParentNav, parentNav);
                     if (grandParentNav.MoveToParent()) {
@@ -248,9 +248,9 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                                         }
                                         if (!matches)
                                             continue;
-                                        amountOptionIter.Create(examIter.Current, runtime.GetAtomizedName(86), runtime.GetAtomizedName(1));
-                                        if (amountOptionIter.MoveNext()) {
-                                            amountOption = amountOptionIter.Current.Value;
+                                        quantitaIter.Create(examIter.Current, runtime.GetAtomizedName(86), runtime.GetAtomizedName(1));
+                                        if (quantitaIter.MoveNext()) {
+                                            quantita = quantitaIter.Current.Value;
                                             found = true;
                                         }
                                     }
@@ -261,47 +261,47 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 }
                 // This is built before the RTF below is opened. It feeds OMP_O09.TIMING and is
                 // also passed on as prescrizioni_quantita.
-                XPathNavigator amountOptionRtf = runtime.TextRtfConstruction(XsltFunctions.NormalizeSpace(amountOption), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
+                XPathNavigator quantitaRtf = runtime.TextRtfConstruction(XsltFunctions.NormalizeSpace(quantita), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
                 // From here to line 251, output is the RTF writer, so anything written ends up in
-                // containerRtf and not in the message.
+                // protocolRtf and not in the message.
                 runtime.StartRtfConstruction("file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl", out output);
-                bool isContainer = false;
-                containerIter.Create(quantitaItems.Current, runtime.GetAtomizedName(81), runtime.GetAtomizedName(1));
-                while (containerIter.MoveNext()) {
-                    if (string.Equals(containerIter.Current.Value, "true")) {
-                        isContainer = true;
+                bool isPlan = false;
+                planIter.Create(drugs.Current, runtime.GetAtomizedName(81), runtime.GetAtomizedName(1));
+                while (planIter.MoveNext()) {
+                    if (string.Equals(planIter.Current.Value, "true")) {
+                        isPlan = true;
                         break;
                     }
                 }
-                if (isContainer) {
-                    noBrokenIter.Create(quantitaItems.Current, runtime.GetAtomizedName(87), runtime.GetAtomizedName(1));
-                    string exemption;
+                if (isPlan) {
+                    protocolIter.Create(drugs.Current, runtime.GetAtomizedName(87), runtime.GetAtomizedName(1));
+                    string protocol;
                     // Tests the first atom-87 child; line 243 re-reads that same child. When it is
                     // empty, the atom-88 value is used instead.
-                    if ((noBrokenIter.MoveNext() ? noBrokenIter.Current.Value : "").Length > 0) {
-                        noBrokenValueIter.Create(quantitaItems.Current, runtime.GetAtomizedName(87), runtime.GetAtomizedName(1));
-                        exemption = noBrokenValueIter.MoveNext() ? noBrokenValueIter.Current.Value : "";
+                    if ((protocolIter.MoveNext() ? protocolIter.Current.Value : "").Length > 0) {
+                        protocolValueIter.Create(drugs.Current, runtime.GetAtomizedName(87), runtime.GetAtomizedName(1));
+                        protocol = protocolValueIter.MoveNext() ? protocolValueIter.Current.Value : "";
                     } else {
-                        generatedExemptionIter.Create(quantitaItems.Current, runtime.GetAtomizedName(88), runtime.GetAtomizedName(1));
-                        exemption = generatedExemptionIter.MoveNext() ? generatedExemptionIter.Current.Value : "";
+                        generatedProtocolIter.Create(drugs.Current, runtime.GetAtomizedName(88), runtime.GetAtomizedName(1));
+                        protocol = generatedProtocolIter.MoveNext() ? generatedProtocolIter.Current.Value : "";
                     }
-                    // containerRtf stays empty unless some atom-81 child is exactly "true".
-                    output.WriteStringUnchecked(exemption);
+                    // protocolRtf stays empty unless some atom-81 child is exactly "true".
+                    output.WriteStringUnchecked(protocol);
                 }
-                XPathNavigator containerRtf = runtime.EndRtfConstruction(out output);
-                containerSequence = XmlQueryNodeSequence.CreateOrReuse(containerSequence, containerRtf);
-                WriteOrcSegment(runtime, containerSequence);
+                XPathNavigator protocolRtf = runtime.EndRtfConstruction(out output);
+                protocolSequence = XmlQueryNodeSequence.CreateOrReuse(protocolSequence, protocolRtf);
+                WriteOrcSegment(runtime, protocolSequence);
                 // EndRtfConstruction on line 251 has restored output to the message writer. This
                 // and line 253 must stay after it.
                 output.WriteStartElement("", "OMP_O09.TIMING", "urn:hl7-org:v2xml");
-                WriteTq1Segment(runtime, amountOptionRtf);
+                WriteTq1Segment(runtime, quantitaRtf);
                 output.WriteEndElement();
-                contactLensIter.Create(quantitaItems.Current, runtime.GetAtomizedName(89), runtime.GetAtomizedName(1));
+                extendedDescriptionIter.Create(drugs.Current, runtime.GetAtomizedName(89), runtime.GetAtomizedName(1));
                 // The item counts as non-substitutable only when its first atom-89 child contains
                 // "®".
-                XPathNavigator nonSubstitutable = runtime.TextRtfConstruction(XsltFunctions.Contains(contactLensIter.MoveNext() ? contactLensIter.Current.Value : "", "®") ? "true" : "false", "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
-                XPathNavigator currentQuantita = quantitaItems.Current;
-                double quantitaPosition = XsltConvert.ToDouble(count_quantita);
+                XPathNavigator nonSubstitutable = runtime.TextRtfConstruction(XsltFunctions.Contains(extendedDescriptionIter.MoveNext() ? extendedDescriptionIter.Current.Value : "", "®") ? "true" : "false", "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
+                XPathNavigator currentDrug = drugs.Current;
+                double drugPosition = XsltConvert.ToDouble(position);
                 runtime.StartRtfConstruction("file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl", out output);
                 if (string.Equals(nonSubstitutable.Value, "true")) {
                     // This takes the first character of prescription_sintesi. Anything other than
@@ -316,48 +316,48 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
                 if (string.Equals(nonSubstitutable.Value, "true"))
                     output.WriteStringUnchecked("1");
                 XPathNavigator isNonSubstitutable = runtime.EndRtfConstruction(out output);
-                // This RTF stays open through the exemption handling. It is closed inside the
+                // This RTF stays open through the nota_cuf handling. It is closed inside the
                 // WriteOrderBody argument list, and that close also restores output for line 305.
                 runtime.StartRtfConstruction("file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl", out output);
-                bool hasExemption = false;
-                exemptIter.Create(quantitaItems.Current, runtime.GetAtomizedName(90), runtime.GetAtomizedName(1));
-                while (exemptIter.MoveNext()) {
-                    // An entry of "." does not count as an exemption. Items whose atom-90 entries
+                bool hasNotaCuf = false;
+                notaCufIter.Create(drugs.Current, runtime.GetAtomizedName(90), runtime.GetAtomizedName(1));
+                while (notaCufIter.MoveNext()) {
+                    // An entry of "." does not count as a note. Items whose atom-90 entries
                     // are all "." leave this RTF empty and skip WriteLeftPadded.
-                    if (!string.Equals(exemptIter.Current.Value, ".")) {
-                        hasExemption = true;
+                    if (!string.Equals(notaCufIter.Current.Value, ".")) {
+                        hasNotaCuf = true;
                         break;
                     }
                 }
-                if (hasExemption) {
-                    exemptions = XmlQueryNodeSequence.CreateOrReuse(exemptions);
-                    exemptCopyIter.Create(quantitaItems.Current, runtime.GetAtomizedName(90), runtime.GetAtomizedName(1));
-                    while (exemptCopyIter.MoveNext()) {
-                        // Once one real exemption exists, all atom-90 entries are copied,
+                if (hasNotaCuf) {
+                    notaCuf = XmlQueryNodeSequence.CreateOrReuse(notaCuf);
+                    notaCufCopyIter.Create(drugs.Current, runtime.GetAtomizedName(90), runtime.GetAtomizedName(1));
+                    while (notaCufCopyIter.MoveNext()) {
+                        // Once one real note exists, all atom-90 entries are copied,
                         // including any "." ones.
-                        exemptions.AddClone(exemptCopyIter.Current);
+                        notaCuf.AddClone(notaCufCopyIter.Current);
                     }
                     // WriteLeftPadded is called while the RTF from line 271 is runtime's current output, so
                     // anything it writes there becomes nota_cuf_assegnata.
                     WriteLeftPadded(
                         runtime,
-                        exemptions,
+                        notaCuf,
                         3d,
                         0d);
                 }
-                // The arguments are positional: the exemption RTF goes to nota_cuf_assegnata,
-                // containerRtf to piano_terapeutico_PROTOCOLLO, and amountOptionRtf to
+                // The arguments are positional: the nota_cuf RTF goes to nota_cuf_assegnata,
+                // protocolRtf to piano_terapeutico_PROTOCOLLO, and quantitaRtf to
                 // prescrizioni_quantita.
                 WriteOrderBody(
                     runtime,
-                    currentQuantita,
-                    quantitaPosition,
+                    currentDrug,
+                    drugPosition,
                     reasonCode,
                     isNonSubstitutable,
                     nonSubstitutable,
                     runtime.EndRtfConstruction(out output),
-                    containerRtf,
-                    amountOptionRtf,
+                    protocolRtf,
+                    quantitaRtf,
                     ids,
                     piano_terapeutico_FOLLOW_UP
                 );
@@ -368,11 +368,11 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     /// <summary>
     /// Forwards every argument unchanged, in the same order, to WriteOrderDetail.
     /// </summary>
-    private static void WriteOrderBody(XmlQueryRuntime runtime, XPathNavigator quantita, double position, XPathNavigator codice_motivazione, XPathNavigator is_nonSost, XPathNavigator non_sostituibile, XPathNavigator nota_cuf_assegnata, XPathNavigator piano_terapeutico_PROTOCOLLO, XPathNavigator prescrizioni_quantita, IList<XPathNavigator> io_id_prescrizione_accertamento, XPathNavigator piano_terapeutico_FOLLOW_UP) {
+    private static void WriteOrderBody(XmlQueryRuntime runtime, XPathNavigator farmaco, double position, XPathNavigator codice_motivazione, XPathNavigator is_nonSost, XPathNavigator non_sostituibile, XPathNavigator nota_cuf_assegnata, XPathNavigator piano_terapeutico_PROTOCOLLO, XPathNavigator prescrizioni_quantita, IList<XPathNavigator> io_id_prescrizione_accertamento, XPathNavigator piano_terapeutico_FOLLOW_UP) {
         XmlQueryOutput output = runtime.Output;
         WriteOrderDetail(
             runtime,
-            quantita,
+            farmaco,
             position,
             codice_motivazione,
             is_nonSost,
@@ -388,7 +388,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
     /// Gathers the per-item values and the reason-dependent texts, then passes them to WriteRxoSegment and calls
     /// WriteRxrSegment.
     /// </summary>
-    private static void WriteOrderDetail(XmlQueryRuntime runtime, XPathNavigator quantita, double position, XPathNavigator codice_motivazione, XPathNavigator is_nonSost, XPathNavigator non_sostituibile, XPathNavigator nota_cuf_assegnata, XPathNavigator piano_terapeutico_PROTOCOLLO, XPathNavigator prescrizioni_quantita, IList<XPathNavigator> io_id_prescrizione_accertamento, XPathNavigator piano_terapeutico_FOLLOW_UP) {
+    private static void WriteOrderDetail(XmlQueryRuntime runtime, XPathNavigator farmaco, double position, XPathNavigator codice_motivazione, XPathNavigator is_nonSost, XPathNavigator non_sostituibile, XPathNavigator nota_cuf_assegnata, XPathNavigator piano_terapeutico_PROTOCOLLO, XPathNavigator prescrizioni_quantita, IList<XPathNavigator> io_id_prescrizione_accertamento, XPathNavigator piano_terapeutico_FOLLOW_UP) {
         ElementContentIterator flagIter = default(ElementContentIterator);
         ElementContentIterator valueIter = default(ElementContentIterator);
         XmlQueryNodeSequence firstChildren = null;
@@ -401,7 +401,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         ElementContentIterator secondTextIter = default(ElementContentIterator);
         XmlQueryOutput output = runtime.Output;
         bool isFlagged = false;
-        flagIter.Create(quantita, runtime.GetAtomizedName(91), runtime.GetAtomizedName(1));
+        flagIter.Create(farmaco, runtime.GetAtomizedName(91), runtime.GetAtomizedName(1));
         while (flagIter.MoveNext()) {
             // A single atom-91 child equal to "A" blanks selectedValue. Otherwise the first
             // atom-92 child's value is used, or "" when there is none.
@@ -414,22 +414,22 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         if (isFlagged) {
             selectedValue = "";
         } else {
-            valueIter.Create(quantita, runtime.GetAtomizedName(92), runtime.GetAtomizedName(1));
+            valueIter.Create(farmaco, runtime.GetAtomizedName(92), runtime.GetAtomizedName(1));
             selectedValue = valueIter.MoveNext() ? valueIter.Current.Value : "";
         }
         XPathNavigator selectedValueRtf = runtime.TextRtfConstruction(selectedValue, "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl");
         firstChildren = XmlQueryNodeSequence.CreateOrReuse(firstChildren);
-        firstChildrenIter.Create(quantita, runtime.GetAtomizedName(93), runtime.GetAtomizedName(1));
+        firstChildrenIter.Create(farmaco, runtime.GetAtomizedName(93), runtime.GetAtomizedName(1));
         while (firstChildrenIter.MoveNext()) {
             firstChildren.AddClone(firstChildrenIter.Current);
         }
         secondChildren = XmlQueryNodeSequence.CreateOrReuse(secondChildren);
-        secondChildrenIter.Create(quantita, runtime.GetAtomizedName(94), runtime.GetAtomizedName(1));
+        secondChildrenIter.Create(farmaco, runtime.GetAtomizedName(94), runtime.GetAtomizedName(1));
         while (secondChildrenIter.MoveNext()) {
             secondChildren.AddClone(secondChildrenIter.Current);
         }
         thirdChildren = XmlQueryNodeSequence.CreateOrReuse(thirdChildren);
-        thirdChildrenIter.Create(quantita, runtime.GetAtomizedName(41), runtime.GetAtomizedName(1));
+        thirdChildrenIter.Create(farmaco, runtime.GetAtomizedName(41), runtime.GetAtomizedName(1));
         while (thirdChildrenIter.MoveNext()) {
             thirdChildren.AddClone(thirdChildrenIter.Current);
         }
@@ -437,13 +437,13 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE {
         // Reason code "4" suppresses both the atom-95 text and the atom-96 text (line 375). An
         // empty reason code, as for substitutable items, does not suppress them.
         if (!string.Equals(codice_motivazione.Value, "4")) {
-            firstTextIter.Create(quantita, runtime.GetAtomizedName(95), runtime.GetAtomizedName(1));
+            firstTextIter.Create(farmaco, runtime.GetAtomizedName(95), runtime.GetAtomizedName(1));
             output.WriteStringUnchecked(firstTextIter.MoveNext() ? firstTextIter.Current.Value : "");
         }
         XPathNavigator firstTextRtf = runtime.EndRtfConstruction(out output);
         runtime.StartRtfConstruction("file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE.xsl", out output);
         if (!string.Equals(codice_motivazione.Value, "4")) {
-            secondTextIter.Create(quantita, runtime.GetAtomizedName(96), runtime.GetAtomizedName(1));
+            secondTextIter.Create(farmaco, runtime.GetAtomizedName(96), runtime.GetAtomizedName(1));
             output.WriteStringUnchecked(secondTextIter.MoveNext() ? secondTextIter.Current.Value : "");
         }
         XPathNavigator secondTextRtf = runtime.EndRtfConstruction(out output);
