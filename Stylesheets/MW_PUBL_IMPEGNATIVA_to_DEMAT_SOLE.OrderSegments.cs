@@ -381,8 +381,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         
         if(XsltFunctions.StartsWith(@string.Value,substring_to_remove.Value))
         {
-            var rest = runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
-            RemoveLeading(runtime, rest, runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
+            RemoveLeading(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
         }
         else { f.WriteString(@string.Value); }
     }
@@ -397,8 +396,7 @@ public static partial class MW_PUBL_IMPEGNATIVA_to_DEMAT_SOLE
         
         if(XsltFunctions.StartsWith(@string.Value,substring_to_remove.Value) && XsltConvert.ToDouble(final_length.Value) < XsltConvert.ToDouble(@string.Value.Length))
         {
-            var rest = runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl");
-            RemoveLeadingToLength(runtime, rest, runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
+            RemoveLeadingToLength(runtime, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(@string.Value,substring_to_remove.Value),"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(substring_to_remove.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"), runtime.TextRtfConstruction(final_length.Value,"file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/_mw_/tools.add.template.xsl"));
         }
         else { f.WriteString(@string.Value); }
     }
