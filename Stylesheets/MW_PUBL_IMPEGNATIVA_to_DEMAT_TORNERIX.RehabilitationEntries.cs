@@ -35,7 +35,7 @@
             XPathNavigator problemNavigator = null;
             ElementContentIterator problemCodeIterator = new ElementContentIterator();
             ElementContentIterator accessTypeIterator = new ElementContentIterator();
-            XmlQueryOutput be = runtime.Output;
+            XmlQueryOutput output = runtime.Output;
             int position = 0;
             // Outer groups are direct children of source. Each item is a direct child of a group,
             // so the rule tables at the item's grandparent are the tables at source level.
@@ -162,126 +162,126 @@
                     // The document-level elements use prefix "p" in the v3epre namespace. The
                     // default namespace is also declared as urn:hl7-org:v3 on each entry, so
                     // content written by WriteAccessTypeRelationship without a prefix lands in urn:hl7-org:v3.
-                    be.WriteStartElement("p", "entry", "urn:hl7-org:v3epre");
-                    be.WriteNamespaceDeclarationUnchecked("", "urn:hl7-org:v3");
-                    be.WriteNamespaceDeclarationUnchecked("xsi", "http://www.w3.org/2001/XMLSchema-instance");
+                    output.WriteStartElement("p", "entry", "urn:hl7-org:v3epre");
+                    output.WriteNamespaceDeclarationUnchecked("", "urn:hl7-org:v3");
+                    output.WriteNamespaceDeclarationUnchecked("xsi", "http://www.w3.org/2001/XMLSchema-instance");
                     // classCode OBS with moodCode RQO marks this observation as a request. The
                     // diagnosis below uses EVN instead.
-                    be.WriteStartElement("p", "observation", "urn:hl7-org:v3epre");
-                    be.WriteStartAttributeUnchecked("classCode");
-                    be.WriteStringUnchecked("OBS");
-                    be.WriteEndAttributeUnchecked();
-                    be.WriteStartAttributeUnchecked("moodCode");
-                    be.WriteStringUnchecked("RQO");
-                    be.WriteEndAttributeUnchecked();
-                    be.StartElementContentUnchecked();
-                    be.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
-                    be.WriteStartAttributeUnchecked("code");
-                    be.WriteStringUnchecked(codeValue.Value);
-                    be.WriteEndAttributeUnchecked();
-                    be.WriteStartAttributeUnchecked("codeSystem");
+                    output.WriteStartElement("p", "observation", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("classCode");
+                    output.WriteStringUnchecked("OBS");
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("moodCode");
+                    output.WriteStringUnchecked("RQO");
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("code");
+                    output.WriteStringUnchecked(codeValue.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("codeSystem");
                     // Every item is coded against the specialist-services catalogue OID and
                     // version, whatever kind of prescription the other parameters describe.
-                    be.WriteStringUnchecked(OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche.Value);
-                    be.WriteEndAttributeUnchecked();
-                    be.WriteStartAttributeUnchecked("codeSystemName");
-                    be.WriteStringUnchecked("Catalogo Regione Tornerix");
-                    be.WriteEndAttributeUnchecked();
-                    be.WriteStartAttributeUnchecked("codeSystemVersion");
-                    be.WriteStringUnchecked(codeSystemVersion_catalogo_prestazioni_specialistiche.Value);
-                    be.WriteEndAttributeUnchecked();
-                    be.StartElementContentUnchecked();
-                    be.WriteStartElementUnchecked("p", "originalText", "urn:hl7-org:v3epre");
-                    be.StartElementContentUnchecked();
-                    be.WriteStartElementUnchecked("p", "reference", "urn:hl7-org:v3epre");
-                    be.WriteStartAttributeUnchecked("value");
+                    output.WriteStringUnchecked(OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("codeSystemName");
+                    output.WriteStringUnchecked("Catalogo Regione Tornerix");
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteStartAttributeUnchecked("codeSystemVersion");
+                    output.WriteStringUnchecked(codeSystemVersion_catalogo_prestazioni_specialistiche.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteStartElementUnchecked("p", "originalText", "urn:hl7-org:v3epre");
+                    output.StartElementContentUnchecked();
+                    output.WriteStartElementUnchecked("p", "reference", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("value");
                     // The value "prest_N" is how this coded item points back to its narrative
                     // text, so it must agree with the ids produced wherever the text part is
                     // built.
-                    be.WriteStringUnchecked(referenceValue.Value);
-                    be.WriteEndAttributeUnchecked();
-                    be.StartElementContentUnchecked();
-                    be.WriteEndElementUnchecked("p", "reference", "urn:hl7-org:v3epre");
-                    be.WriteEndElementUnchecked("p", "originalText", "urn:hl7-org:v3epre");
-                    be.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+                    output.WriteStringUnchecked(referenceValue.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteEndElementUnchecked("p", "reference", "urn:hl7-org:v3epre");
+                    output.WriteEndElementUnchecked("p", "originalText", "urn:hl7-org:v3epre");
+                    output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
                     // priorityCode is written only when there is a non-empty urgency code. Its
                     // translation is then always written, even if the translation code or
                     // description is empty.
                     if ((urgenza_della_prestazione_codice.Value != "")) {
-                        be.WriteStartElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
-                        be.WriteStartAttributeUnchecked("code");
-                        be.WriteStringUnchecked(urgenza_della_prestazione_codice.Value);
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("codeSystem");
-                        be.WriteStringUnchecked("2.16.840.1.113883.5.7");
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("codeSystemName");
-                        be.WriteStringUnchecked("Act Priority");
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("displayName");
-                        be.WriteStringUnchecked(urgenza_della_prestazione_descrizione.Value);
-                        be.WriteEndAttributeUnchecked();
-                        be.StartElementContentUnchecked();
-                        be.WriteStartElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
-                        be.WriteStartAttributeUnchecked("codeSystemName");
+                        output.WriteStartElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
+                        output.WriteStartAttributeUnchecked("code");
+                        output.WriteStringUnchecked(urgenza_della_prestazione_codice.Value);
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("codeSystem");
+                        output.WriteStringUnchecked("2.16.840.1.113883.5.7");
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("codeSystemName");
+                        output.WriteStringUnchecked("Act Priority");
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("displayName");
+                        output.WriteStringUnchecked(urgenza_della_prestazione_descrizione.Value);
+                        output.WriteEndAttributeUnchecked();
+                        output.StartElementContentUnchecked();
+                        output.WriteStartElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
+                        output.WriteStartAttributeUnchecked("codeSystemName");
                         // In a C# string the escaped quote \' is just one apostrophe, so the
                         // output is the name followed by two apostrophes.
-                        be.WriteStringUnchecked("Priorita\'\' Ricetta");
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("code");
-                        be.WriteStringUnchecked(urgenza_della_prestazione_translation_codice.Value);
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("codeSystem");
-                        be.WriteStringUnchecked("2.16.840.1.113883.2.9.5.2.3");
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("displayName");
-                        be.WriteStringUnchecked(urgenza_della_prestazione_translation_descrizione.Value);
-                        be.WriteEndAttributeUnchecked();
-                        be.StartElementContentUnchecked();
-                        be.WriteEndElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
-                        be.WriteEndElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
+                        output.WriteStringUnchecked("Priorita\'\' Ricetta");
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("code");
+                        output.WriteStringUnchecked(urgenza_della_prestazione_translation_codice.Value);
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("codeSystem");
+                        output.WriteStringUnchecked("2.16.840.1.113883.2.9.5.2.3");
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("displayName");
+                        output.WriteStringUnchecked(urgenza_della_prestazione_translation_descrizione.Value);
+                        output.WriteEndAttributeUnchecked();
+                        output.StartElementContentUnchecked();
+                        output.WriteEndElementUnchecked("p", "translation", "urn:hl7-org:v3epre");
+                        output.WriteEndElementUnchecked("p", "priorityCode", "urn:hl7-org:v3epre");
                     }
                     // repeatNumber is always written, even when the lookup found nothing, in which
                     // case value is empty.
-                    be.WriteStartElementUnchecked("p", "repeatNumber", "urn:hl7-org:v3epre");
-                    be.WriteStartAttributeUnchecked("value");
-                    be.WriteStringUnchecked(repeatNumber.Value);
-                    be.WriteEndAttributeUnchecked();
-                    be.StartElementContentUnchecked();
-                    be.WriteEndElementUnchecked("p", "repeatNumber", "urn:hl7-org:v3epre");
+                    output.WriteStartElementUnchecked("p", "repeatNumber", "urn:hl7-org:v3epre");
+                    output.WriteStartAttributeUnchecked("value");
+                    output.WriteStringUnchecked(repeatNumber.Value);
+                    output.WriteEndAttributeUnchecked();
+                    output.StartElementContentUnchecked();
+                    output.WriteEndElementUnchecked("p", "repeatNumber", "urn:hl7-org:v3epre");
                     // Whether a diagnosis is written depends only on the description. With a
                     // description but no code, the element still appears with code="".
                     if ((DescrizioneDiagnosi.Value != "")) {
-                        be.WriteStartElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
-                        be.WriteStartAttributeUnchecked("typeCode");
-                        be.WriteStringUnchecked("RSON");
-                        be.WriteEndAttributeUnchecked();
-                        be.StartElementContentUnchecked();
-                        be.WriteStartElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
-                        be.WriteStartAttributeUnchecked("classCode");
-                        be.WriteStringUnchecked("OBS");
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("moodCode");
-                        be.WriteStringUnchecked("EVN");
-                        be.WriteEndAttributeUnchecked();
-                        be.StartElementContentUnchecked();
-                        be.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
-                        be.WriteStartAttributeUnchecked("codeSystem");
-                        be.WriteStringUnchecked("2.16.840.1.113883.6.103");
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("codeSystemName");
-                        be.WriteStringUnchecked("ICD-9CM");
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("code");
-                        be.WriteStringUnchecked(CodDiagnosi.Value);
-                        be.WriteEndAttributeUnchecked();
-                        be.WriteStartAttributeUnchecked("displayName");
-                        be.WriteStringUnchecked(DescrizioneDiagnosi.Value);
-                        be.WriteEndAttributeUnchecked();
-                        be.StartElementContentUnchecked();
-                        be.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
-                        be.WriteEndElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
-                        be.WriteEndElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
+                        output.WriteStartElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
+                        output.WriteStartAttributeUnchecked("typeCode");
+                        output.WriteStringUnchecked("RSON");
+                        output.WriteEndAttributeUnchecked();
+                        output.StartElementContentUnchecked();
+                        output.WriteStartElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+                        output.WriteStartAttributeUnchecked("classCode");
+                        output.WriteStringUnchecked("OBS");
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("moodCode");
+                        output.WriteStringUnchecked("EVN");
+                        output.WriteEndAttributeUnchecked();
+                        output.StartElementContentUnchecked();
+                        output.WriteStartElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+                        output.WriteStartAttributeUnchecked("codeSystem");
+                        output.WriteStringUnchecked("2.16.840.1.113883.6.103");
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("codeSystemName");
+                        output.WriteStringUnchecked("ICD-9CM");
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("code");
+                        output.WriteStringUnchecked(CodDiagnosi.Value);
+                        output.WriteEndAttributeUnchecked();
+                        output.WriteStartAttributeUnchecked("displayName");
+                        output.WriteStringUnchecked(DescrizioneDiagnosi.Value);
+                        output.WriteEndAttributeUnchecked();
+                        output.StartElementContentUnchecked();
+                        output.WriteEndElementUnchecked("p", "code", "urn:hl7-org:v3epre");
+                        output.WriteEndElementUnchecked("p", "observation", "urn:hl7-org:v3epre");
+                        output.WriteEndElementUnchecked("p", "entryRelationship", "urn:hl7-org:v3epre");
                     }
                     // The access type becomes a description: "1" gives "Primo Accesso", "0" gives
                     // "Altra tipologia di Accesso", anything else gives an empty string. An empty
@@ -291,8 +291,8 @@
                     WriteAccessTypeRelationship(runtime, runtime.TextRtfConstruction(((accessType.Value == "1") ? "Primo Accesso" : ((accessType.Value == "0") ? "Altra tipologia di Accesso" : "")), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), accessType, runtime.TextRtfConstruction(((problemCode.Value.Length > 0) ? problemCode.Value : "799.9"), "file:///c:/My_Projects_GIT/garneno/Eu.Teltaza.GarneNo.Utility/Sources/MW_PUBL_IMPEGNATIVA_to_DEMAT_TORNERIX.xsl"), problemCode, problemId, repeatNumber, idValue, codeValue, referenceValue, positionText, codesystem_esenzione, codice_esenzione, codice_nazionale_esenzione, codice_regionale_esenzione, otto_per_regione, descrizione_mw_esenzione, codice_mw_esenzione, riquadro_numero_esenzione, barcode, assistito_regione, tipo_di_prescrizione, CodDiagnosi, DescrizioneDiagnosi, motivo, sintesi, tipo_impegnativa, titolare_codice_fiscale, code_specializzazione_displayname, code_specializzazione, referring_doctor_contratto, medico_codice_fiscale, medico_codice_regionale_mmg, offset_rispetto_ora_di_greenwich, ora_compilazione, data_compilazione, confidentiality_code, urgenza_della_prestazione_translation_descrizione, urgenza_della_prestazione_translation_codice, urgenza_della_prestazione_descrizione, urgenza_della_prestazione_codice, tipologia_della_ricetta_amb_dom, tipologia_della_ricetta_descrizione, tipologia_della_ricetta_codice, tipologia_della_prescrizione_descrizione, tipologia_della_prescrizione_codice, OID_HL7_IT_codeSystem_note_AIFA, identificativo_organizzazione_incaricata_della_custodia_del_documento_originale, OID_HL7_IT_organizzazione_incaricata_della_custodia_del_documento_originale, codeSystemVersion_catalogo_locale_prestazioni_presidi_e_ausili, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_presidi_e_ausili, codeSystemVersion_catalogo_locale_prestazioni_richiesta_trasporto, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_richiesta_trasporto, codeSystemVersion_catalogo_locale_prestazioni_di_ricovero, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_di_ricovero, codeSystemVersion_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_riabilitative, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni_specialistiche, codeSystemVersion_catalogo_prestazioni_specialistiche, OID_HL7_IT_codeSystem_catalogo_mw_prestazioni_specialistiche, OID_HL7_IT_codeSystem_esenzioni_regionali, OID_HL7_IT_codice_regionale_mmg, OID_HL7_IT_codice_fiscale, descrizione_del_codice_LOINC_relativo_a_section_Prescrizioni, codice_LOINC_relativo_a_section_Prescrizioni, descrizione_del_codice_LOINC_relativo_a_section_Esenzioni, codice_LOINC_relativo_a_section_Esenzioni, descrizione_del_codice_LOINC_relativo_a_richiesta_trasporto, codice_LOINC_relativo_a_richiesta_trasporto, descrizione_del_codice_LOINC_relativo_a_presidi_e_ausili, codice_LOINC_relativo_a_presidi_e_ausili, descrizione_del_codice_LOINC_relativo_alla_prescrizione_riabilitativa, codice_LOINC_relativo_alla_prescrizione_riabilitativa, descrizione_del_codice_LOINC_relativo_alla_prescrizione_di_ricovero, codice_LOINC_relativo_alla_prescrizione_di_ricovero, descrizione_del_codice_LOINC_relativo_alla_prescrizione_specialistica, codice_LOINC_relativo_alla_prescrizione_specialistica, descrizione_del_codice_LOINC_relativo_alla_prescrizione_farmaceutica, codice_LOINC_relativo_alla_prescrizione_farmaceutica, catalogo_accertamenti_versione, catalogo_accertamenti_nome, descrizione_generatore_identificativo_impegnativa, id_univoco_delle_revisioni, id_univoco_del_documento, nome_regione, codice_asl_di_convenzione, codice_regione_di_convenzione, assistito_provincia, assistito_asl, OID_HL7_IT_codeSystem_catalogo_locale_prestazioni, codeSystemVersion_catalogo_locale_prestazioni);
                     // These two calls close observation and then entry. WriteAccessTypeRelationship has to leave the writer
                     // at the observation's content level, or the elements nest wrongly.
-                    be.WriteEndElement();
-                    be.WriteEndElement();
+                    output.WriteEndElement();
+                    output.WriteEndElement();
                 }
             }
         }
